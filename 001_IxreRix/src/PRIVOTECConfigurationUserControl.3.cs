@@ -1,0 +1,743 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using IxreRix.Events;
+
+namespace IxreRix
+{
+    public partial class PrivotecConfigurationUserControl : MyBaseUserControl
+    {
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            tableLayoutPanelMain = new TableLayoutPanel();
+            groupBoxConfig = new GroupBox();
+            tableLayoutPanelConfig = new TableLayoutPanel();
+            myComboBoxAddress = new MyComboBox(components);
+            myComboBoxBaudRate = new MyComboBox(components);
+            myComboBoxDataBits = new MyComboBox(components);
+            myComboBoxStopBits = new MyComboBox(components);
+            myComboBoxParity = new MyComboBox(components);
+            myLabelAddress = new MyLabel(components);
+            myLabelBaudRate = new MyLabel(components);
+            myLabelDataBits = new MyLabel(components);
+            myLabelStopBits = new MyLabel(components);
+            myLabelParity = new MyLabel(components);
+            buttonRead = new Button();
+            buttonWrite = new Button();
+            buttonDefault = new Button();
+            tableLayoutPanelMain.SuspendLayout();
+            groupBoxConfig.SuspendLayout();
+            tableLayoutPanelConfig.SuspendLayout();
+            SuspendLayout();
+            // 
+            // tableLayoutPanelMain
+            // 
+            tableLayoutPanelMain.ColumnCount = 5;
+            tableLayoutPanelMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            tableLayoutPanelMain.ColumnStyles.Add(new ColumnStyle());
+            tableLayoutPanelMain.ColumnStyles.Add(new ColumnStyle());
+            tableLayoutPanelMain.ColumnStyles.Add(new ColumnStyle());
+            tableLayoutPanelMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            tableLayoutPanelMain.Controls.Add(groupBoxConfig, 0, 0);
+            tableLayoutPanelMain.Controls.Add(buttonRead, 1, 1);
+            tableLayoutPanelMain.Controls.Add(buttonWrite, 2, 1);
+            tableLayoutPanelMain.Controls.Add(buttonDefault, 3, 1);
+            tableLayoutPanelMain.Dock = DockStyle.Fill;
+            tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
+            tableLayoutPanelMain.Margin = new Padding(0);
+            tableLayoutPanelMain.Name = "tableLayoutPanelMain";
+            tableLayoutPanelMain.RowCount = 2;
+            tableLayoutPanelMain.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            tableLayoutPanelMain.RowStyles.Add(new RowStyle());
+            tableLayoutPanelMain.Size = new System.Drawing.Size(450, 380);
+            tableLayoutPanelMain.TabIndex = 0;
+            // 
+            // groupBoxConfig
+            // 
+            tableLayoutPanelMain.SetColumnSpan(groupBoxConfig, 5);
+            groupBoxConfig.Controls.Add(tableLayoutPanelConfig);
+            groupBoxConfig.Dock = DockStyle.Fill;
+            groupBoxConfig.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+            groupBoxConfig.Location = new System.Drawing.Point(0, 0);
+            groupBoxConfig.Margin = new Padding(0, 0, 0, 10);
+            groupBoxConfig.Name = "groupBoxConfig";
+            groupBoxConfig.Padding = new Padding(10);
+            groupBoxConfig.Size = new System.Drawing.Size(450, 329);
+            groupBoxConfig.TabIndex = 3;
+            groupBoxConfig.TabStop = false;
+            groupBoxConfig.Text = "Configuration";
+            // 
+            // tableLayoutPanelConfig
+            // 
+            tableLayoutPanelConfig.AutoScroll = true;
+            tableLayoutPanelConfig.ColumnCount = 5;
+            tableLayoutPanelConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
+            tableLayoutPanelConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30F));
+            tableLayoutPanelConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 30F));
+            tableLayoutPanelConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
+            tableLayoutPanelConfig.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30F));
+            tableLayoutPanelConfig.Controls.Add(myComboBoxAddress, 1, 0);
+            tableLayoutPanelConfig.Controls.Add(myComboBoxBaudRate, 1, 1);
+            tableLayoutPanelConfig.Controls.Add(myComboBoxDataBits, 4, 1);
+            tableLayoutPanelConfig.Controls.Add(myComboBoxStopBits, 1, 2);
+            tableLayoutPanelConfig.Controls.Add(myComboBoxParity, 4, 2);
+            tableLayoutPanelConfig.Controls.Add(myLabelAddress, 0, 0);
+            tableLayoutPanelConfig.Controls.Add(myLabelBaudRate, 0, 1);
+            tableLayoutPanelConfig.Controls.Add(myLabelDataBits, 3, 1);
+            tableLayoutPanelConfig.Controls.Add(myLabelStopBits, 0, 2);
+            tableLayoutPanelConfig.Controls.Add(myLabelParity, 3, 2);
+            tableLayoutPanelConfig.Dock = DockStyle.Fill;
+            tableLayoutPanelConfig.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+            tableLayoutPanelConfig.Location = new System.Drawing.Point(10, 25);
+            tableLayoutPanelConfig.Name = "tableLayoutPanelConfig";
+            tableLayoutPanelConfig.Padding = new Padding(6, 5, 6, 5);
+            tableLayoutPanelConfig.RowCount = 4;
+            tableLayoutPanelConfig.RowStyles.Add(new RowStyle());
+            tableLayoutPanelConfig.RowStyles.Add(new RowStyle());
+            tableLayoutPanelConfig.RowStyles.Add(new RowStyle());
+            tableLayoutPanelConfig.RowStyles.Add(new RowStyle());
+            tableLayoutPanelConfig.Size = new System.Drawing.Size(430, 294);
+            tableLayoutPanelConfig.TabIndex = 0;
+            // 
+            // myComboBoxAddress
+            // 
+            myComboBoxAddress.DisplayMember = "Value";
+            myComboBoxAddress.Dock = DockStyle.Top;
+            myComboBoxAddress.DropDownStyle = ComboBoxStyle.DropDownList;
+            myComboBoxAddress.FormattingEnabled = true;
+            myComboBoxAddress.ItemsCollection = null;
+            myComboBoxAddress.Location = new System.Drawing.Point(86, 8);
+            myComboBoxAddress.Name = "myComboBoxAddress";
+            myComboBoxAddress.Size = new System.Drawing.Size(110, 22);
+            myComboBoxAddress.TabIndex = 1;
+            myComboBoxAddress.ValueMember = "Key";
+            // 
+            // myComboBoxBaudRate
+            // 
+            myComboBoxBaudRate.DisplayMember = "Value";
+            myComboBoxBaudRate.Dock = DockStyle.Top;
+            myComboBoxBaudRate.DropDownStyle = ComboBoxStyle.DropDownList;
+            myComboBoxBaudRate.FormattingEnabled = true;
+            myComboBoxBaudRate.ItemsCollection = null;
+            myComboBoxBaudRate.Location = new System.Drawing.Point(86, 36);
+            myComboBoxBaudRate.Name = "myComboBoxBaudRate";
+            myComboBoxBaudRate.Size = new System.Drawing.Size(110, 22);
+            myComboBoxBaudRate.TabIndex = 1;
+            myComboBoxBaudRate.ValueMember = "Key";
+            // 
+            // myComboBoxDataBits
+            // 
+            myComboBoxDataBits.DisplayMember = "Value";
+            myComboBoxDataBits.Dock = DockStyle.Top;
+            myComboBoxDataBits.DropDownStyle = ComboBoxStyle.DropDownList;
+            myComboBoxDataBits.FormattingEnabled = true;
+            myComboBoxDataBits.ItemsCollection = null;
+            myComboBoxDataBits.Location = new System.Drawing.Point(309, 36);
+            myComboBoxDataBits.Name = "myComboBoxDataBits";
+            myComboBoxDataBits.Size = new System.Drawing.Size(112, 22);
+            myComboBoxDataBits.TabIndex = 1;
+            myComboBoxDataBits.ValueMember = "Key";
+            // 
+            // myComboBoxStopBits
+            // 
+            myComboBoxStopBits.DisplayMember = "Value";
+            myComboBoxStopBits.Dock = DockStyle.Top;
+            myComboBoxStopBits.DropDownStyle = ComboBoxStyle.DropDownList;
+            myComboBoxStopBits.FormattingEnabled = true;
+            myComboBoxStopBits.ItemsCollection = null;
+            myComboBoxStopBits.Location = new System.Drawing.Point(86, 64);
+            myComboBoxStopBits.Name = "myComboBoxStopBits";
+            myComboBoxStopBits.Size = new System.Drawing.Size(110, 22);
+            myComboBoxStopBits.TabIndex = 1;
+            myComboBoxStopBits.ValueMember = "Key";
+            // 
+            // myComboBoxParity
+            // 
+            myComboBoxParity.DisplayMember = "Value";
+            myComboBoxParity.Dock = DockStyle.Top;
+            myComboBoxParity.DropDownStyle = ComboBoxStyle.DropDownList;
+            myComboBoxParity.FormattingEnabled = true;
+            myComboBoxParity.ItemsCollection = null;
+            myComboBoxParity.Location = new System.Drawing.Point(309, 64);
+            myComboBoxParity.Name = "myComboBoxParity";
+            myComboBoxParity.Size = new System.Drawing.Size(112, 22);
+            myComboBoxParity.TabIndex = 1;
+            myComboBoxParity.ValueMember = "Key";
+            // 
+            // myLabelAddress
+            // 
+            myLabelAddress.AutoSize = true;
+            myLabelAddress.Dock = DockStyle.Top;
+            myLabelAddress.Location = new System.Drawing.Point(9, 5);
+            myLabelAddress.Name = "myLabelAddress";
+            myLabelAddress.Padding = new Padding(0, 5, 0, 0);
+            myLabelAddress.Size = new System.Drawing.Size(71, 19);
+            myLabelAddress.TabIndex = 1;
+            myLabelAddress.Text = "Address:";
+            myLabelAddress.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // myLabelBaudRate
+            // 
+            myLabelBaudRate.AutoSize = true;
+            myLabelBaudRate.Dock = DockStyle.Top;
+            myLabelBaudRate.Location = new System.Drawing.Point(9, 33);
+            myLabelBaudRate.Name = "myLabelBaudRate";
+            myLabelBaudRate.Padding = new Padding(0, 5, 0, 0);
+            myLabelBaudRate.Size = new System.Drawing.Size(71, 19);
+            myLabelBaudRate.TabIndex = 1;
+            myLabelBaudRate.Text = "Baud rate:";
+            myLabelBaudRate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // myLabelDataBits
+            // 
+            myLabelDataBits.AutoSize = true;
+            myLabelDataBits.Dock = DockStyle.Top;
+            myLabelDataBits.Location = new System.Drawing.Point(232, 33);
+            myLabelDataBits.Name = "myLabelDataBits";
+            myLabelDataBits.Padding = new Padding(0, 5, 0, 0);
+            myLabelDataBits.Size = new System.Drawing.Size(71, 19);
+            myLabelDataBits.TabIndex = 1;
+            myLabelDataBits.Text = "Data bits:";
+            myLabelDataBits.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // myLabelStopBits
+            // 
+            myLabelStopBits.AutoSize = true;
+            myLabelStopBits.Dock = DockStyle.Top;
+            myLabelStopBits.Location = new System.Drawing.Point(9, 61);
+            myLabelStopBits.Name = "myLabelStopBits";
+            myLabelStopBits.Padding = new Padding(0, 5, 0, 0);
+            myLabelStopBits.Size = new System.Drawing.Size(71, 19);
+            myLabelStopBits.TabIndex = 1;
+            myLabelStopBits.Text = "Stop bits:";
+            myLabelStopBits.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // myLabelParity
+            // 
+            myLabelParity.AutoSize = true;
+            myLabelParity.Dock = DockStyle.Top;
+            myLabelParity.Location = new System.Drawing.Point(232, 61);
+            myLabelParity.Name = "myLabelParity";
+            myLabelParity.Padding = new Padding(0, 5, 0, 0);
+            myLabelParity.Size = new System.Drawing.Size(71, 19);
+            myLabelParity.TabIndex = 1;
+            myLabelParity.Text = "Parity:";
+            myLabelParity.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // buttonRead
+            // 
+            buttonRead.Dock = DockStyle.Fill;
+            buttonRead.Location = new System.Drawing.Point(69, 342);
+            buttonRead.Name = "buttonRead";
+            buttonRead.Size = new System.Drawing.Size(100, 35);
+            buttonRead.TabIndex = 0;
+            buttonRead.Text = "Read";
+            buttonRead.UseVisualStyleBackColor = true;
+            buttonRead.Click += new EventHandler(buttonRead_Click);
+            // 
+            // buttonWrite
+            // 
+            buttonWrite.Dock = DockStyle.Fill;
+            buttonWrite.Location = new System.Drawing.Point(175, 342);
+            buttonWrite.Name = "buttonWrite";
+            buttonWrite.Size = new System.Drawing.Size(100, 35);
+            buttonWrite.TabIndex = 1;
+            buttonWrite.Text = "Write";
+            buttonWrite.UseVisualStyleBackColor = true;
+            buttonWrite.Click += new EventHandler(buttonWrite_Click);
+            // 
+            // buttonDefault
+            // 
+            buttonDefault.Dock = DockStyle.Fill;
+            buttonDefault.Location = new System.Drawing.Point(281, 342);
+            buttonDefault.Name = "buttonDefault";
+            buttonDefault.Size = new System.Drawing.Size(100, 35);
+            buttonDefault.TabIndex = 2;
+            buttonDefault.Text = "Default";
+            buttonDefault.UseVisualStyleBackColor = true;
+            buttonDefault.Click += new EventHandler(buttonDefault_Click);
+            // 
+            // PrivotecConfigurationUserControl
+            // 
+            AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Controls.Add(tableLayoutPanelMain);
+            Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+            Margin = new Padding(0);
+            Name = "PrivotecConfigurationUserControl";
+            Size = new System.Drawing.Size(450, 380);
+            Load += new EventHandler(PrivotecConfigurationUserControl_Load);
+            tableLayoutPanelMain.ResumeLayout(false);
+            groupBoxConfig.ResumeLayout(false);
+            tableLayoutPanelConfig.ResumeLayout(false);
+            tableLayoutPanelConfig.PerformLayout();
+            ResumeLayout(false);
+
+        }
+
+        protected override void Dispose(bool b)
+        {
+            if (b)
+            {
+                try
+                {
+                    if (components != null)
+                    {
+                        components.Dispose();
+                    }
+                }
+                finally
+                {
+                    // The finally block makes sure the base disposal still runs if disposing the
+                    // components throws.
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+
+        #region Properties
+
+        /// <summary>
+        /// The array holds the raw parameter bytes. UpdateUserControl reads indexes 0 to 6, so a
+        /// shorter array throws IndexOutOfRangeException there.
+        /// </summary>
+        public byte[] GeneralParameters
+        {
+            get { return _abGeneralParameters; }
+            set
+            {
+                _abGeneralParameters = value;
+                // Invoke runs the update on the UI thread and blocks the caller until it finishes,
+                // so a background thread can set this. It needs the control's handle to exist
+                // first.
+                Invoke(new MethodInvoker(UpdateUserControl));
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// EnableControls and DisableControls switch the three buttons and the whole configuration
+        /// group together, so the user cannot start a second operation while one is running.
+        /// </summary>
+        private void EnableControls()
+        {
+            Module1.bz(buttonRead, true);
+            Module1.bz(buttonWrite, true);
+            Module1.bz(buttonDefault, true);
+            Module1.bz(groupBoxConfig, true);
+        }
+
+        private void DisableControls()
+        {
+            Module1.bz(buttonRead, false);
+            Module1.bz(buttonWrite, false);
+            Module1.bz(buttonDefault, false);
+            Module1.bz(groupBoxConfig, false);
+        }
+
+
+        /// <summary>
+        /// Each combo is set on its own, so a byte with no matching entry leaves only that combo at
+        /// its previous selection. Combos for optional fields are set only when they are on
+        /// tableLayoutPanelConfig.
+        /// </summary>
+        private void UpdateUserControl()
+        {
+            try
+            {
+                // Byte 0 is used whole as the address key.
+                KeyValuePair<int, string> keyValue1 = myComboBoxAddress.Match(_abGeneralParameters[0]);
+                myComboBoxAddress.SelectedItem = keyValue1;
+            }
+            catch (MyComboBoxKeyNotFoundException)
+            {
+                // ignored
+            }
+            catch (MyComboBoxValueNotFoundException)
+            {
+                // ignored
+            }
+
+            try
+            {
+                // Byte 1 holds two fields. The high nibble is the baud-rate key and the low nibble
+                // is the data-bits key. For example, 0x58 gives baud key 0x50 and data-bits key 8.
+                // The baud combo's keys must therefore be multiples of 16.
+                KeyValuePair<int, string> keyValue2 = myComboBoxBaudRate.Match(_abGeneralParameters[1] & 0xF0);
+                myComboBoxBaudRate.SelectedItem = keyValue2;
+            }
+            catch (MyComboBoxKeyNotFoundException)
+            {
+                // ignored
+            }
+            catch (MyComboBoxValueNotFoundException)
+            {
+                // ignored
+            }
+
+            try
+            {
+                KeyValuePair<int, string> keyValue3 = myComboBoxDataBits.Match(_abGeneralParameters[1] & 0xF);
+                myComboBoxDataBits.SelectedItem = keyValue3;
+            }
+            catch (MyComboBoxKeyNotFoundException)
+            {
+                // ignored
+            }
+            catch (MyComboBoxValueNotFoundException)
+            {
+                // ignored
+            }
+
+            try
+            {
+                // Byte 2 is split the same way: stop bits in the high nibble (240 is 0xF0) and
+                // parity in the low nibble.
+                KeyValuePair<int, string> keyValue4 = myComboBoxStopBits.Match(_abGeneralParameters[2] & 240);
+                myComboBoxStopBits.SelectedItem = keyValue4;
+            }
+            catch (MyComboBoxKeyNotFoundException)
+            {
+                // ignored
+            }
+            catch (MyComboBoxValueNotFoundException)
+            {
+                // ignored
+            }
+
+            try
+            {
+                KeyValuePair<int, string> keyValue5 = myComboBoxParity.Match(_abGeneralParameters[2] & 0xF);
+                myComboBoxParity.SelectedItem = keyValue5;
+            }
+            catch (MyComboBoxKeyNotFoundException)
+            {
+                // ignored
+            }
+            catch (MyComboBoxValueNotFoundException)
+            {
+                // ignored
+            }
+
+            // Inhibit, hold, trigger and gate time all read the whole of byte 3. Only the ones
+            // added to the panel are set, so the byte's meaning depends on which controls are
+            // present.
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxInhibitTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue6 = myComboBoxInhibitTime.Match(_abGeneralParameters[3]);
+                    myComboBoxInhibitTime.SelectedItem = keyValue6;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxHoldTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue7 = myComboBoxHoldTime.Match(_abGeneralParameters[3]);
+                    myComboBoxHoldTime.SelectedItem = keyValue7;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxTriggerTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue8 = myComboBoxTriggerTime.Match(_abGeneralParameters[3]);
+                    myComboBoxTriggerTime.SelectedItem = keyValue8;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxGateTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue9 = myComboBoxGateTime.Match(_abGeneralParameters[3]);
+                    myComboBoxGateTime.SelectedItem = keyValue9;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            // Byte 4 is shared by several fields. Nibble coding and new-line use its high nibble,
+            // LF gain and code length use its low nibble, and debounce uses the whole byte. The
+            // tag-type check boxes use its bits as well.
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxNibbleCoding))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue10 = myComboBoxNibbleCoding.Match(_abGeneralParameters[4] & 240);
+                    myComboBoxNibbleCoding.SelectedItem = keyValue10;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxLFGain))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue11 = myComboBoxLFGain.Match(_abGeneralParameters[4] & 0xF);
+                    myComboBoxLFGain.SelectedItem = keyValue11;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxNewLineCh))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue12 = myComboBoxNewLineCh.Match(_abGeneralParameters[4] & 240);
+                    myComboBoxNewLineCh.SelectedItem = keyValue12;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxCodeLength))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue13 = myComboBoxCodeLength.Match(_abGeneralParameters[4] & 0xF);
+                    myComboBoxCodeLength.SelectedItem = keyValue13;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxDebounceTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue14 = myComboBoxDebounceTime.Match(_abGeneralParameters[4]);
+                    myComboBoxDebounceTime.SelectedItem = keyValue14;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            for (int num = 0; num < myCheckBoxUHFTagType.Length; num++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxUHFTagType[num]))
+                {
+                    // UHF tag type num maps to bit num of byte 4, and a set bit checks the box.
+                    // More than eight boxes would shift past the byte and always read as clear.
+                    if ((_abGeneralParameters[4] & (1 << num)) != 0)
+                    {
+                        myCheckBoxUHFTagType[num].Checked = true;
+                    }
+                    else
+                    {
+                        myCheckBoxUHFTagType[num].Checked = false;
+                    }
+                }
+            }
+
+            for (int num = 0; num < myCheckBoxHFTagType.Length; num++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxHFTagType[num]))
+                {
+                    // HF tag types start at bit 4 (0x10 << num), and the sense is inverted: a set
+                    // bit unchecks the box. For example, 0x20 unchecks HF box 1 and checks the
+                    // others that are present.
+                    if ((_abGeneralParameters[4] & (0x10 << num)) != 0)
+                    {
+                        myCheckBoxHFTagType[num].Checked = false;
+                    }
+                    else
+                    {
+                        myCheckBoxHFTagType[num].Checked = true;
+                    }
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxFilterTime))
+            {
+                try
+                {
+                    KeyValuePair<int, string> keyValue15 = myComboBoxFilterTime.Match(_abGeneralParameters[5]);
+                    myComboBoxFilterTime.SelectedItem = keyValue15;
+                }
+                catch (MyComboBoxKeyNotFoundException)
+                {
+                    // ignored
+                }
+                catch (MyComboBoxValueNotFoundException)
+                {
+                    // ignored
+                }
+            }
+
+            // Flag 0 is inverted like the HF tag types: bit 0 of byte 6 set means unchecked. The
+            // remaining flags use normal sense. These boxes are set whether or not they are on the
+            // panel.
+            if ((_abGeneralParameters[6] & 1) != 0)
+            {
+                myCheckBoxFlags[0].Checked = false;
+            }
+            else
+            {
+                myCheckBoxFlags[0].Checked = true;
+            }
+
+            for (int num = 1; num < myCheckBoxFlags.Length; num++)
+            {
+                if ((_abGeneralParameters[6] & (1 << num)) != 0)
+                {
+                    myCheckBoxFlags[num].Checked = true;
+                }
+                else
+                {
+                    myCheckBoxFlags[num].Checked = false;
+                }
+            }
+
+            for (int num = 0; num < myComboBoxTimeout.Length; num++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myComboBoxTimeout[num]))
+                {
+                    // Timeout combos take the raw byte as an item index, starting at byte 3. A
+                    // byte at or beyond the combo's item count throws ArgumentOutOfRangeException,
+                    // and this method does not catch it.
+                    myComboBoxTimeout[num].SelectedIndex = _abGeneralParameters[num + 3];
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a control at the given cell and spans it across columnSpan columns. Controls added
+        /// this way count as present for the Contains checks in UpdateUserControl.
+        /// </summary>
+        private void AddControlToTableLayoutPanel(Control control, int column, int row, int columnSpan)
+        {
+            tableLayoutPanelConfig.Controls.Add(control, column, row);
+            tableLayoutPanelConfig.SetColumnSpan(control, columnSpan);
+        }
+
+        protected override void OnValidityChanged(object sender, ValidityChangedEventArgs e)
+        {
+            base.OnValidityChanged(sender, e);
+            // Write is enabled only while every validated input is valid. This can enable Write
+            // again after DisableControls has turned it off.
+            buttonWrite.Enabled = e.AllValid;
+        }
+
+        /// <summary>
+        /// Loading starts an initial read straight away. The controls stay disabled until the read
+        /// thread finishes and re-enables them.
+        /// </summary>
+        private void PrivotecConfigurationUserControl_Load(object sender, EventArgs e)
+        {
+            DisableControls();
+            OnBeforeBegin();
+            // The worker thread gets a fixed en-GB culture, so formatting and parsing on it do not
+            // depend on the user's regional settings.
+            var threadRead = new System.Threading.Thread(ThreadRead)
+            {
+                CurrentCulture = new System.Globalization.CultureInfo("en-GB"),
+                CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
+            };
+            threadRead.Start();
+        }
+
+        /// <summary>
+        /// Each click starts a new thread. Controls are disabled first so that overlapping reads
+        /// cannot be started from the UI.
+        /// </summary>
+        private void buttonRead_Click(object sender, EventArgs e)
+        {
+            DisableControls();
+            OnBeforeBegin();
+            var threadRead = new System.Threading.Thread(ThreadRead)
+            {
+                CurrentCulture = new System.Globalization.CultureInfo("en-GB"),
+                CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
+            };
+            threadRead.Start();
+        }
+
+        /// <summary>
+        /// Restoring defaults follows the same disable-then-start pattern as reading, on a separate
+        /// thread.
+        /// </summary>
+        private void buttonDefault_Click(object sender, EventArgs e)
+        {
+            DisableControls();
+            OnBeforeBegin();
+            var threadDefault = new System.Threading.Thread(ThreadDefault)
+            {
+                CurrentCulture = new System.Globalization.CultureInfo("en-GB"),
+                CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
+            };
+            threadDefault.Start();
+        }
+    }
+}

@@ -1,0 +1,787 @@
+namespace IxreRix
+{
+    using System;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Threading;
+    using System.Windows.Forms;
+
+    public partial class PrivotecRfConfigurationUserControl : UserControl
+    {
+        public event BeforeBeginEventHandler BeforeBegin;
+        public event AfterEndEventHandler AfterEnd;
+        public event AfterCfgEventHandler AfterCfg;
+
+        protected virtual void OnBeforeBegin()
+        {
+            // Copies the delegate first so a handler removed on another thread between the check
+            // and the call cannot cause a null call.
+            BeforeBeginEventHandler Handler = BeforeBegin;
+
+            if (Handler != null)
+            {
+                Handler(this, new System.EventArgs());
+            }
+        }
+
+        protected virtual void OnAfterEnd()
+        {
+            AfterEndEventHandler Handler = AfterEnd;
+
+            if (Handler != null)
+            {
+                Handler(this, new System.EventArgs());
+            }
+        }
+
+        /// <summary>
+        /// Passes the serial and network settings to the host as strings.
+        /// </summary>
+        protected virtual void OnAfterCfg(string Address, string BaudRate, string DataBits, string StopBits, string Parity, string IP, string Port)
+        {
+            AfterCfgEventHandler Handler = AfterCfg;
+
+            if (Handler != null)
+            {
+                Handler(this, new AfterCfgEventArgs(Address, BaudRate, DataBits, StopBits, Parity, IP, Port));
+            }
+        }
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanelMain = new System.Windows.Forms.TableLayoutPanel();
+            this.groupBoxConfig = new System.Windows.Forms.GroupBox();
+            this.tableLayoutPanelConfig = new System.Windows.Forms.TableLayoutPanel();
+            this.buttonRead = new System.Windows.Forms.Button();
+            this.buttonWrite = new System.Windows.Forms.Button();
+            this.buttonDefault = new System.Windows.Forms.Button();
+            this.tableLayoutPanelMain.SuspendLayout();
+            this.groupBoxConfig.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tableLayoutPanelMain
+            // 
+            this.tableLayoutPanelMain.ColumnCount = 5;
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelMain.Controls.Add(this.groupBoxConfig, 0, 0);
+            this.tableLayoutPanelMain.Controls.Add(this.buttonRead, 1, 1);
+            this.tableLayoutPanelMain.Controls.Add(this.buttonWrite, 2, 1);
+            this.tableLayoutPanelMain.Controls.Add(this.buttonDefault, 3, 1);
+            this.tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanelMain.Margin = new System.Windows.Forms.Padding(0);
+            this.tableLayoutPanelMain.Name = "tableLayoutPanelMain";
+            this.tableLayoutPanelMain.RowCount = 3;
+            this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 90F));
+            this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelMain.Size = new System.Drawing.Size(450, 300);
+            this.tableLayoutPanelMain.TabIndex = 1;
+            // 
+            // groupBoxConfig
+            // 
+            this.tableLayoutPanelMain.SetColumnSpan(this.groupBoxConfig, 5);
+            this.groupBoxConfig.Controls.Add(this.tableLayoutPanelConfig);
+            this.groupBoxConfig.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxConfig.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.groupBoxConfig.Location = new System.Drawing.Point(0, 0);
+            this.groupBoxConfig.Margin = new System.Windows.Forms.Padding(0, 0, 0, 10);
+            this.groupBoxConfig.Name = "groupBoxConfig";
+            this.groupBoxConfig.Size = new System.Drawing.Size(450, 80);
+            this.groupBoxConfig.TabIndex = 1;
+            this.groupBoxConfig.TabStop = false;
+            this.groupBoxConfig.Text = "RF Configuration";
+            // 
+            // tableLayoutPanelConfig
+            // 
+            this.tableLayoutPanelConfig.ColumnCount = 5;
+            this.tableLayoutPanelConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanelConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
+            this.tableLayoutPanelConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 30F));
+            this.tableLayoutPanelConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanelConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
+            this.tableLayoutPanelConfig.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelConfig.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.tableLayoutPanelConfig.Location = new System.Drawing.Point(3, 18);
+            this.tableLayoutPanelConfig.Name = "tableLayoutPanelConfig";
+            this.tableLayoutPanelConfig.Padding = new System.Windows.Forms.Padding(6, 5, 6, 5);
+            this.tableLayoutPanelConfig.RowCount = 1;
+            this.tableLayoutPanelConfig.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.tableLayoutPanelConfig.Size = new System.Drawing.Size(444, 59);
+            this.tableLayoutPanelConfig.TabIndex = 0;
+            // 
+            // buttonRead
+            // 
+            this.buttonRead.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonRead.Location = new System.Drawing.Point(78, 93);
+            this.buttonRead.Name = "buttonRead";
+            this.buttonRead.Size = new System.Drawing.Size(94, 34);
+            this.buttonRead.TabIndex = 2;
+            this.buttonRead.Text = "Read";
+            this.buttonRead.UseVisualStyleBackColor = true;
+            this.buttonRead.Click += new System.EventHandler(this.buttonRead_Click);
+            // 
+            // buttonWrite
+            // 
+            this.buttonWrite.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonWrite.Location = new System.Drawing.Point(178, 93);
+            this.buttonWrite.Name = "buttonWrite";
+            this.buttonWrite.Size = new System.Drawing.Size(94, 34);
+            this.buttonWrite.TabIndex = 3;
+            this.buttonWrite.Text = "Write";
+            this.buttonWrite.UseVisualStyleBackColor = true;
+            this.buttonWrite.Click += new System.EventHandler(this.buttonWrite_Click);
+            // 
+            // buttonDefault
+            // 
+            this.buttonDefault.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonDefault.Location = new System.Drawing.Point(278, 93);
+            this.buttonDefault.Name = "buttonDefault";
+            this.buttonDefault.Size = new System.Drawing.Size(94, 34);
+            this.buttonDefault.TabIndex = 4;
+            this.buttonDefault.Text = "Default";
+            this.buttonDefault.UseVisualStyleBackColor = true;
+            this.buttonDefault.Click += new System.EventHandler(this.buttonDefault_Click);
+            // 
+            // PrivotecRfConfigurationUserControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.tableLayoutPanelMain);
+            this.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Margin = new System.Windows.Forms.Padding(0);
+            this.Name = "PrivotecRfConfigurationUserControl";
+            this.Size = new System.Drawing.Size(450, 300);
+            this.Load += new System.EventHandler(this.PrivotecLfSrCfgUserControl_Load);
+            this.tableLayoutPanelMain.ResumeLayout(false);
+            this.groupBoxConfig.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        private void PrivotecLfSrCfgUserControl_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                // Controls stay disabled and the host is told a job began until the background
+                // thread finishes and re-enables them.
+                DisableControls();
+                OnBeforeBegin();
+
+                Thread ReadThread = new Thread(new ThreadStart(ThreadRead));
+                // The worker thread gets a fixed en-GB culture so number and text formatting does
+                // not depend on the user's locale.
+                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.Start();
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void EnableControls()
+        {
+            Module1.SetControlEnabled(this.buttonRead, true);
+            Module1.SetControlEnabled(this.buttonWrite, true);
+            Module1.SetControlEnabled(this.buttonDefault, true);
+            Module1.SetControlEnabled(this.groupBoxConfig, true);
+        }
+
+        private void DisableControls()
+        {
+            Module1.SetControlEnabled(this.buttonRead, false);
+            Module1.SetControlEnabled(this.buttonWrite, false);
+            Module1.SetControlEnabled(this.buttonDefault, false);
+            Module1.SetControlEnabled(this.groupBoxConfig, false);
+        }
+
+        private unsafe void ThreadDefault()
+        {
+            Exception Exc = null;
+            // Starts as WRONGPARAM so that, if the library call throws, the error report in
+            // finally still has a code to show.
+            PRIVOTEC_ErrorCodes Error = PRIVOTEC_ErrorCodes.WRONGPARAM;
+
+            // Registered on this worker thread, before any message box is shown from it.
+            MessageBoxManager.Register();
+
+            try
+            {
+                Error = Module1.PRIVOTEC_DefaultParameters(Privotec.Handle);
+            }
+
+            catch (Exception e)
+            {
+                Exc = e;
+
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+
+            finally
+            {
+                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+
+                // Runs in finally so the panel is usable again whether or not the reset succeeded.
+                EnableControls();
+
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", Error, this.Text);
+            }
+        }
+
+        private void UpdateUhfAntennaStatus(object Antenna, object Status)
+        {
+            // Status 0 lights the LED green, 1 lights it yellow, any other value turns it off; in
+            // every case the LED is enabled afterwards. Antenna numbers start at 1, so antenna 1
+            // uses LED slot 0.
+            if ((int)Status == 0)
+            {
+                Color EnabledLedColorOn = Color.Lime;
+                UhfAntennaStatusLed[(int)Antenna - 1].ColorOn = EnabledLedColorOn;
+                UhfAntennaStatusLed[(int)Antenna - 1].Active = true;
+            }
+            else if ((int)Status == 1)
+            {
+                Color ShortLedColorOn = Color.Yellow;
+                UhfAntennaStatusLed[(int)Antenna - 1].ColorOn = ShortLedColorOn;
+                UhfAntennaStatusLed[(int)Antenna - 1].Active = true;
+            }
+            else
+            {
+                UhfAntennaStatusLed[(int)Antenna - 1].Active = false;
+            }
+
+            UhfAntennaStatusLed[(int)Antenna - 1].Enabled = true;
+        }
+
+        private void UpdateRfParameters()
+        {
+            if (tableLayoutPanelConfig.Controls.Contains(HfModulationComboBox))
+            {
+                // In the HF layout byte 0 carries the modulation code: 32 means ASK and 48 means
+                // FSK; any other value leaves the selection unchanged.
+                if (RfParameters[0] == 32)
+                {
+                    HfModulationComboBox.SelectedIndex = HfModulationComboBox.Items.IndexOf("ASK");
+                }
+
+                else if (RfParameters[0] == 48)
+                {
+                    HfModulationComboBox.SelectedIndex = HfModulationComboBox.Items.IndexOf("FSK");
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(HfPowerComboBox))
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(UnitLabel))
+                {
+                    // With UnitLabel present the power list starts at level 1, so byte value 1
+                    // maps to index 0; without it index equals the byte value. Write reverses this
+                    // at the matching branch.
+                    HfPowerComboBox.SelectedIndex = RfParameters[1] - 1;
+                }
+
+                else
+                {
+                    HfPowerComboBox.SelectedIndex = RfParameters[1];
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(HfChannelComboBox))
+            {
+                // HF channels are numbered from 1, so channel byte 1 is list index 0.
+                HfChannelComboBox.SelectedIndex = RfParameters[2] - 1;
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfRegionComboBox))
+            {
+                // In the UHF layout byte 0 holds the region, and its codes run opposite to the
+                // list order: 0x02 selects index 0 and 0x01 selects index 1.
+                if (RfParameters[0] == 0x01)
+                {
+                    UhfRegionComboBox.SelectedIndex = 1;
+                }
+
+                else if (RfParameters[0] == 0x02)
+                {
+                    UhfRegionComboBox.SelectedIndex = 0;
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfPowerComboBox))
+            {
+                // Finds the power table row whose Power column matches the device byte; anything
+                // other than exactly one match is treated as an error and aborts the rest of the
+                // update.
+                DataRow[] UhfPower = UhfPowerTable.Select(String.Format("Power = '{0}'", RfParameters[1]));
+
+                if (UhfPower.Length == 1)
+                {
+                    UhfPowerComboBox.SelectedIndex = (int)UhfPower[0]["Id"];
+                }
+
+                else
+                {
+                    throw new IndexOutOfRangeException();
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfChannelComboBox))
+            {
+                // The channel table is chosen by the current region index, so the region must
+                // already be set, as done above, before the channel is looked up.
+                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", RfParameters[2]));
+
+                if (UhfPower.Length == 1)
+                {
+                    UhfChannelComboBox.SelectedIndex = (int)UhfPower[0]["Id"];
+
+                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                }
+
+                else
+                {
+                    throw new IndexOutOfRangeException();
+                }
+            }
+
+            int i = 0;
+
+            foreach (CheckBox antenna in UhfAntennaCheckBox)
+            {
+                // Bit i of RfParameters[3] is the enable flag for antenna i+1, so 0x05 checks
+                // antennas 1 and 3.
+                if ((RfParameters[3] & (1 << i)) != 0)
+                {
+                    UhfAntennaCheckBox[i].Checked = true;
+                }
+
+                else
+                {
+                    UhfAntennaCheckBox[i].Checked = false;
+                }
+
+                i = i + 1;
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfQValueComboBox))
+            {
+                // RfParameters[4] packs the inventory options: bits 7-4 hold the Q value, bits 3-2
+                // the session, bit 0 the target. Example: 0x2D gives Q index 2, session 3, target
+                // 1.
+                UhfQValueComboBox.SelectedIndex = RfParameters[4] >> 4;
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfSessionComboBox))
+            {
+                UhfSessionComboBox.SelectedIndex = (RfParameters[4] >> 2) & 3;
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfTargetComboBox))
+            {
+                UhfTargetComboBox.SelectedIndex = RfParameters[4] & 1;
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(ActAttenuationComboBox))
+            {
+                // In the attenuation layout byte 0 is the list index itself, so it shares the slot
+                // used by modulation or region.
+                ActAttenuationComboBox.SelectedIndex = RfParameters[0];
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfAllocTimeComboBox))
+            {
+                byte AllocationTimeComboBoxIndex = RfParameters[5];
+
+                // Timing bytes below 100 are millisecond list indexes; 100 and above are second
+                // list indexes offset by 100. Example: 103 selects index 3 with the seconds button
+                // checked.
+                if (RfParameters[5] < 100)
+                {
+                    UhfAllocTimeComboBox.SelectedIndex = AllocationTimeComboBoxIndex;
+                    UhfAllocTimeSecondsRadioButton.Checked = false;
+                    UhfAllocTimeMSecondsRadioButton.Checked = true;
+                }
+
+                else
+                {
+                    UhfAllocTimeComboBox.SelectedIndex = AllocationTimeComboBoxIndex - 100;
+                    UhfAllocTimeSecondsRadioButton.Checked = true;
+                    UhfAllocTimeMSecondsRadioButton.Checked = false;
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(UhfPauseTimeComboBox))
+            {
+                byte PauseTimeComboBoxIndex = RfParameters[6];
+
+                if (RfParameters[6] < 100)
+                {
+                    UhfPauseTimeComboBox.SelectedIndex = PauseTimeComboBoxIndex;
+                    UhfPauseTimeSecondsRadioButton.Checked = false;
+                    UhfPauseTimeMSecondsRadioButton.Checked = true;
+                }
+
+                else
+                {
+                    UhfPauseTimeComboBox.SelectedIndex = PauseTimeComboBoxIndex - 100;
+                    UhfPauseTimeSecondsRadioButton.Checked = true;
+                    UhfPauseTimeMSecondsRadioButton.Checked = false;
+                }
+            }
+        }
+
+        private void buttonRead_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                DisableControls();
+                OnBeforeBegin();
+
+                Thread ReadThread = new Thread(new ThreadStart(ThreadRead));
+                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.Start();
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void buttonWrite_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // All parameters are packed into RfParameters on the UI thread before the write
+                // thread starts, so the worker reads a finished buffer.
+                if (tableLayoutPanelConfig.Controls.Contains(HfModulationComboBox))
+                {
+                    if (HfModulationComboBox.Items[HfModulationComboBox.SelectedIndex].ToString() == "ASK")
+                    {
+                        RfParameters[0] = 32;
+                    }
+
+                    if (HfModulationComboBox.Items[HfModulationComboBox.SelectedIndex].ToString() == "FSK")
+                    {
+                        RfParameters[0] = 48;
+                    }
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(HfPowerComboBox))
+                {
+                    if (tableLayoutPanelConfig.Controls.Contains(UnitLabel))
+                    {
+                        RfParameters[1] = (byte)(HfPowerComboBox.SelectedIndex + 1);
+                    }
+
+                    else
+                    {
+                        RfParameters[1] = (byte)HfPowerComboBox.SelectedIndex;
+                    }
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(HfChannelComboBox))
+                {
+                    RfParameters[2] = (byte)(HfChannelComboBox.SelectedIndex + 1);
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfRegionComboBox))
+                {
+                    // Region index 1 is written as 0x01 and index 0 as 0x02, the inverse of the
+                    // mapping used on read.
+                    if (UhfRegionComboBox.SelectedIndex == 0x01)
+                    {
+                        RfParameters[0] = 0x01;
+                    }
+
+                    else if (UhfRegionComboBox.SelectedIndex == 0x00)
+                    {
+                        RfParameters[0] = 0x02;
+                    }
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfPowerComboBox))
+                {
+                    // Looks up the power byte by the text shown in the list, so the table's Value
+                    // column must hold that exact display text.
+                    DataRow[] UhfPower = UhfPowerTable.Select(String.Format("Value = '{0}'", UhfPowerComboBox.Text));
+
+                    if (UhfPower.Length == 1)
+                    {
+                        RfParameters[1] = (byte)(int)UhfPower[0]["Power"];
+                    }
+
+                    else
+                    {
+                        throw new IndexOutOfRangeException();
+                    }
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfChannelComboBox))
+                {
+                    // The channel list text is the numeric channel byte itself; text that is not a
+                    // number from 0 to 255 throws and the write is not started.
+                    RfParameters[2] = Convert.ToByte(UhfChannelComboBox.Text);
+                }
+
+                // The antenna mask is rebuilt from zero so antennas whose check boxes are not on
+                // the panel are written as disabled.
+                RfParameters[3] = 0x00;
+
+                for (int i = 0; i < UhfAntennaCheckBox.Length; i++)
+                {
+                    if (tableLayoutPanelConfig.Controls.Contains(UhfAntennaCheckBox[i]))
+                    {
+                        if (UhfAntennaCheckBox[i].Checked)
+                        {
+                            RfParameters[3] = (byte)(RfParameters[3] | 1 << i);
+                        }
+
+                        else
+                        {
+                            // ORing zero leaves the bit clear, which the reset above already
+                            // guarantees.
+                            RfParameters[3] = (byte)(RfParameters[3] | 0 << i);
+                        }
+                    }
+                }
+
+                RfParameters[4] = 0x00;
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfQValueComboBox))
+                {
+                    // Builds RfParameters[4] from zero, Q in the high nibble, session shifted by
+                    // two, target in bit 0. Example: Q index 2, session 3, target 1 gives 0x20 |
+                    // 0x0C | 0x01 = 0x2D.
+                    RfParameters[4] = (byte)(UhfQValueComboBox.SelectedIndex << 4 | RfParameters[4]);
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfSessionComboBox))
+                {
+                    RfParameters[4] = (byte)(UhfSessionComboBox.SelectedIndex << 2 | RfParameters[4]);
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfTargetComboBox))
+                {
+                    RfParameters[4] = (byte)(UhfTargetComboBox.SelectedIndex | RfParameters[4]);
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(ActAttenuationComboBox))
+                {
+                    RfParameters[0] = (byte)ActAttenuationComboBox.SelectedIndex;
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfAllocTimeComboBox))
+                {
+                    if (UhfAllocTimeMSecondsRadioButton.Checked)
+                    {
+                        RfParameters[5] = (byte)UhfAllocTimeComboBox.SelectedIndex;
+                    }
+
+                    else
+                    {
+                        // Adds the 100 offset that marks the value as seconds, mirroring the read
+                        // path; the list index must stay below 156 or the byte cast wraps.
+                        RfParameters[5] = (byte)(UhfAllocTimeComboBox.SelectedIndex + 100);
+
+                    }
+                }
+
+                if (tableLayoutPanelConfig.Controls.Contains(UhfPauseTimeComboBox))
+                {
+                    if (UhfPauseTimeMSecondsRadioButton.Checked)
+                    {
+                        RfParameters[6] = (byte)UhfPauseTimeComboBox.SelectedIndex;
+                    }
+
+                    else
+                    {
+                        RfParameters[6] = (byte)(UhfPauseTimeComboBox.SelectedIndex + 100);
+                    }
+                }
+
+                // Controls are disabled only after packing succeeds; if packing throws, the panel
+                // stays enabled and no write starts.
+                DisableControls();
+                OnBeforeBegin();
+
+                Thread ReadThread = new Thread(new ThreadStart(ThreadWrite));
+                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.Start();
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void buttonDefault_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                DisableControls();
+                OnBeforeBegin();
+
+                Thread ReadThread = new Thread(new ThreadStart(ThreadDefault));
+                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                ReadThread.Start();
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void UhfRegionComboBox_SelectedIndexChanged_1(object sender, EventArgs e)
+        {
+            try
+            {
+                if (tableLayoutPanelConfig.Contains(UhfChannelComboBox))
+                {
+                    UhfChannelComboBox.DataSource = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex];
+
+                    // Channel selection is enabled only for the Europe region; for North America
+                    // the channel controls are greyed out. Any other region text leaves their
+                    // state unchanged.
+                    if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex] == "Europe (ETSI compliant region)")
+                    {
+                        UhfChannelComboBox.Enabled = true;
+                        UhfChannelLabel.Enabled = true;;
+                        UhfFrequencyLabel.Enabled = true;
+                    }
+
+                    else if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex] == "North America (FCC compliant region)")
+                    {
+                        UhfChannelComboBox.Enabled = false;
+                        UhfChannelLabel.Enabled = false;
+                        UhfFrequencyLabel.Enabled = false;
+                    }
+                }
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void UhfChannelComboBox_SelectedIndexChanged_1(object sender, EventArgs e)
+        {
+            try
+            {
+                // Shows the frequency label for the selected channel; the channel text must match
+                // exactly one row in the current region's table.
+                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
+
+                if (UhfPower.Length == 1)
+                {
+                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                }
+
+                else
+                {
+                    throw new IndexOutOfRangeException();
+                }
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void UhfRegionComboBox_SelectedIndexChanged_2(object sender, EventArgs e)
+        {
+            try
+            {
+                if (tableLayoutPanelConfig.Contains(UhfChannelComboBox))
+                {
+                    UhfChannelComboBox.DataSource = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex];
+                }
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void UhfChannelComboBox_SelectedIndexChanged_2(object sender, EventArgs e)
+        {
+            try
+            {
+                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
+
+                if (UhfPower.Length == 1)
+                {
+                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                }
+
+                else
+                {
+                    throw new IndexOutOfRangeException();
+                }
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void UhfAllocTimeMSecondsRadioButton_Click(object sender, EventArgs e)
+        {
+            // Keeps the two unit buttons mutually exclusive, so exactly one unit is always chosen
+            // when the timing byte is packed.
+            UhfAllocTimeSecondsRadioButton.Checked = false;
+            UhfAllocTimeMSecondsRadioButton.Checked = true;
+        }
+
+        private void UhfAllocTimeSecondsRadioButton_Click(object sender, EventArgs e)
+        {
+            UhfAllocTimeSecondsRadioButton.Checked = true;
+            UhfAllocTimeMSecondsRadioButton.Checked = false;
+        }
+
+        private void UhfPauseTimeMSecondsRadioButton_Click(object sender, EventArgs e)
+        {
+            UhfPauseTimeSecondsRadioButton.Checked = false;
+            UhfPauseTimeMSecondsRadioButton.Checked = true;
+        }
+
+        private void UhfPauseTimeSecondsRadioButton_Click(object sender, EventArgs e)
+        {
+            UhfPauseTimeSecondsRadioButton.Checked = true;
+            UhfPauseTimeMSecondsRadioButton.Checked = false;
+        }
+    }
+}
