@@ -1,0 +1,79 @@
+/*
+ * Stand-in for BLUEBOXLib.dll, the reader vendor's native library, and for the reader behind it.
+ * It is no real driver: it simulates readers in memory (one per bus address) and the tags in
+ * their field, and does the real work on that model. Built to libBLUEBOXLib.so beside each
+ * program, where Mono resolves DllImport("BLUEBOXLib.dll") to it.
+ *
+ * The tags in the field are read at BLUEBOX_Open from the text file named by the environment
+ * variable BLUEBOX_FIELD: one tag a line, "type antenna input ID-hex [memory-hex]"; '#' starts
+ * a comment.
+ */
+#ifndef BLUEBOX_H
+#define BLUEBOX_H
+
+#include <pthread.h>
+
+enum {
+    BLUEBOX_ERROR_NONE = 0,
+    BLUEBOX_ERROR_INIT = -1,
+    BLUEBOX_ERROR_HANDLE = -2,
+    BLUEBOX_ERROR_CHANNEL = -3,
+    BLUEBOX_ERROR_PARAMETER = -4,
+    BLUEBOX_ERROR = -5,
+    BLUEBOX_ERROR_COMMSTOP = -6,
+    BLUEBOX_ERROR_COMMUNICATION = -7,
+    BLUEBOX_ERROR_CONNECTION = -8,
+    BLUEBOX_ERROR_MEMORY = -9,
+    BLUEBOX_ERROR_COMMANDNOTSUPPORTED = -10,
+    BLUEBOX_ERROR_TAGNOTFOUND = -11,
+    BLUEBOX_ERROR_IGNORED = -12,
+    BLUEBOX_ERROR_TAG = -13,
+    BLUEBOX_ERROR_FILE = -14
+};
+
+/* The library's tag record (the callers' BLUEBOX_Tag: natural alignment). */
+typedef struct {
+    int TagType;
+    unsigned char *Id;
+    int Length;
+    int Antenna;
+    int Input;
+} BLUEBOX_Tag;
+
+#define MAX_FIELD_TAGS 64
+#define MAX_ID 32
+#define MAX_MEMORY 4096
+
+typedef struct {
+    int type, antenna, input;
+    unsigned char id[MAX_ID];
+    int id_length;
+    unsigned char memory[MAX_MEMORY];
+    int memory_length;
+} field_tag;
+
+#define GENERAL_PARAMETERS 8
+
+typedef struct {
+    int present;
+    unsigned char parameters[GENERAL_PARAMETERS];
+} reader;
+
+typedef struct {
+    int used, open, address, tcp;
+    char channel[16];
+    char port[64], host[64];
+    int baud, data_bits, stop_bits;
+    char parity;
+} connection;
+
+extern pthread_mutex_t bluebox_lock;
+extern field_tag field[MAX_FIELD_TAGS];
+extern int field_count;
+
+/* Locks the library and finds the open connection's reader; on an error it unlocks and returns
+   the code. */
+int bluebox_enter(const int *handle, connection **c, reader **r);
+int bluebox_leave(int result);
+
+#endif

@@ -1,0 +1,291 @@
+/* The stand-in's core: handles, channel, open/close, releases, general parameters, the field and
+   data requests. See bluebox.h. */
+#include <ctype.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <unistd.h>
+#include "bluebox.h"
+
+#define MAX_CONNECTIONS 16
+
+pthread_mutex_t bluebox_lock = PTHREAD_MUTEX_INITIALIZER;
+field_tag field[MAX_FIELD_TAGS];
+int field_count;
+
+static connection connections[MAX_CONNECTIONS];
+static reader readers[256];
+static const unsigned char default_parameters[GENERAL_PARAMETERS] = {0xFF, 0x48, 0x10, 0, 0, 0, 0, 0};
+
+static const int baud_codes[] = {1200, 2400, 4800, 9600, 19200, 38400};
+
+static reader *reader_at(int address)
+{
+    reader *r = &readers[address & 0xFF];
+    if (!r->present) {
+        r->present = 1;
+        memcpy(r->parameters, default_parameters, GENERAL_PARAMETERS);
+        r->parameters[0] = (unsigned char)address;
+    }
+    return r;
+}
+
+static connection *connection_of(const int *handle)
+{
+    if (!handle || *handle < 1 || *handle > MAX_CONNECTIONS || !connections[*handle - 1].used)
+        return NULL;
+    return &connections[*handle - 1];
+}
+
+/* A serial link only talks when its settings are the reader's own (general parameters bytes 1
+   and 2: baud code and data bits, stop bits code and parity). */
+static int link_matches(const connection *c, const reader *r)
+{
+    int baud_code = -1, i;
+    for (i = 0; i < (int)(sizeof baud_codes / sizeof *baud_codes); i++)
+        if (baud_codes[i] == c->baud)
+            baud_code = i << 4;
+    return c->tcp || ((r->parameters[1] & 0xF0) == baud_code && (r->parameters[1] & 0x0F) == c->data_bits
+                      && (r->parameters[2] & 0xF0) == c->stop_bits << 4
+                      && (r->parameters[2] & 0x0F) == (c->parity == 'e' ? 1 : c->parity == 'o' ? 2 : 0));
+}
+
+int bluebox_enter(const int *handle, connection **c, reader **r)
+{
+    pthread_mutex_lock(&bluebox_lock);
+    *c = connection_of(handle);
+    if (!*c)
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    if (!(*c)->open)
+        return bluebox_leave(BLUEBOX_ERROR_CONNECTION);
+    *r = reader_at((*c)->address);
+    if (!link_matches(*c, *r))
+        return bluebox_leave(BLUEBOX_ERROR_COMMSTOP);
+    return BLUEBOX_ERROR_NONE;
+}
+
+int bluebox_leave(int result)
+{
+    pthread_mutex_unlock(&bluebox_lock);
+    return result;
+}
+
+static int hex_bytes(const char *text, unsigned char *out, int max)
+{
+    int n = 0;
+    unsigned int b;
+    while (n < max && sscanf(text, "%2x", &b) == 1) {
+        out[n++] = (unsigned char)b;
+        text += 2;
+    }
+    return n;
+}
+
+static void load_field(void)
+{
+    const char *path = getenv("BLUEBOX_FIELD");
+    char line[2 * MAX_MEMORY + 256], id[2 * MAX_ID + 1], memory[2 * MAX_MEMORY + 1];
+    FILE *f = path ? fopen(path, "r") : NULL;
+    field_count = 0;
+    while (f && field_count < MAX_FIELD_TAGS && fgets(line, sizeof line, f)) {
+        field_tag *t = &field[field_count];
+        int n;
+        char *hash = strchr(line, '#');
+        if (hash)
+            *hash = 0;
+        memory[0] = 0;
+        n = sscanf(line, "%d %d %d %64s %8192s", &t->type, &t->antenna, &t->input, id, memory);
+        if (n < 4)
+            continue;
+        t->id_length = hex_bytes(id, t->id, MAX_ID);
+        memset(t->memory, 0, MAX_MEMORY);
+        t->memory_length = hex_bytes(memory, t->memory, MAX_MEMORY);
+        field_count++;
+    }
+    if (f)
+        fclose(f);
+}
+
+int BLUEBOX_GetSwRelease(char *release)
+{
+    if (!release)
+        return BLUEBOX_ERROR_PARAMETER;
+    strcpy(release, "1.0.0 stand-in");
+    return BLUEBOX_ERROR_NONE;
+}
+
+int BLUEBOX_Init(int *handle)
+{
+    int i;
+    if (!handle)
+        return BLUEBOX_ERROR_PARAMETER;
+    pthread_mutex_lock(&bluebox_lock);
+    for (i = 0; i < MAX_CONNECTIONS; i++) {
+        if (!connections[i].used) {
+            memset(&connections[i], 0, sizeof connections[i]);
+            connections[i].used = 1;
+            connections[i].address = 255;
+            *handle = i + 1;
+            return bluebox_leave(BLUEBOX_ERROR_NONE);
+        }
+    }
+    return bluebox_leave(BLUEBOX_ERROR_MEMORY);
+}
+
+int BLUEBOX_End(int *handle)
+{
+    connection *c;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    c->used = 0;
+    *handle = 0;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+int BLUEBOX_SetAddress(int *handle, unsigned char address)
+{
+    connection *c;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    c->address = address;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+/* channel "RS232" or "RS485" with settings "port,baud,data bits,parity,stop bits[,...]";
+   channel "TCP" with settings "host:port". */
+int BLUEBOX_SetChannel(int *handle, const char *channel, const char *settings)
+{
+    connection *c, parsed;
+    int tcp_port = 0, fields, i, baud_ok = 0;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    if (!channel || !settings)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    memset(&parsed, 0, sizeof parsed);
+    if (strcmp(channel, "TCP") == 0) {
+        if (sscanf(settings, "%63[^:]:%d", parsed.host, &tcp_port) != 2 || tcp_port <= 0 || tcp_port > 65535)
+            return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+        parsed.tcp = 1;
+    } else if (strcmp(channel, "RS232") == 0 || strcmp(channel, "RS485") == 0) {
+        fields = sscanf(settings, "%63[^,],%d,%d,%c,%d", parsed.port, &parsed.baud, &parsed.data_bits,
+                        &parsed.parity, &parsed.stop_bits);
+        parsed.parity = (char)tolower((unsigned char)parsed.parity);
+        for (i = 0; i < (int)(sizeof baud_codes / sizeof *baud_codes); i++)
+            baud_ok |= baud_codes[i] == parsed.baud;
+        if (fields != 5 || !baud_ok || (parsed.data_bits != 7 && parsed.data_bits != 8)
+            || (parsed.stop_bits != 1 && parsed.stop_bits != 2) || !strchr("neo", parsed.parity))
+            return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    } else {
+        return bluebox_leave(BLUEBOX_ERROR_CHANNEL);
+    }
+    snprintf(c->channel, sizeof c->channel, "%s", channel);
+    memcpy(c->port, parsed.port, sizeof c->port);
+    memcpy(c->host, parsed.host, sizeof c->host);
+    c->tcp = parsed.tcp;
+    c->baud = parsed.baud;
+    c->data_bits = parsed.data_bits;
+    c->stop_bits = parsed.stop_bits;
+    c->parity = parsed.parity;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+/* A serial port must exist on this machine; a TCP reader is simulated on this machine only. */
+int BLUEBOX_Open(int *handle)
+{
+    connection *c;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    if (!c->channel[0])
+        return bluebox_leave(BLUEBOX_ERROR_CHANNEL);
+    if (c->tcp ? strcmp(c->host, "127.0.0.1") != 0 && strcmp(c->host, "localhost") != 0
+               : access(c->port, F_OK) != 0)
+        return bluebox_leave(BLUEBOX_ERROR_CONNECTION);
+    load_field();
+    c->open = 1;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+int BLUEBOX_Close(int *handle)
+{
+    connection *c;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    c->open = 0;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+int BLUEBOX_GetFwRelease(int *handle, int sub_reader, char *release)
+{
+    connection *c;
+    reader *r;
+    int result = bluebox_enter(handle, &c, &r);
+    if (result)
+        return result;
+    if (!release || sub_reader != 0)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    strcpy(release, "1.00");
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)
+{
+    connection *c;
+    reader *r;
+    int result = bluebox_enter(handle, &c, &r);
+    if (result)
+        return result;
+    if (!parameters)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    memcpy(parameters, r->parameters, GENERAL_PARAMETERS);
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+/* Returns the tags in the field; none is BLUEBOX_ERROR_TAGNOTFOUND. The caller frees the block
+   with BLUEBOX_FreeTagsMemory. */
+int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
+{
+    connection *c;
+    reader *r;
+    int result = bluebox_enter(handle, &c, &r), i;
+    if (result)
+        return result;
+    if (!tags || !count)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    *tags = NULL;
+    *count = 0;
+    if (field_count == 0)
+        return bluebox_leave(BLUEBOX_ERROR_TAGNOTFOUND);
+    if (!(*tags = calloc(field_count, sizeof(BLUEBOX_Tag))))
+        return bluebox_leave(BLUEBOX_ERROR_MEMORY);
+    for (i = 0; i < field_count; i++) {
+        (*tags)[i].TagType = field[i].type;
+        (*tags)[i].Antenna = field[i].antenna;
+        (*tags)[i].Input = field[i].input;
+        (*tags)[i].Length = field[i].id_length;
+        (*tags)[i].Id = malloc(field[i].id_length ? field[i].id_length : 1);
+        memcpy((*tags)[i].Id, field[i].id, field[i].id_length);
+    }
+    *count = field_count;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+int BLUEBOX_FreeTagsMemory(int *handle, BLUEBOX_Tag **tags, int count)
+{
+    connection *c;
+    int i;
+    pthread_mutex_lock(&bluebox_lock);
+    if (!(c = connection_of(handle)))
+        return bluebox_leave(BLUEBOX_ERROR_HANDLE);
+    if (!tags)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    for (i = 0; *tags && i < count; i++)
+        free((*tags)[i].Id);
+    free(*tags);
+    *tags = NULL;
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace BLUEBOX.Tests
+{
+    /// <summary>
+    /// Test helpers for the WinForms programs under Xvfb: pumping messages while a worker runs,
+    /// closing message boxes and modal dialogs (recording their
+    /// text) from any thread, and the field file that
+    /// the reader stand-in reads at BLUEBOX_Open.
+    /// </summary>
+    static class Ui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
+
+        static void CloseMessageBoxes()
+        {
+            Form[] forms;
+            try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return; }
+            foreach (Form form in forms.Where(f => f.Modal && f.IsHandleCreated && f.Visible))
+            {
+                FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                string text = message != null ? (string)message.GetValue(form) : form.Text + ": " + Texts(form);
+                lock (Messages) { if (!Messages.Contains(text)) Messages.Add(text); }
+                try { form.BeginInvoke(new Action(form.Close)); } catch (InvalidOperationException) { }
+            }
+        }
+
+        static string Texts(Control control)
+        {
+            return string.Join(" ", control.Controls.Cast<Control>().Select(c => c.Text + " " + Texts(c)));
+        }
+
+        /// <summary>Texts of the message boxes and dialogs shown (and closed) since the last call.</summary>
+        public static string[] TakeMessages()
+        {
+            lock (Messages) { string[] all = Messages.ToArray(); Messages.Clear(); return all; }
+        }
+
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        /// <summary>Writes the tags in the reader's field ("type antenna input ID [memory]" lines).</summary>
+        public static void Field(params string[] tags)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "bluebox-field-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt");
+            File.WriteAllLines(path, tags);
+            Environment.SetEnvironmentVariable("BLUEBOX_FIELD", path);
+        }
+
+        /// <summary>A file that stands for a serial device: the stand-in opens a port that exists.</summary>
+        public static string SerialPort()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "bluebox-ttyS" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            File.WriteAllText(path, "");
+            return path;
+        }
+    }
+}
