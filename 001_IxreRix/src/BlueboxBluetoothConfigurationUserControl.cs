@@ -469,7 +469,7 @@ namespace IxreRix
       }
     }
 
-    private void ThreadDefault()
+    private unsafe void ThreadDefault()
     {
       Exception caughtException = null;
       BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes = BLUEBOX_ErrorCodes.BLUEBOX_OK;
@@ -477,7 +477,7 @@ namespace IxreRix
       MessageBoxManager.Register();
       try
       {
-        bLUEBOX_ErrorCodes = Module1.BLUEBOX_DefaultConfiguration(Bluebox.Handle);
+        bLUEBOX_ErrorCodes = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
       }
       catch (Exception ex)
       {
@@ -492,7 +492,7 @@ namespace IxreRix
         EnableControls();
         // Here the error code is still BLUEBOX_OK if an exception was caught, because the call
         // never returned a code.
-        Bluebox.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, Text);
+        Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, Text);
       }
     }
 

@@ -194,17 +194,17 @@ namespace IxreRix
 
         private void EnableControls()
         {
-            Module1.ControlEnable(this.buttonSet, true);
-            Module1.ControlEnable(this.groupBoxSet, true);            
+            Module1.SetControlEnabledThreadSafe(this.buttonSet, true);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxSet, true);            
         }
 
         private void DisableControls()
         {
-            Module1.ControlEnable(this.buttonSet, false);
-            Module1.ControlEnable(this.groupBoxSet, false);            
+            Module1.SetControlEnabledThreadSafe(this.buttonSet, false);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxSet, false);            
         }
 
-        private void ThreadSet()
+        private unsafe void ThreadSet()
         {
             Exception exVar = null;
             BLUEBOX_ErrorCodes ErrorCode = BLUEBOX_ErrorCodes.BLUEBOX_ERROR_Undef;
@@ -213,16 +213,15 @@ namespace IxreRix
             {
                 try
                 {
-                    IntPtr ptrDateTime = Module1.StringToHGlobalAnsi(_szDatetime);
+                    sbyte* ptrDateTime = Module1.CreateSByteFromString(_szDatetime);
                     try
                     {
-                        ErrorCode = Module1.BLUEBOX_SetDateTime(Bluebox.Handle, ptrDateTime);
+                        ErrorCode = Module1.BLUEBOX_SetDateTime(Privotec.Handle, ptrDateTime);
                     }
                     finally
                     {
-                        // The buffer from StringToHGlobalAnsi is unmanaged and is released here
-                        // even if the library call throws.
-                        Marshal.FreeHGlobal(ptrDateTime);
+                        // The unmanaged buffer is released here even if the library call throws.
+                        Module1.FreeIntPtrSBytePointer(ptrDateTime);
                     }
                 }
                 catch (Exception ex)
@@ -239,15 +238,15 @@ namespace IxreRix
                 OnAfterEnd();
                 EnableControls();
                 // ErrorCode stays BLUEBOX_ERROR_Undef if the call threw before returning.
-                Bluebox.ShowLibraryError("BLUEBOX_SetDateTime", ErrorCode, this.Text);
+                Privotec.ShowLibraryError("BLUEBOX_SetDateTime", ErrorCode, this.Text);
 
-                if ((Bluebox.CmdThread != null) && (Bluebox.CmdThread.IsAlive == true))
+                if ((Privotec.CmdThread != null) && (Privotec.CmdThread.IsAlive == true))
                 {
                     // Clears the suspend request and the suspended acknowledgement before
                     // signalling resume, so the next suspend starts from unsignalled events.
-                    Bluebox.EventSuspendCmdThread.Reset();
-                    Bluebox.EventCmdThreadSuspended.Reset();
-                    Bluebox.EventResumeCmdThread.Set();
+                    Privotec.EventSuspendCmdThread.Reset();
+                    Privotec.EventCmdThreadSuspended.Reset();
+                    Privotec.EventResumeCmdThread.Set();
                 }
             }
         }
@@ -257,20 +256,20 @@ namespace IxreRix
             Thread thr;
             DateTime dt;
 
-            if ((Bluebox.CmdThread != null) && (Bluebox.CmdThread.IsAlive == true))
+            if ((Privotec.CmdThread != null) && (Privotec.CmdThread.IsAlive == true))
             {
-                Bluebox.EventSuspendCmdThread.Set();
+                Privotec.EventSuspendCmdThread.Set();
                 
-                if (Bluebox.CmdThread.IsAlive == true)
+                if (Privotec.CmdThread.IsAlive == true)
                 {
                     // Waits in 100 ms slices and pumps messages between waits so the UI stays
                     // responsive while the command thread reaches its suspended state; stops
                     // waiting if that thread ends, since it would never signal.
-                    while (Bluebox.EventCmdThreadSuspended.WaitOne(100, true) == false)
+                    while (Privotec.EventCmdThreadSuspended.WaitOne(100, true) == false)
                     {
                         Application.DoEvents();
 
-                        if (Bluebox.CmdThread.IsAlive == false)
+                        if (Privotec.CmdThread.IsAlive == false)
                         {
                             break;
                         }
@@ -322,15 +321,15 @@ namespace IxreRix
         {
             // Every command-thread event is cleared before a new poller starts, so a signal left
             // from an earlier panel cannot stop or suspend it at once.
-            Bluebox.EventCmdThreadStopped.Reset();
-            Bluebox.EventStopCmdThread.Reset();
-            Bluebox.EventSuspendCmdThread.Reset();
-            Bluebox.EventCmdThreadSuspended.Reset();
-            Bluebox.EventResumeCmdThread.Reset();
-            Bluebox.CmdThread = new Thread(ThreadGet);
-            Bluebox.CmdThread.CurrentCulture = new CultureInfo("en-GB");
-            Bluebox.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
-            Bluebox.CmdThread.Start();
+            Privotec.EventCmdThreadStopped.Reset();
+            Privotec.EventStopCmdThread.Reset();
+            Privotec.EventSuspendCmdThread.Reset();
+            Privotec.EventCmdThreadSuspended.Reset();
+            Privotec.EventResumeCmdThread.Reset();
+            Privotec.CmdThread = new Thread(ThreadGet);
+            Privotec.CmdThread.CurrentCulture = new CultureInfo("en-GB");
+            Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
+            Privotec.CmdThread.Start();
         }
     }    
 }

@@ -182,7 +182,7 @@ namespace IxreRix
                 if (_szCommand.Contains("ISO15693"))
                 {
                     ucIDSearch.hexTextBoxID.MaxBytes = 8;
-                    try { ucIDSearch.hexTextBoxID.WriteBytes(Bluebox.Id); }
+                    try { ucIDSearch.hexTextBoxID.WriteBytes(Privotec.Id); }
                     catch (System.NullReferenceException) { }
 
                     for (int i = 0; i <= 255; i++)
@@ -200,7 +200,7 @@ namespace IxreRix
                 if (_szCommand.Contains("ISO18K62"))
                 {
                     ucIDSearch.hexTextBoxID.MaxBytes = 8;
-                    try { ucIDSearch.hexTextBoxID.WriteBytes(Bluebox.Id); }
+                    try { ucIDSearch.hexTextBoxID.WriteBytes(Privotec.Id); }
                     catch (System.NullReferenceException) { }
 
                     for (int i = 0; i <= 1023; i++)
@@ -218,7 +218,7 @@ namespace IxreRix
                 if (_szCommand.Contains("ISO18K63"))
                 {
                     ucIDSearch.hexTextBoxID.MaxBytes = 66;
-                    try { ucIDSearch.hexTextBoxID.WriteBytes(Bluebox.Id); }
+                    try { ucIDSearch.hexTextBoxID.WriteBytes(Privotec.Id); }
                     catch (System.NullReferenceException) { }
 
                     hexTextBoxPassword.MaxBytes = 4;
@@ -384,7 +384,7 @@ namespace IxreRix
 
         private void UIDsForm_UIDAvailable(object sender, System.EventArgs e)
         {
-            Module1.WriteHexTextBoxBytes(ucIDSearch.hexTextBoxID, Bluebox.Id);
+            Module1.WriteHexTextBoxBytes(ucIDSearch.hexTextBoxID, Privotec.Id);
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using IxreRix.Events;
 
-using BLUEBOX_LIB.Enums;
-using IxreRix.Helpers;
 
 namespace IxreRix
 {
@@ -252,13 +250,13 @@ namespace IxreRix
                 {
                     ucIDSearch.hexTextBoxID.MaxBytes = 8;
 
-                    // Bluebox.Id may not have been set yet when no search has run; the ID box is
+                    // Privotec.Id may not have been set yet when no search has run; the ID box is
                     // then simply left empty.
                     try
                     {
                         // The ISO15693 ID box takes 8 bytes, so the ID from the last search is
                         // prefilled here.
-                        ucIDSearch.hexTextBoxID.WriteBytes(Bluebox.Id);
+                        ucIDSearch.hexTextBoxID.WriteBytes(Privotec.Id);
                     }
                     catch (NullReferenceException)
                     {
@@ -481,7 +479,7 @@ namespace IxreRix
         private void UIDsForm_UIDAvailable(object sender, System.EventArgs e)
         {
             // Copies the ID found by the search into the tag ID box.
-            Module1.cc(ucIDSearch.hexTextBoxID, Bluebox.Id);
+            Module1.WriteHexTextBoxBytesThreadSafe(ucIDSearch.hexTextBoxID, Privotec.Id);
         }
 
         private void InitializeComponent()

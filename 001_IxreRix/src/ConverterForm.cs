@@ -975,7 +975,7 @@ namespace IxreRix
                             // selecting fails, the row is skipped and nothing is sent to it.
                             // Convert.ToByte throws for text that is not 0 to 255, and the catch
                             // below reports it.
-                            errorcode = PRIVOTEC_API.PRIVOTEC_SetAddress(Privotec.Handle, Convert.ToByte(this.DeviceDataGridView[AddressColumn.Index, i].Value.ToString()));
+                            errorcode = Module1.BLUEBOX_SetAddress(Privotec.Handle, Convert.ToByte(this.DeviceDataGridView[AddressColumn.Index, i].Value.ToString()));
                             if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
                                 {
                                 // Init configuration
@@ -988,7 +988,7 @@ namespace IxreRix
                                 // Channels, Major, Minor and Variant values before the output is
                                 // set. Variant is converted to a single char and passed as an
                                 // sbyte, so its value must be exactly one character.
-                                errorcode = PRIVOTEC_API.PRIVOTEC_SetDevice(Privotec.Handle, 
+                                errorcode = Module1.BLUEBOX_SetDevice(Privotec.Handle, 
                                                                           Type, 
                                                                           Frequency, 
                                                                           Range, 
@@ -1010,11 +1010,11 @@ namespace IxreRix
                                 // unselected.
                                 if(this.OutputComboBox.SelectedIndex == 0)
                                     {
-                                    PRIVOTEC_API.PRIVOTEC_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output1, 0x81);
+                                    Module1.BLUEBOX_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output1, 0x81);
                                     }
                                 else
                                     {
-                                    PRIVOTEC_API.PRIVOTEC_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output2, 0x81);
+                                    Module1.BLUEBOX_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output2, 0x81);
                                     }
                                 }
                             }
@@ -1058,7 +1058,7 @@ namespace IxreRix
                             sbyte* Channels;
                             PRIVOTEC_ErrorCodes errorcode;
 
-                            errorcode = PRIVOTEC_API.PRIVOTEC_SetAddress(Privotec.Handle, Convert.ToByte(this.DeviceDataGridView[AddressColumn.Index, i].Value.ToString()));
+                            errorcode = Module1.BLUEBOX_SetAddress(Privotec.Handle, Convert.ToByte(this.DeviceDataGridView[AddressColumn.Index, i].Value.ToString()));
                             if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
                                 {
                                 // Init configuration
@@ -1067,7 +1067,7 @@ namespace IxreRix
                                 Range = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.DeviceDataGridView[RangeColumn.Index, i].Value.ToString());
                                 Channels = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.DeviceDataGridView[ChannelsColumn.Index, i].Value.ToString());
 
-                                errorcode = PRIVOTEC_API.PRIVOTEC_SetDevice(Privotec.Handle, 
+                                errorcode = Module1.BLUEBOX_SetDevice(Privotec.Handle, 
                                                                           Type, 
                                                                           Frequency, 
                                                                           Range, 
@@ -1084,11 +1084,11 @@ namespace IxreRix
 
                                 if(this.OutputComboBox.SelectedIndex == 0)
                                     {
-                                    PRIVOTEC_API.PRIVOTEC_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output1, 0x80);
+                                    Module1.BLUEBOX_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output1, 0x80);
                                     }
                                 else
                                     {
-                                    PRIVOTEC_API.PRIVOTEC_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output2, 0x80);
+                                    Module1.BLUEBOX_SetOutput(Privotec.Handle, PRIVOTEC_Output.Output2, 0x80);
                                     }
                                 }
                             }

@@ -589,18 +589,18 @@ namespace IxreRix
 
 		private void EnableControls()
 		{
-			this.buttonRead.SafeSetEnabled(true);
-			this.buttonWrite.SafeSetEnabled(true);
-			this.buttonDefault.SafeSetEnabled(true);
-			this.groupBoxConfig.SafeSetEnabled(true);
+			Module1.SetControlEnabledThreadSafe(this.buttonRead, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonWrite, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonDefault, true);
+			Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, true);
 		}
 
 		private void DisableControls()
 		{
-			this.buttonRead.SafeSetEnabled(false);
-			this.buttonWrite.SafeSetEnabled(false);
-			this.buttonDefault.SafeSetEnabled(false);
-			this.groupBoxConfig.SafeSetEnabled(false);
+			Module1.SetControlEnabledThreadSafe(this.buttonRead, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonWrite, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonDefault, false);
+			Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, false);
 		}
 
 		private void UpdateUserControl()
@@ -769,7 +769,7 @@ namespace IxreRix
 			tableLayoutPanelConfig.SetColumnSpan(control, columnSpan);
 		}
 
-		private void ThreadDefault()
+		private unsafe void ThreadDefault()
 		{
 			PRIVOTEC_ErrorCodes rc = PRIVOTEC_ErrorCodes.PRIVOTEC_Error_Not_Defined;
 
@@ -780,7 +780,7 @@ namespace IxreRix
 			{
 				try
 				{
-					rc = Privotec.PRIVOTEC_DefaultParameters(Privotec.Handle);
+					rc = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
 				}
 				catch (Exception ex)
 				{

@@ -1057,19 +1057,19 @@ internal class Module1
                 a = new System.Data.OleDb.OleDbDataAdapter(c);
                 // All three tables are filled into the same DataSet, so the relations below can
                 // join them by column.
-                a.Fill(IxreRix.Bluebox.Readers, "Reader");
+                a.Fill(IxreRix.Privotec.Readers, "Reader");
                 c = new System.Data.OleDb.OleDbCommand("SELECT * FROM Command", cn);
                 a = new System.Data.OleDb.OleDbDataAdapter(c);
-                a.Fill(IxreRix.Bluebox.Readers, "Command");
+                a.Fill(IxreRix.Privotec.Readers, "Command");
                 c = new System.Data.OleDb.OleDbCommand("SELECT * FROM ReaderCommand", cn);
                 a = new System.Data.OleDb.OleDbDataAdapter(c);
-                a.Fill(IxreRix.Bluebox.Readers, "ReaderCommand");
+                a.Fill(IxreRix.Privotec.Readers, "ReaderCommand");
                 // Adding a relation also adds a foreign-key constraint, so every
                 // ReaderCommand.ReaderID must match a Reader.ID, or Add throws and the main window
                 // never opens. If the relations are added a second time in the same process, the
                 // name is already taken and that throws too.
-                IxreRix.Bluebox.Readers.Relations.Add("Reader_ReaderCommand", IxreRix.Bluebox.Readers.Tables["Reader"].Columns["ID"], IxreRix.Bluebox.Readers.Tables["ReaderCommand"].Columns["ReaderID"]);
-                IxreRix.Bluebox.Readers.Relations.Add("Command_ReaderCommand", IxreRix.Bluebox.Readers.Tables["Command"].Columns["ID"], IxreRix.Bluebox.Readers.Tables["ReaderCommand"].Columns["CommandID"]);
+                IxreRix.Privotec.Readers.Relations.Add("Reader_ReaderCommand", IxreRix.Privotec.Readers.Tables["Reader"].Columns["ID"], IxreRix.Privotec.Readers.Tables["ReaderCommand"].Columns["ReaderID"]);
+                IxreRix.Privotec.Readers.Relations.Add("Command_ReaderCommand", IxreRix.Privotec.Readers.Tables["Command"].Columns["ID"], IxreRix.Privotec.Readers.Tables["ReaderCommand"].Columns["CommandID"]);
             }
             finally
             {
@@ -1080,7 +1080,7 @@ internal class Module1
             // The reader handle is a 4-byte block taken from the runtime heap, so every BLUEBOX_
             // call can write into it. It must be released with the matching delete from the same
             // runtime, never with Marshal.FreeHGlobal or free.
-            IxreRix.Bluebox.Handle = (int*)@new(4u);
+            IxreRix.Privotec.Handle = (int*)@new(4u);
             try
             {
                 // The connection settings go into the main form in a fixed order: address,
@@ -1091,9 +1091,9 @@ internal class Module1
             finally
             {
                 // Runs even when the main window throws, so the handle block is released once and
-                // only after the message loop has ended. Nothing may use Bluebox.Handle after this
+                // only after the message loop has ended. Nothing may use Privotec.Handle after this
                 // point.
-                delete((void*)IxreRix.Bluebox.Handle);
+                delete((void*)IxreRix.Privotec.Handle);
             }
         }
         catch (Exception err)

@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Microsoft.VisualC;
 using Microsoft.Win32;
 
 namespace IxreRix

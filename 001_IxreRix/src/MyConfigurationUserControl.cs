@@ -310,13 +310,13 @@ namespace IxreRix
         {
             foreach (Control c in tableLayoutPanelConfig.Controls)
             {
-                c.Enable(_dicControlEnable[c]);
+                Module1.SetControlEnabledThreadSafe(c, _dicControlEnable[c]);
             }
 
-            comboBoxRAMROM.Enable(true);
-            buttonRead.Enable(true);
-            buttonWrite.Enable(true);
-            buttonDefault.Enable(true);
+            Module1.SetControlEnabledThreadSafe(comboBoxRAMROM, true);
+            Module1.SetControlEnabledThreadSafe(buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, true);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace IxreRix
         /// Resets the device to factory defaults on a worker thread, then reports the result and
         /// re-enables the panel.
         /// </summary>
-        protected virtual void ThreadDefault()
+        protected virtual unsafe void ThreadDefault()
         {
             Exception exception = null;
 
@@ -374,7 +374,7 @@ namespace IxreRix
 
             try
             {
-                _eErrorCode = PRIVOTEC_DefaultConfiguration(Privotec.Handle);
+                _eErrorCode = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
             }
             catch (Exception ex)
             {

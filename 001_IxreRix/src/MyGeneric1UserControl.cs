@@ -203,8 +203,8 @@ namespace IxreRix
 			// Every control in the grid must have an entry from the last DisableControls; a
 			// control added while the inputs are locked has no key, and the lookup throws.
 			foreach(Control c in this.tableLayoutPanelGeneric1.Controls)
-				Module1.SetEnabled(c, this._ControlEnable[c]);
-			Module1.SetEnabled(this.button1, true);
+				Module1.SetControlEnabledThreadSafe(c, this._ControlEnable[c]);
+			Module1.SetControlEnabledThreadSafe(this.button1, true);
 		}
 
 		protected virtual void DisableControls()

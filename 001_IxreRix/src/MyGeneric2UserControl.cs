@@ -219,11 +219,11 @@ namespace IxreRix
 			// Each grid control needs a saved state from the last DisableControls; otherwise the
 			// lookup throws.
 			foreach(Control c in this.tableLayoutPanelGeneric2.Controls)
-				Module1.SetEnabled(c, this._ControlEnable[c]);
+				Module1.SetControlEnabledThreadSafe(c, this._ControlEnable[c]);
 			// Both buttons are turned back on whatever their state was before the lock, including
 			// one the validity check had turned off.
-			Module1.SetEnabled(this.button1, true);
-			Module1.SetEnabled(this.button2, true);
+			Module1.SetControlEnabledThreadSafe(this.button1, true);
+			Module1.SetControlEnabledThreadSafe(this.button2, true);
 		}
 
 		protected virtual void DisableControls()

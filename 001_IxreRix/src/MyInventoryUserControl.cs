@@ -8,7 +8,6 @@ using System.Threading;
 using System.IO;
 
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.Compatibility;
 
 namespace IxreRix
 {
@@ -182,7 +181,7 @@ namespace IxreRix
 				// exception.
 				this.Invoke(new MethodInvoker(EnableControls));
 
-				Bluebox.ShowLibraryError(_MethodName, _ErrorCode, this.Text);
+				Privotec.ShowLibraryError(_MethodName, _ErrorCode, this.Text);
 			}
 		} //ThreadRequest
 

@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Microsoft.VisualC;
 using Microsoft.Win32;
 
 namespace IxreRix

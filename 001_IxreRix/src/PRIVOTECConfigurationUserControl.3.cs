@@ -327,18 +327,18 @@ namespace IxreRix
         /// </summary>
         private void EnableControls()
         {
-            Module1.bz(buttonRead, true);
-            Module1.bz(buttonWrite, true);
-            Module1.bz(buttonDefault, true);
-            Module1.bz(groupBoxConfig, true);
+            Module1.SetControlEnabledThreadSafe(buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, true);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, true);
         }
 
         private void DisableControls()
         {
-            Module1.bz(buttonRead, false);
-            Module1.bz(buttonWrite, false);
-            Module1.bz(buttonDefault, false);
-            Module1.bz(groupBoxConfig, false);
+            Module1.SetControlEnabledThreadSafe(buttonRead, false);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, false);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, false);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, false);
         }
 
 

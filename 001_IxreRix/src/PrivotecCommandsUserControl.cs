@@ -838,7 +838,7 @@ namespace IxreRix
 		{
 		    // When a panel starts a command, the tree view is passed to Module1.bz with false. The
 		    // start notice is then forwarded to the host.
-		    Module1.bz(this.treeViewCommandList, false);
+		    Module1.SetControlEnabledThreadSafe(this.treeViewCommandList, false);
 			this.OnBeforeBegin();
 		}
 		/// <summary>
@@ -847,7 +847,7 @@ namespace IxreRix
 		/// </summary>
 		private void PrivotecCommandsUserControl_AfterEnd(object sender, System.EventArgs e)
 		{
-		    Module1.bz(this.treeViewCommandList, true);
+		    Module1.SetControlEnabledThreadSafe(this.treeViewCommandList, true);
 			this.OnAfterEnd();
 		}
 		/// <summary>
@@ -856,7 +856,7 @@ namespace IxreRix
 		/// </summary>
 		private void PrivotecCommandsUserControl_AfterCfg(object sender, AfterCfgEventArgs e)
 		{
-		    Module1.bz(this.treeViewCommandList, true);
+		    Module1.SetControlEnabledThreadSafe(this.treeViewCommandList, true);
 			this.OnAfterCfg(e.Address, e.BaudRate, e.DataBits, e.StopBits, e.Parity, e.IP, e.Port);
 		}
 	}

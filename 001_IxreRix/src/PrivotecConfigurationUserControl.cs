@@ -1,7 +1,6 @@
 #region using
 using System.ComponentModel;
 using System.Windows.Forms;
-using GlobalResources.Properties;
 #endregion
 
 namespace IxreRix

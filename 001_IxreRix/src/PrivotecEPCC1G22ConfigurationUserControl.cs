@@ -505,24 +505,24 @@ namespace IxreRix
         
         private void EnableControls()
         {
-            buttonRead.SetEnable(true);
-            buttonWrite.SetEnable(true);
-            buttonDefault.SetEnable(true);
+            Module1.SetControlEnabledThreadSafe(buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, true);
 
-            groupBoxConfig.SetEnable(true);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, true);
         }
 
         private void DisableControls()
         {
-            buttonRead.SetEnable(false);
-            buttonWrite.SetEnable(false);
-            buttonDefault.SetEnable(false);
+            Module1.SetControlEnabledThreadSafe(buttonRead, false);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, false);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, false);
 
-            groupBoxConfig.SetEnable(false);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, false);
         }
 
         
-        private void ThreadDefault()
+        private unsafe void ThreadDefault()
         {
             Exception ex = null;
             // This value is reported by ShowLibraryError if the library call throws before
@@ -531,7 +531,7 @@ namespace IxreRix
             MessageBoxManager.Register();
             try
             {
-                errorCode = IXRERIX_Module.PRIVOTEC_DefaultConfiguration(Privotec.Handle);
+                errorCode = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
             }
             catch (Exception e)
             {

@@ -1,5 +1,3 @@
-using PRIVOTEC_EPCGlobalClass1Gen2;
-using Microsoft.VisualC;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -125,12 +123,12 @@ namespace IxreRix
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				this.ge = (BeforeBeginEventHandler)Delegate.Combine(this.ge, value);
+				this.beforeBeginEventHandler = (BeforeBeginEventHandler)Delegate.Combine(this.beforeBeginEventHandler, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.ge = (BeforeBeginEventHandler)Delegate.Remove(this.ge, value);
+				this.beforeBeginEventHandler = (BeforeBeginEventHandler)Delegate.Remove(this.beforeBeginEventHandler, value);
 			}
 		}
 
@@ -138,7 +136,7 @@ namespace IxreRix
 		{
 			// The handler is copied to a local first so that a concurrent remove between the null
 			// check and the call cannot cause a null invocation.
-			BeforeBeginEventHandler beforeBeginEvent = this.ge;
+			BeforeBeginEventHandler beforeBeginEvent = this.beforeBeginEventHandler;
 			bool flag = beforeBeginEvent != null;
 			if (flag)
 			{
@@ -151,18 +149,18 @@ namespace IxreRix
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				this.gf = (AfterEndEventHandler)Delegate.Combine(this.gf, value);
+				this.afterEndEventHandler = (AfterEndEventHandler)Delegate.Combine(this.afterEndEventHandler, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.gf = (AfterEndEventHandler)Delegate.Remove(this.gf, value);
+				this.afterEndEventHandler = (AfterEndEventHandler)Delegate.Remove(this.afterEndEventHandler, value);
 			}
 		}
 
 		protected virtual void OnAfterEnd()
 		{
-			AfterEndEventHandler afterEndEvent = this.gf;
+			AfterEndEventHandler afterEndEvent = this.afterEndEventHandler;
 			bool flag = afterEndEvent != null;
 			if (flag)
 			{
@@ -175,18 +173,18 @@ namespace IxreRix
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				this.gg = (AfterCfgEventHandler)Delegate.Combine(this.gg, value);
+				this.afterCfgEventHandler = (AfterCfgEventHandler)Delegate.Combine(this.afterCfgEventHandler, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.gg = (AfterCfgEventHandler)Delegate.Remove(this.gg, value);
+				this.afterCfgEventHandler = (AfterCfgEventHandler)Delegate.Remove(this.afterCfgEventHandler, value);
 			}
 		}
 
 		protected virtual void OnAfterCfg(string Address, string BaudRate, string DataBits, string StopBits, string Parity, string IP, string Port)
 		{
-			AfterCfgEventHandler afterCfgEvent = this.gg;
+			AfterCfgEventHandler afterCfgEvent = this.afterCfgEventHandler;
 			bool flag = afterCfgEvent != null;
 			if (flag)
 			{
@@ -216,18 +214,18 @@ namespace IxreRix
 
 		private void EnableControls()
 		{
-			Module1.EnableControl(this.buttonRead, true);
-			Module1.EnableControl(this.buttonWrite, true);
-			Module1.EnableControl(this.buttonDefault, true);
-			Module1.EnableControl(this.groupBoxConfig, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonRead, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonWrite, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonDefault, true);
+			Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, true);
 		}
 
 		private void DisableControls()
 		{
-			Module1.EnableControl(this.buttonRead, false);
-			Module1.EnableControl(this.buttonWrite, false);
-			Module1.EnableControl(this.buttonDefault, false);
-			Module1.EnableControl(this.groupBoxConfig, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonRead, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonWrite, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonDefault, false);
+			Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, false);
 		}
 
 		/// <summary>
@@ -240,7 +238,7 @@ namespace IxreRix
 			MessageBoxManager.Register();
 			try
 			{
-				lastError = Module1.PRIVOTEC_DefaultConfiguration(Privotec.Handle);
+				lastError = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
 			}
 			catch (Exception ex)
 			{

@@ -8,7 +8,6 @@ namespace IxreRix
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Globalization;
-	using IxreRix.Devices;
 	using IxreRix.Events;
 	using System.Threading;
 

@@ -36,8 +36,8 @@ namespace IxreRix
         /// </summary>
         private void EnableControls()
         {
-            Module1.Safe_SetControlEnabled(buttonRequest, true);
-            Module1.Safe_SetControlEnabled(buttonExport, true);
+            Module1.SetControlEnabledThreadSafe(buttonRequest, true);
+            Module1.SetControlEnabledThreadSafe(buttonExport, true);
         }
         #endregion
 
@@ -47,8 +47,8 @@ namespace IxreRix
         /// </summary>
         private void DisableControls()
         {
-            Module1.Safe_SetControlEnabled(buttonRequest, false);
-            Module1.Safe_SetControlEnabled(buttonExport, false);
+            Module1.SetControlEnabledThreadSafe(buttonRequest, false);
+            Module1.SetControlEnabledThreadSafe(buttonExport, false);
         }
         #endregion
 

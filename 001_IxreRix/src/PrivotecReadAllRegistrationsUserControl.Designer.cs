@@ -238,7 +238,7 @@ namespace IxreRix
             {
                 if (control.GetType() == typeof(System.Windows.Forms.Button))
                 {
-                    Module1.Enable(control, true);
+                    Module1.SetControlEnabledThreadSafe(control, true);
                 }
             }
         }
@@ -249,7 +249,7 @@ namespace IxreRix
             {
                 if (control.GetType() == typeof(System.Windows.Forms.Button))
                 {
-                    Module1.Enable(control, false);
+                    Module1.SetControlEnabledThreadSafe(control, false);
                 }
             }
         }

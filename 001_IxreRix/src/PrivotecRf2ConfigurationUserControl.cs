@@ -492,7 +492,7 @@ namespace IxreRix
         /// Restores factory defaults on a worker thread. num starts as GenericError so that a throw
         /// still reports a failure code.
         /// </summary>
-        private void ThreadDefault()
+        private unsafe void ThreadDefault()
         {
             PRIVOTEC_ErrorCodes num;
             Exception ex = null;
@@ -504,7 +504,7 @@ namespace IxreRix
 
             try
             {
-                num = Module1.PRIVOTEC_DefaultParameters(Privotec.Handle);
+                num = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
             }
             catch (Exception ex2)
             {

@@ -231,7 +231,7 @@ namespace IxreRix
 
             try
             {
-                Error = Module1.PRIVOTEC_DefaultParameters(Privotec.Handle);
+                Error = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
             }
 
             catch (Exception e)

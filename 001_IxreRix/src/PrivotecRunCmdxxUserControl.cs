@@ -594,7 +594,7 @@ namespace IxreRix
       private void UIDsForm_UIDAvailable(Object sender, EventArgs e)
       {
          // Loads the current Privotec.Id into the search box's ID field.
-         Module1.cc(this.ucIDSearch.hexTextBoxID, Privotec.Id);
+         Module1.WriteHexTextBoxBytesThreadSafe(this.ucIDSearch.hexTextBoxID, Privotec.Id);
       }
    }
 }

@@ -238,7 +238,7 @@ namespace IxreRix
 
         void UpdateUserControl()
         {
-            myTextBoxSerialNumber.Text = Service.ByteArrayToString(_abSerialNumber);
+            myTextBoxSerialNumber.Text = Module1.ConvertByteArrayToBCDString(_abSerialNumber);
         }
 
         protected override void OnValidityChanged(Object sender, IxreRix.Events.ValidityChangedEventArgs e)

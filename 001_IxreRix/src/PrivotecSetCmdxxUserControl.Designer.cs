@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Resources;
 using System.Threading;
 
-using WinControls;
 
 namespace IxreRix
 {

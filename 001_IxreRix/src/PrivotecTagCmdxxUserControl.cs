@@ -1115,7 +1115,7 @@ namespace IxreRix
         /// </summary>
         private void UIDsForm_UIDAvailable(object sender, EventArgs e)
         {
-            Module1.WriteBytesInvoke(ucIDSearch.hexTextBoxID, Privotec.Id);
+            Module1.WriteHexTextBoxBytesThreadSafe(ucIDSearch.hexTextBoxID, Privotec.Id);
         }
 
         /// <summary>

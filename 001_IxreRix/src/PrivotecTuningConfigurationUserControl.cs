@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IxreRix.Commands;
 using IxreRix.Events;
-using IxreRix.Utils;
-using IxreRix.GraphicalResources;
 
 namespace IxreRix
 {

@@ -230,7 +230,7 @@ namespace IxreRix
 
         private void myCheckBoxAntenna_CheckedChanged(object sender, EventArgs e)
         {
-            if (Module1.IsCheckBoxChecked(myCheckBoxAntenna))
+            if (Module1.GetCheckBoxCheckedThreadSafe(myCheckBoxAntenna))
             {
                 myComboBoxAntenna.Enabled = true;
             }

@@ -249,17 +249,17 @@ namespace IxreRix
         public byte[] RFParameters { get { return _RFParameters; } set { _RFParameters = value; this.Invoke(new MethodInvoker(UpdateUserControl)); } }
         void EnableControls()
         {
-            buttonRead.SetEnabled(true);
-            buttonWrite.SetEnabled(true);
-            buttonDefault.SetEnabled(true);
-            groupBoxConfig.SetEnabled(true);
+            Module1.SetControlEnabledThreadSafe(buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, true);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, true);
         }
         void DisableControls()
         {
-            buttonRead.SetEnabled(false);
-            buttonWrite.SetEnabled(false);
-            buttonDefault.SetEnabled(false);
-            groupBoxConfig.SetEnabled(false);
+            Module1.SetControlEnabledThreadSafe(buttonRead, false);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, false);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, false);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, false);
         }
 
         void UpdateUserControl()
@@ -309,14 +309,14 @@ namespace IxreRix
             tableLayoutPanelConfig.SetColumnSpan(control, columnSpan);
         }
 
-        void ThreadDefault()
+        unsafe void ThreadDefault()
         {
             Exception _NetFwException = null;
             PRIVOTEC_ErrorCodes err = PRIVOTEC_ErrorCodes.COMMAND_RESPONSE_ERROR;
             MessageBoxManager.Register();
             try
             {
-                err = PRIVOTEC.PRIVOTEC_DefaultParameters(Privotec.Handle);
+                err = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
             }
             catch (Exception exc)
             {

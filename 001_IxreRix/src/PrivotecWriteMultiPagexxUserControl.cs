@@ -383,7 +383,7 @@ namespace IxreRix
 		void UIDsForm_UIDAvailable(object sender, EventArgs e)
 		{
 			// Copies Privotec.Id into the tag ID box once an ID becomes available.
-			Module1.cc(ucIDSearch.hexTextBoxID, Privotec.Id);
+			Module1.WriteHexTextBoxBytesThreadSafe(ucIDSearch.hexTextBoxID, Privotec.Id);
 		}
 		#endregion ... Form events invokers
 		

@@ -7,7 +7,6 @@ namespace IxreRix
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using IxreRix.Devices;
 	using IxreRix.Events;
 
 	#endregion

@@ -128,14 +128,14 @@ namespace IxreRix
 
 		private void DisableControls()
 		{
-			Module1.SetEnabledThreadSafe(this.buttonSend, false);
-			Module1.SetEnabledThreadSafe(this.textBoxCommand, false);
+			Module1.SetControlEnabledThreadSafe(this.buttonSend, false);
+			Module1.SetControlEnabledThreadSafe(this.textBoxCommand, false);
 		}
 
 		private void EnableControls()
 		{
-			Module1.SetEnabledThreadSafe(this.buttonSend, true);
-			Module1.SetEnabledThreadSafe(this.textBoxCommand, true);
+			Module1.SetControlEnabledThreadSafe(this.buttonSend, true);
+			Module1.SetControlEnabledThreadSafe(this.textBoxCommand, true);
 		}
 
 		private void SendCommandForm_FormClosing(object sender, FormClosingEventArgs e)

@@ -307,18 +307,18 @@ namespace IxreRix
 
 		private void EnableControls()
 		{
-			Module1.SetEnabled(buttonCalibrateAccessoryVerticalInclineOffset, true);
-			Module1.SetEnabled(buttonResetAccessoryVerticalInclineOffset    , true);
-			Module1.SetEnabled(buttonTestAccessoryInclinometer              , true);
-			Module1.SetEnabled(groupBoxGet, true);
+			Module1.SetControlEnabledThreadSafe(buttonCalibrateAccessoryVerticalInclineOffset, true);
+			Module1.SetControlEnabledThreadSafe(buttonResetAccessoryVerticalInclineOffset    , true);
+			Module1.SetControlEnabledThreadSafe(buttonTestAccessoryInclinometer              , true);
+			Module1.SetControlEnabledThreadSafe(groupBoxGet, true);
 		}
 
 		private void DisableControls()
 		{
-			Module1.SetEnabled(buttonCalibrateAccessoryVerticalInclineOffset, false);
-			Module1.SetEnabled(buttonResetAccessoryVerticalInclineOffset    , false);
-			Module1.SetEnabled(buttonTestAccessoryInclinometer              , false);
-			Module1.SetEnabled(groupBoxGet, false);
+			Module1.SetControlEnabledThreadSafe(buttonCalibrateAccessoryVerticalInclineOffset, false);
+			Module1.SetControlEnabledThreadSafe(buttonResetAccessoryVerticalInclineOffset    , false);
+			Module1.SetControlEnabledThreadSafe(buttonTestAccessoryInclinometer              , false);
+			Module1.SetControlEnabledThreadSafe(groupBoxGet, false);
 		}
 
 		private void TelvitiaAccessoryVerticalInclineUserControl_Load(object sender, System.EventArgs e)
