@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace BLUEBOX.Tests
 {
@@ -17,6 +19,13 @@ namespace BLUEBOX.Tests
     static class Ui
     {
         public static readonly List<string> Messages = new List<string>();
+
+        static Ui()
+        {
+            // The simulated bus of every test: the first reader answers address 255, a second sits
+            // at address 2 (read once, at the library's first call).
+            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255,2:CONVERTER");
+        }
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 
         static void CloseMessageBoxes()
@@ -69,6 +78,32 @@ namespace BLUEBOX.Tests
             string path = Path.Combine(Path.GetTempPath(), "bluebox-ttyS" + System.Diagnostics.Process.GetCurrentProcess().Id);
             File.WriteAllText(path, "");
             return path;
+        }
+    }
+
+    /// <summary>BLUEBOX Show's connection to the simulated reader, as its main window opens it.</summary>
+    static unsafe class Reader
+    {
+        public static void Connect(byte address = 255)
+        {
+            if (IxreRix.Privotec.Handle == null)
+            {
+                IxreRix.Privotec.Handle = (int*)Marshal.AllocHGlobal(4);
+            }
+            sbyte* channel = Module1.CreateSByteFromString("RS232");
+            sbyte* settings = Module1.CreateSByteFromString(Ui.SerialPort() + ",19200,8,n,1,5,60000");
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_Init(IxreRix.Privotec.Handle));
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_SetAddress(IxreRix.Privotec.Handle, address));
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_SetChannel(IxreRix.Privotec.Handle, channel, settings));
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_Open(IxreRix.Privotec.Handle));
+            Module1.FreeIntPtrSBytePointer(channel);
+            Module1.FreeIntPtrSBytePointer(settings);
+        }
+
+        public static void Disconnect()
+        {
+            Module1.BLUEBOX_Close(IxreRix.Privotec.Handle);
+            Module1.BLUEBOX_End(IxreRix.Privotec.Handle);
         }
     }
 }

@@ -396,6 +396,85 @@ namespace IxreRix
             }
         }
 
+        /// <summary>
+        /// Reads every enabled page into its buffer (RAM or ROM copy as the combo box says, where
+        /// it is shown) and shows the values; stops at the first error.
+        /// </summary>
+        protected virtual void ThreadRead()
+        {
+            ThreadPages(false);
+        }
+
+        /// <summary>
+        /// Writes every enabled page buffer whole, as GetDataFields has patched it.
+        /// </summary>
+        protected virtual void ThreadWrite()
+        {
+            ThreadPages(true);
+        }
+
+        private unsafe void ThreadPages(bool write)
+        {
+            string function = null;
+            _eErrorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                bool visible = (bool)Invoke(new IsControlVisibleDelegate(IsControlVisible), comboBoxRAMROM);
+                bool ram = (bool)Invoke(new IsRAMSelectedIndexDelegate(IsRAMSelectedIndex), comboBoxRAMROM);
+                function = (write ? "Write" : "Read") + (!visible ? "" : ram ? "RAM" : "ROM") + "Configuration";
+                _eErrorCode = PRIVOTEC_ErrorCodes.Success;
+
+                for (int i = 0; i < _arrPageNo.Length && _eErrorCode == PRIVOTEC_ErrorCodes.Success; i++)
+                {
+                    if (!_arrPageEnable[i])
+                    {
+                        continue;
+                    }
+                    fixed (byte* page = _lstConfiguration[i])
+                    {
+                        if (!visible)
+                        {
+                            _eErrorCode = write ? Module1.BLUEBOX_WriteConfiguration(Privotec.Handle, _arrPageNo[i], page) : Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, _arrPageNo[i], page);
+                        }
+                        else if (ram)
+                        {
+                            _eErrorCode = write ? Module1.BLUEBOX_WriteRAMConfiguration(Privotec.Handle, _arrPageNo[i], page) : Module1.BLUEBOX_ReadRAMConfiguration(Privotec.Handle, _arrPageNo[i], page);
+                        }
+                        else
+                        {
+                            _eErrorCode = write ? Module1.BLUEBOX_WriteROMConfiguration(Privotec.Handle, _arrPageNo[i], page) : Module1.BLUEBOX_ReadROMConfiguration(Privotec.Handle, _arrPageNo[i], page);
+                        }
+                    }
+                }
+
+                if (!write && _eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Invoke(new MethodInvoker(UpdateUserControl));
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message + "\n\n" + exception.ToString(),
+                    this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterEnd();
+                EnableControls();
+                Privotec.ShowLibraryError("PRIVOTEC_" + function, _eErrorCode, this.Text);
+            }
+        }
+
         #endregion Protected Methods
 
         #region Public Methods

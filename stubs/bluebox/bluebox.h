@@ -4,6 +4,11 @@
  * their field, and does the real work on that model. Built to libBLUEBOXLib.so beside each
  * program, where Mono resolves DllImport("BLUEBOXLib.dll") to it.
  *
+ * The bus: the environment variable BLUEBOX_BUS lists its readers, "address[:model]" separated
+ * by commas (default "255": one reader at address 255). A command goes to the reader whose
+ * address (general parameters byte 0) is the connection's; address 255 reaches the first reader.
+ * Each reader has a slot index (reader.index) by which the files keep their own state of it.
+ *
  * The tags in the field are read at BLUEBOX_Open from the text file named by the environment
  * variable BLUEBOX_FIELD: one tag a line, "type antenna input ID-hex [memory-hex]"; '#' starts
  * a comment.
@@ -54,9 +59,19 @@ typedef struct {
 
 #define GENERAL_PARAMETERS 8
 
+/* Status word bits: the inputs and the relays (outputs). */
+#define STATUS_INPUT_1 0x0001
+#define STATUS_INPUT_2 0x0002
+#define STATUS_RELAY_1 0x0100
+#define STATUS_RELAY_2 0x0200
+
+#define MAX_READERS 16
+
 typedef struct {
-    int present;
+    int index;
+    char model[64];
     unsigned char parameters[GENERAL_PARAMETERS];
+    unsigned short status;
 } reader;
 
 typedef struct {
@@ -75,5 +90,11 @@ extern int field_count;
    the code. */
 int bluebox_enter(const int *handle, connection **c, reader **r);
 int bluebox_leave(int result);
+
+/* The general parameters back to their defaults (address 255, 19200 8 N 1). */
+void bluebox_default_parameters(reader *r);
+void bluebox_reset_pages(int index);
+/* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
+field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);
 
 #endif

@@ -14,20 +14,53 @@ field_tag field[MAX_FIELD_TAGS];
 int field_count;
 
 static connection connections[MAX_CONNECTIONS];
-static reader readers[256];
+static reader readers[MAX_READERS];
+static int reader_count;
 static const unsigned char default_parameters[GENERAL_PARAMETERS] = {0xFF, 0x48, 0x10, 0, 0, 0, 0, 0};
 
 static const int baud_codes[] = {1200, 2400, 4800, 9600, 19200, 38400};
 
+void bluebox_default_parameters(reader *r)
+{
+    memcpy(r->parameters, default_parameters, GENERAL_PARAMETERS);
+}
+
+/* Builds the bus from BLUEBOX_BUS once. */
+static void load_bus(void)
+{
+    const char *bus = getenv("BLUEBOX_BUS");
+    char list[1024], *item, *save = NULL, *colon;
+    if (reader_count)
+        return;
+    snprintf(list, sizeof list, "%s", bus && *bus ? bus : "255");
+    for (item = strtok_r(list, ",", &save); item && reader_count < MAX_READERS; item = strtok_r(NULL, ",", &save)) {
+        reader *r = &readers[reader_count];
+        r->index = reader_count++;
+        bluebox_default_parameters(r);
+        r->parameters[0] = (unsigned char)atoi(item);
+        colon = strchr(item, ':');
+        snprintf(r->model, sizeof r->model, "%s", colon ? colon + 1 : "");
+    }
+}
+
 static reader *reader_at(int address)
 {
-    reader *r = &readers[address & 0xFF];
-    if (!r->present) {
-        r->present = 1;
-        memcpy(r->parameters, default_parameters, GENERAL_PARAMETERS);
-        r->parameters[0] = (unsigned char)address;
-    }
-    return r;
+    int i;
+    load_bus();
+    for (i = 0; i < reader_count; i++)
+        if (readers[i].parameters[0] == address)
+            return &readers[i];
+    return address == 255 ? &readers[0] : NULL;
+}
+
+field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna)
+{
+    int i;
+    for (i = 0; i < field_count; i++)
+        if (field[i].id_length == id_length && memcmp(field[i].id, id, id_length) == 0
+            && (antenna == 0 || field[i].antenna == antenna))
+            return &field[i];
+    return NULL;
 }
 
 static connection *connection_of(const int *handle)
@@ -59,7 +92,7 @@ int bluebox_enter(const int *handle, connection **c, reader **r)
     if (!(*c)->open)
         return bluebox_leave(BLUEBOX_ERROR_CONNECTION);
     *r = reader_at((*c)->address);
-    if (!link_matches(*c, *r))
+    if (!*r || !link_matches(*c, *r))
         return bluebox_leave(BLUEBOX_ERROR_COMMSTOP);
     return BLUEBOX_ERROR_NONE;
 }
