@@ -5,7 +5,9 @@
  * program, where Mono resolves DllImport("BLUEBOXLib.dll") to it.
  *
  * The bus: the environment variable BLUEBOX_BUS lists its readers, "address[:model]" separated
- * by commas (default "255": one reader at address 255). A command goes to the reader whose
+ * by commas (default "255": one reader at address 255). A model is
+ * "TYPE/FREQUENCY/RANGE/CHANNELS/MAJOR/MINOR/VARIANT" as BLUEBOX_GetDevice reports it; missing
+ * parts take those of INDUSTRIAL/UHF/LONG/QUAD/1/0/A. A command goes to the reader whose
  * address (general parameters byte 0) is the connection's; address 255 reaches the first reader.
  * Each reader has a slot index (reader.index) by which the files keep their own state of it.
  *

@@ -322,3 +322,28 @@ int BLUEBOX_FreeTagsMemory(int *handle, BLUEBOX_Tag **tags, int count)
     *tags = NULL;
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
+
+/* The reader's device description, from its model (see bluebox.h). */
+int BLUEBOX_GetDevice(int *handle, char *type, char *frequency, char *range, char *channels, int *major,
+                      int *minor, char *variant)
+{
+    connection *c;
+    reader *r;
+    char parts[7][32] = {"INDUSTRIAL", "UHF", "LONG", "QUAD", "1", "0", "A"}, model[64], *part, *save = NULL;
+    int result = bluebox_enter(handle, &c, &r), i = 0;
+    if (result)
+        return result;
+    if (!type || !frequency || !range || !channels || !major || !minor || !variant)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    snprintf(model, sizeof model, "%s", r->model);
+    for (part = strtok_r(model, "/", &save); part && i < 7; part = strtok_r(NULL, "/", &save))
+        snprintf(parts[i++], sizeof parts[0], "%s", part);
+    strcpy(type, parts[0]);
+    strcpy(frequency, parts[1]);
+    strcpy(range, parts[2]);
+    strcpy(channels, parts[3]);
+    *major = atoi(parts[4]);
+    *minor = atoi(parts[5]);
+    strcpy(variant, parts[6]);
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
