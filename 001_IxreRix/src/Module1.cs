@@ -947,13 +947,13 @@ internal class Module1
     /// STAThread is needed for Windows Forms and the COM-based dialogs and clipboard it uses.
     /// </summary>
     [STAThread()]
-    internal static unsafe int main(string[] args)
+    internal static unsafe int Main(string[] args)
     {
         CIniFile.CIniFile ini;
-        System.Data.OleDb.OleDbDataAdapter a;
-        System.Data.OleDb.OleDbCommand c;
+        System.Data.Odbc.OdbcDataAdapter a;
+        System.Data.Odbc.OdbcCommand c;
         a = null;
-        System.Data.OleDb.OleDbConnection cn;
+        System.Data.Odbc.OdbcConnection cn;
         Exception e;
         System.Windows.Forms.Application.EnableVisualStyles();
         System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
@@ -1047,22 +1047,22 @@ internal class Module1
             rsPar = ini.ReadString("RS485", "Parity", "None");
             ip = ini.ReadString("TCP", "Address", "192.168.4.200");
             port = (int)ini.ReadInt("TCP", "Port", 3000u);
-            cn = new System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + System.Windows.Forms.Application.StartupPath + @"\BLUEBOX.mdb;Jet OLEDB:Database Password=YOUR_DB_PASSWORD");
+            cn = new System.Data.Odbc.OdbcConnection("Driver=SQLite3;Database=" + System.Windows.Forms.Application.StartupPath + "/BLUEBOX.db");
             // Opening the database comes after all the settings are read, so a missing or locked
             // file shows in the error box before any window appears.
             cn.Open();
             try
             {
-                c = new System.Data.OleDb.OleDbCommand("SELECT * FROM Reader", cn);
-                a = new System.Data.OleDb.OleDbDataAdapter(c);
+                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM Reader", cn);
+                a = new System.Data.Odbc.OdbcDataAdapter(c);
                 // All three tables are filled into the same DataSet, so the relations below can
                 // join them by column.
                 a.Fill(IxreRix.Privotec.Readers, "Reader");
-                c = new System.Data.OleDb.OleDbCommand("SELECT * FROM Command", cn);
-                a = new System.Data.OleDb.OleDbDataAdapter(c);
+                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM Command", cn);
+                a = new System.Data.Odbc.OdbcDataAdapter(c);
                 a.Fill(IxreRix.Privotec.Readers, "Command");
-                c = new System.Data.OleDb.OleDbCommand("SELECT * FROM ReaderCommand", cn);
-                a = new System.Data.OleDb.OleDbDataAdapter(c);
+                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM ReaderCommand", cn);
+                a = new System.Data.Odbc.OdbcDataAdapter(c);
                 a.Fill(IxreRix.Privotec.Readers, "ReaderCommand");
                 // Adding a relation also adds a foreign-key constraint, so every
                 // ReaderCommand.ReaderID must match a Reader.ID, or Add throws and the main window

@@ -60,7 +60,7 @@ namespace IxreRix
 			this.tableLayoutPanelMain.ColumnCount = 2;
 			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 200F));
 			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanelMain.Controls.Add(this.panelCommandView, 0, 0);
+			this.tableLayoutPanelMain.Controls.Add(this.panelCommandView, 1, 0);
 			this.tableLayoutPanelMain.Controls.Add(this.groupBoxCommandList, 0, 0);
 			this.tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
@@ -303,11 +303,11 @@ namespace IxreRix
 			}
 			else if (e.Node.Name.Contains("_profibus_configuration"))
 			{
-				this.AddConfigControlToCommandViewPanel(new PrivotecProfibusConfigurationUserControl(e.Node.Name));
+				this.AddConfigControlToCommandViewPanel(new BlueboxProfibusConfigurationUserControl(e.Node.Name));
 			}
 			else if (e.Node.Name.Contains("_profinet_configuration"))
 			{
-				this.AddConfigControlToCommandViewPanel(new PrivotecProfinetConfigurationUserControl(e.Node.Name));
+				this.AddConfigControlToCommandViewPanel(new BlueboxProfinetConfigurationUserControl(e.Node.Name));
 			}
 			else if (e.Node.Name.Contains("_wiegand_configuration"))
 			{
@@ -324,7 +324,7 @@ namespace IxreRix
 			}
 			else if (e.Node.Name.Contains("_bluetooth_configuration"))
 			{
-				this.AddConfigControlToCommandViewPanel(new PrivotecBluetoothConfigurationUserControl(e.Node.Name));
+				this.AddConfigControlToCommandViewPanel(new BlueboxBluetoothConfigurationUserControl(e.Node.Name));
 			}
 			else if (e.Node.Name.Contains("_keyboard_configuration"))
 			{
@@ -537,19 +537,18 @@ namespace IxreRix
 			{
 				// Exact names from here on do not contain "_configuration", so the catch-all above
 				// never takes them.
-				this.AddConfigControlToCommandViewPanel(new PrivotecUHFRFRegionUserControl(e.Node.Name));
+				this.AddConfigControlToCommandViewPanel(new BlueboxUHFRFRegionUserControl(e.Node.Name));
 			}
 			else if (e.Node.Name == "privotec_date_time")
 			{
 				// The date and time panels go through the generic helper, so they do not forward
 				// configuration changes.
-				this.AddGenericControlToCommandViewPanel(new PrivotecDateTimeUserControl(e.Node.Name));
+				this.AddGenericControlToCommandViewPanel(new BlueboxDateTimeUserControl(e.Node.Name));
 			}
 			else if (e.Node.Name == "privotec_set_date_time")
 			{
-				// This reuses the spontaneous configuration panel but without forwarding
-				// configuration changes, unlike the "_spontaneous_configuration" branch.
-				this.AddGenericControlToCommandViewPanel(new PrivotecSptConfigurationUserControl(e.Node.Name));
+				// The set commands panel holds the date/time section.
+				this.AddGenericControlToCommandViewPanel(new PrivotecSetCmdxxUserControl(e.Node));
 			}
 			else if (e.Node.Name == "privotec_data_request")
 			{
@@ -658,7 +657,7 @@ namespace IxreRix
 			{
 				// Page reads for HITAG and ISO15693 share one panel, and the node selects the
 				// protocol.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_write_page_HITAG_"))
 			{
@@ -672,7 +671,7 @@ namespace IxreRix
 			else if (e.Node.Name.Contains("_selective_read_TITAN"))
 			{
 				// Selective TITAN reads use the multi-page read panel.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_selective_write_TITAN"))
 			{
@@ -687,12 +686,12 @@ namespace IxreRix
 			{
 				// "_read_multi_page_ISO15693" does not contain "_read_page_ISO15693", so the
 				// multi-page names reach the next branch.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_read_multi_page_ISO15693"))
 			{
 				// Multi-page ISO15693 reads use the multi-page read panel.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_write_page_ISO15693"))
 			{
@@ -733,7 +732,7 @@ namespace IxreRix
 					 (e.Node.Name.Contains("_read_block_NTAG21")) ||
 					 (e.Node.Name.Contains("_read_block_SR176")))
 			{
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if ((e.Node.Name.Contains("_write_block_MIFARE_")) ||
 					 (e.Node.Name.Contains("_write_block_NTAG21")) ||
@@ -747,7 +746,7 @@ namespace IxreRix
 	        }
 	        else if (e.Node.Name == "privotec_read_ISO18K62_n")
 	        {
-		        this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+		        this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 	        }
 	        else if (e.Node.Name == "privotec_write_ISO18K62_n")
 	        {
@@ -766,7 +765,7 @@ namespace IxreRix
 		    }
 	        else if (e.Node.Name == "privotec_read_ISO18K63_n")
 	        {
-		        this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+		        this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 	        }
 	        else if ((e.Node.Name == "privotec_write_ISO18K63_n") ||
 				     (e.Node.Name == "privotec_block_write_ISO18K63_n"))
@@ -826,7 +825,7 @@ namespace IxreRix
 			{
 				// Peripheral register access is chosen by substring, so any reader prefix opens
 				// this panel.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadWritePeripheralRegisterUserControl(e.Node.Name));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadWritePeripheralRegisterUserControl(e.Node.Name));
 			}
 			#endregion Manage tags
 			#endregion RFID COMMANDS
@@ -834,6 +833,24 @@ namespace IxreRix
 		}
 
 		// Translate the events from user controls.
+		/// <summary>
+		/// Draws a command's text, with the key image in front of a protected or private command
+		/// (its node's Tag is true).
+		/// </summary>
+		private void treeViewCommandList_DrawNode(object sender, DrawTreeNodeEventArgs e)
+		{
+			Rectangle bounds = e.Bounds;
+			if (e.Node.Tag is bool && (bool)e.Node.Tag)
+			{
+				e.Graphics.DrawImage(this.imageListCommand.Images["Key.png"], bounds.Left, bounds.Top + (bounds.Height - 16) / 2, 16, 16);
+				bounds.Offset(18, 0);
+			}
+			bool selected = (e.State & TreeNodeStates.Selected) != 0;
+			TextRenderer.DrawText(e.Graphics, e.Node.Text, this.treeViewCommandList.Font, bounds,
+				selected ? SystemColors.HighlightText : this.treeViewCommandList.ForeColor,
+				selected ? SystemColors.Highlight : this.treeViewCommandList.BackColor, TextFormatFlags.VerticalCenter);
+		}
+
 		private void PrivotecCommandsUserControl_BeforeBegin(object sender, System.EventArgs e)
 		{
 		    // When a panel starts a command, the tree view is passed to Module1.bz with false. The
