@@ -205,6 +205,40 @@ namespace IxreRix
       }
     }
 
+    protected override void GetDataFields()
+    {
+      // The inverse of UpdateUserControl: byte 0 the pairing-mode key, bytes 1 to 6 the key's
+      // digits as characters, or zeros when no key is set.
+      if (this.tableLayoutPanelConfig.Contains(this.myComboBoxBLEEncryptionPairingMode))
+      {
+        Configuration[0][0] = (byte)(int)this.myComboBoxBLEEncryptionPairingMode.SelectedValue;
+      }
+      if (this.tableLayoutPanelConfig.Contains(this.myCheckBoxBLEEncryptionKey))
+      {
+        for (int i = 1; i <= 6; i++)
+        {
+          Configuration[0][i] = this.myCheckBoxBLEEncryptionKey.Checked ? (byte)this.myTextBoxBLEEncryptionKey.Text[i - 1] : (byte)0;
+        }
+      }
+    }
+
+    protected override unsafe void ThreadRead()
+    {
+      // The "_with_mac" row shows the reader's Bluetooth MAC address, read before the page; a
+      // failed read leaves it empty, and the page read that follows reports the error.
+      if (this.tableLayoutPanelConfig.Contains(this.myTextBoxMACAddress))
+      {
+        byte[] mac = new byte[6];
+        BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes;
+        fixed (byte* p = mac)
+        {
+          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadBluetoothMACAddress(Privotec.Handle, p);
+        }
+        Module1.SetTextBoxTextThreadSafe(this.myTextBoxMACAddress, bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK ? BitConverter.ToString(mac).Replace('-', ':') : "");
+      }
+      base.ThreadRead();
+    }
+
     private void myCheckBoxBLEEncryptionKey_CheckedChanged(object sender, EventArgs e)
     {
       // A disabled checkbox leaves the text box's enabled state as it is.
@@ -493,6 +527,61 @@ namespace IxreRix
         // Here the error code is still BLUEBOX_OK if an exception was caught, because the call
         // never returned a code.
         Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, Text);
+      }
+    }
+
+    private void ThreadRead()
+    {
+      ThreadRFRegion(false);
+    }
+
+    private void ThreadWrite()
+    {
+      ThreadRFRegion(true);
+    }
+
+    private void GetDataFields()
+    {
+      _bRFRegionInPrivateParameters = (byte)(int)this.myComboBoxRFRegion.SelectedValue;
+    }
+
+    /// <summary>
+    /// The region is byte 0 of the reader's RF block: the block is read whole (16 bytes hold it),
+    /// and a write sends it back with only that byte changed.
+    /// </summary>
+    private unsafe void ThreadRFRegion(bool write)
+    {
+      BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes = BLUEBOX_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+      string function = "BLUEBOX_ReadRfParameters";
+      byte[] rfParameters = new byte[16];
+      MessageBoxManager.Register();
+      try
+      {
+        fixed (byte* p = rfParameters)
+        {
+          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, p);
+          if (write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)
+          {
+            function = "BLUEBOX_WriteRfParameters";
+            p[0] = _bRFRegionInPrivateParameters;
+            bLUEBOX_ErrorCodes = Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, p);
+          }
+        }
+        if (!write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)
+        {
+          _bRFRegionInPrivateParameters = rfParameters[0];
+          Invoke(new MethodInvoker(UpdateUserControl));
+        }
+      }
+      catch (Exception ex)
+      {
+        MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      }
+      finally
+      {
+        OnAfterEnd();
+        EnableControls();
+        Privotec.ShowLibraryError(function, bLUEBOX_ErrorCodes, Text);
       }
     }
 

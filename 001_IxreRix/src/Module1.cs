@@ -86,6 +86,14 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteRfParameters(int* p0, byte* p1);
 
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadRf2Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadRf2Parameters(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteRf2Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteRf2Parameters(int* p0, byte* p1);
+
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WritePage_ISO15693", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WritePage_ISO15693(int* p0, BLUEBOX_Antenna p1, void* p2, int p3, int p4, void* p5);

@@ -526,6 +526,50 @@ namespace IxreRix
             }
         }
 
+        private void ThreadRead()
+        {
+            ThreadRf2Parameters(false);
+        }
+
+        private void ThreadWrite()
+        {
+            ThreadRf2Parameters(true);
+        }
+
+        /// <summary>
+        /// Reads or writes the seven-byte RF 2 block on a worker thread; after a read the combo box
+        /// shows the sensitivity.
+        /// </summary>
+        private unsafe void ThreadRf2Parameters(bool write)
+        {
+            var num = PRIVOTEC_ErrorCodes.GenericError;
+
+            MessageBoxManager.Register();
+
+            try
+            {
+                fixed (byte* parameters = RfParameters)
+                {
+                    num = write ? Module1.BLUEBOX_WriteRf2Parameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadRf2Parameters(Privotec.Handle, parameters);
+                }
+
+                if (!write && num == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Invoke(new MethodInvoker(UpdateRfParameters));
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + "\n\n" + ex, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            finally
+            {
+                OnAfterEnd();
+                EnableControls();
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRf2Parameters" : "PRIVOTEC_ReadRf2Parameters", num, Text);
+            }
+        }
+
         /// <summary>
         /// Moves the sensitivity byte just read into the combo box. This works only when the
         /// sensitivity controls were placed for this model.

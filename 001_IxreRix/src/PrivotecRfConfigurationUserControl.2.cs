@@ -9,6 +9,266 @@ namespace IxreRix
 
     public partial class PrivotecRfConfigurationUserControl : UserControl
     {
+        /// <summary>
+        /// Builds the panel for the reader model that Command names: HF readers get modulation and
+        /// power (long range ones in watts, and a channel), the ACT reader its attenuation, UHF
+        /// readers region, power, channel, antennas with their LEDs, Q, session, target and the
+        /// channel times. A Command of no known family leaves the configuration table empty.
+        /// </summary>
+        public PrivotecRfConfigurationUserControl(string Command)
+        {
+            InitializeComponent();
+
+            this.Text = "PRIVOTEC Show";
+
+            // The library hands over the reader's whole 16-byte RF block; this panel shows bytes 0
+            // to 6 and writes the others back as read.
+            RfParameters = new byte[16];
+
+            // Allocated for every model: UpdateRfParameters and buttonWrite_Click walk them whether
+            // or not they are placed.
+            UhfAntennaCheckBox = new CheckBox[4];
+            UhfAntennaStatusLed = new LedComponent[4];
+
+            for (int i = 0; i < UhfAntennaCheckBox.Length; i++)
+            {
+                UhfAntennaCheckBox[i] = new CheckBox();
+                UhfAntennaCheckBox[i].Dock = DockStyle.Bottom;
+                UhfAntennaCheckBox[i].Name = "UhfAntennaCheckBox_" + i;
+                UhfAntennaCheckBox[i].Text = "Antenna " + (i + 1);
+
+                UhfAntennaStatusLed[i] = new LedComponent();
+                UhfAntennaStatusLed[i].Anchor = AnchorStyles.Bottom;
+                UhfAntennaStatusLed[i].Name = "UhfAntennaStatusLed_" + i;
+                UhfAntennaStatusLed[i].Size = new Size(16, 16);
+            }
+
+            try
+            {
+                HfModulationLabel = NewLabel("HfModulationLabel", "Modulation:");
+                HfModulationComboBox = NewComboBox("HfModulationComboBox", "ASK", "FSK");
+                HfPowerLabel = NewLabel("HfPowerLabel", "Power:");
+                HfPowerComboBox = NewComboBox("HfPowerComboBox");
+                UnitLabel = NewLabel("UnitLabel", "W");
+                HfChannelLabel = NewLabel("HfChannelLabel", "Channel:");
+                HfChannelComboBox = NewComboBox("HfChannelComboBox", NumberItems(1, 4, "{0}"));
+                ActAttenuationLabel = NewLabel("ActAttenuationLabel", "Attenuation:");
+                ActAttenuationComboBox = NewComboBox("ActAttenuationComboBox", NumberItems(0, 31, "{0} dB"));
+                UhfRegionLabel = NewLabel("UhfRegionLabel", "Region:");
+                UhfRegionComboBox = NewComboBox("UhfRegionComboBox", "Europe (ETSI compliant region)", "North America (FCC compliant region)");
+                UhfPowerLabel = NewLabel("UhfPowerLabel", "Power:");
+                UhfPowerComboBox = NewComboBox("UhfPowerComboBox");
+                UhfChannelLabel = NewLabel("UhfChannelLabel", "Channel:");
+                UhfChannelComboBox = NewComboBox("UhfChannelComboBox");
+                UhfFrequencyLabel = NewLabel("UhfFrequencyLabel", "");
+                UhfAntennaLabel = NewLabel("UhfAntennaLabel", "Antennas:");
+                UhfQValueLabel = NewLabel("UhfQValueLabel", "Q value:");
+                UhfQValueComboBox = NewComboBox("UhfQValueComboBox", NumberItems(0, 15, "{0}"));
+                UhfSessionLabel = NewLabel("UhfSessionLabel", "Session:");
+                UhfSessionComboBox = NewComboBox("UhfSessionComboBox", "S0", "S1", "S2", "S3");
+                UhfTargetLabel = NewLabel("UhfTargetLabel", "Target:");
+                UhfTargetComboBox = NewComboBox("UhfTargetComboBox", "A", "B");
+                UhfAllocTimeLabel = NewLabel("UhfAllocTimeLabel", "Max. allocation time:");
+                UhfAllocTimeComboBox = NewComboBox("UhfAllocTimeComboBox", NumberItems(0, 99, "{0}"));
+                UhfAllocTimeMSecondsRadioButton = NewRadioButton("UhfAllocTimeMSecondsRadioButton", "x 100 ms", UhfAllocTimeMSecondsRadioButton_Click);
+                UhfAllocTimeSecondsRadioButton = NewRadioButton("UhfAllocTimeSecondsRadioButton", "s", UhfAllocTimeSecondsRadioButton_Click);
+                UhfPauseTimeLabel = NewLabel("UhfPauseTimeLabel", "Min. pause time:");
+                UhfPauseTimeComboBox = NewComboBox("UhfPauseTimeComboBox", NumberItems(0, 99, "{0}"));
+                UhfPauseTimeMSecondsRadioButton = NewRadioButton("UhfPauseTimeMSecondsRadioButton", "x 100 ms", UhfPauseTimeMSecondsRadioButton_Click);
+                UhfPauseTimeSecondsRadioButton = NewRadioButton("UhfPauseTimeSecondsRadioButton", "s", UhfPauseTimeSecondsRadioButton_Click);
+
+                // Id is the list index, Value the shown text, Power the parameter byte (dBm).
+                UhfPowerTable = new DataTable("UhfPower");
+                UhfPowerTable.Columns.Add("Id", typeof(int));
+                UhfPowerTable.Columns.Add("Value", typeof(string));
+                UhfPowerTable.Columns.Add("Power", typeof(int));
+                UhfPowerComboBox.DataSource = UhfPowerTable;
+                UhfPowerComboBox.DisplayMember = "Value";
+                UhfPowerComboBox.ValueMember = "Id";
+
+                // One table per region, in the region list's order: Id is the list index, Value the
+                // channel byte, Label its frequency. North America hops over its whole band: one
+                // channel, 0.
+                UhfChannelSet = new DataSet("UhfChannel");
+                string[][] Frequencies = { new string[] { "865.7 MHz", "866.3 MHz", "866.9 MHz", "867.5 MHz" }, new string[] { "902.75 - 927.25 MHz" } };
+
+                for (int Region = 0; Region < Frequencies.Length; Region++)
+                {
+                    DataTable Channels = UhfChannelSet.Tables.Add("UhfChannel" + Region);
+                    Channels.Columns.Add("Id", typeof(int));
+                    Channels.Columns.Add("Value", typeof(string));
+                    Channels.Columns.Add("Label", typeof(string));
+
+                    for (int i = 0; i < Frequencies[Region].Length; i++)
+                    {
+                        Channels.Rows.Add(i, (Region == 0 ? i + 1 : 0).ToString(), Frequencies[Region][i]);
+                    }
+                }
+
+                UhfChannelComboBox.DisplayMember = "Value";
+                UhfChannelComboBox.ValueMember = "Id";
+
+                int Row = 0;
+
+                if (Command.Contains("_hf_"))
+                {
+                    tableLayoutPanelConfig.Controls.Add(HfModulationLabel, 0, 0);
+                    tableLayoutPanelConfig.Controls.Add(HfModulationComboBox, 1, 0);
+                    tableLayoutPanelConfig.Controls.Add(HfPowerLabel, 0, 1);
+                    tableLayoutPanelConfig.Controls.Add(HfPowerComboBox, 1, 1);
+                    Row = 2;
+
+                    // Long range readers set their power in watts from 1 W (with UnitLabel placed,
+                    // byte 1 is the first entry) and have a channel; the others have levels from 0.
+                    if (Command.Contains("_long_"))
+                    {
+                        HfPowerComboBox.Items.AddRange(NumberItems(1, 8, "{0}"));
+                        tableLayoutPanelConfig.Controls.Add(UnitLabel, 2, 1);
+                        tableLayoutPanelConfig.Controls.Add(HfChannelLabel, 0, 2);
+                        tableLayoutPanelConfig.Controls.Add(HfChannelComboBox, 1, 2);
+                        Row = 3;
+                    }
+
+                    else
+                    {
+                        HfPowerComboBox.Items.AddRange(new object[] { "Low", "Medium", "High" });
+                    }
+                }
+
+                if (Command.Contains("_act_"))
+                {
+                    tableLayoutPanelConfig.Controls.Add(ActAttenuationLabel, 0, 0);
+                    tableLayoutPanelConfig.Controls.Add(ActAttenuationComboBox, 1, 0);
+                    Row = 1;
+                }
+
+                if (Command.Contains("_uhf_"))
+                {
+                    // Up to 20 dBm on short range readers, 27 on mid range ones, 30 on the others.
+                    int MaxPower = Command.Contains("_short_") ? 20 : Command.Contains("_mid_") ? 27 : 30;
+
+                    for (int i = 0; i <= MaxPower; i++)
+                    {
+                        UhfPowerTable.Rows.Add(i, i + " dBm", i);
+                    }
+
+                    // bbgen2 readers keep the channel list enabled in every region.
+                    if (Command.StartsWith("bbgen2_"))
+                    {
+                        UhfRegionComboBox.SelectedIndexChanged += new EventHandler(UhfRegionComboBox_SelectedIndexChanged_2);
+                        UhfChannelComboBox.SelectedIndexChanged += new EventHandler(UhfChannelComboBox_SelectedIndexChanged_2);
+                    }
+
+                    else
+                    {
+                        UhfRegionComboBox.SelectedIndexChanged += new EventHandler(UhfRegionComboBox_SelectedIndexChanged_1);
+                        UhfChannelComboBox.SelectedIndexChanged += new EventHandler(UhfChannelComboBox_SelectedIndexChanged_1);
+                    }
+
+                    tableLayoutPanelConfig.Controls.Add(UhfRegionLabel, 0, 0);
+                    tableLayoutPanelConfig.Controls.Add(UhfRegionComboBox, 1, 0);
+                    tableLayoutPanelConfig.Controls.Add(UhfPowerLabel, 3, 0);
+                    tableLayoutPanelConfig.Controls.Add(UhfPowerComboBox, 4, 0);
+                    tableLayoutPanelConfig.Controls.Add(UhfChannelLabel, 0, 1);
+                    tableLayoutPanelConfig.Controls.Add(UhfChannelComboBox, 1, 1);
+                    tableLayoutPanelConfig.Controls.Add(UhfFrequencyLabel, 3, 1);
+                    tableLayoutPanelConfig.SetColumnSpan(UhfFrequencyLabel, 2);
+                    tableLayoutPanelConfig.Controls.Add(UhfAntennaLabel, 0, 2);
+
+                    // One antenna, two on dual and four on quad readers, each beside its LED.
+                    int Antennas = Command.Contains("_quad_") ? 4 : Command.Contains("_dual_") ? 2 : 1;
+
+                    for (Row = 2; Row < 2 + Antennas; Row++)
+                    {
+                        tableLayoutPanelConfig.Controls.Add(UhfAntennaCheckBox[Row - 2], 1, Row);
+                        tableLayoutPanelConfig.Controls.Add(UhfAntennaStatusLed[Row - 2], 2, Row);
+                    }
+
+                    tableLayoutPanelConfig.Controls.Add(UhfQValueLabel, 0, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfQValueComboBox, 1, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfSessionLabel, 3, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfSessionComboBox, 4, Row++);
+                    tableLayoutPanelConfig.Controls.Add(UhfTargetLabel, 0, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfTargetComboBox, 1, Row++);
+                    tableLayoutPanelConfig.Controls.Add(UhfAllocTimeLabel, 0, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfAllocTimeComboBox, 1, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfAllocTimeMSecondsRadioButton, 3, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfAllocTimeSecondsRadioButton, 4, Row++);
+                    tableLayoutPanelConfig.Controls.Add(UhfPauseTimeLabel, 0, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfPauseTimeComboBox, 1, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfPauseTimeMSecondsRadioButton, 3, Row);
+                    tableLayoutPanelConfig.Controls.Add(UhfPauseTimeSecondsRadioButton, 4, Row++);
+                }
+
+                // A 30-pixel row per line of controls, then a filling row; the group box grows by
+                // the same (50 for its frame and padding).
+                tableLayoutPanelConfig.RowStyles.Clear();
+
+                for (int i = 0; i < Row; i++)
+                {
+                    tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
+                }
+
+                tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+                tableLayoutPanelConfig.RowCount = Row + 1;
+                tableLayoutPanelMain.RowStyles[0].Height = 50F + 30F * Row;
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private static Label NewLabel(string Name, string Text)
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Dock = DockStyle.Bottom;
+            label.Margin = new Padding(3, 0, 3, 8);
+            label.Name = Name;
+            label.Text = Text;
+            label.TextAlign = ContentAlignment.MiddleLeft;
+            return label;
+        }
+
+        private static ComboBox NewComboBox(string Name, params object[] Items)
+        {
+            ComboBox comboBox = new ComboBox();
+            comboBox.Dock = DockStyle.Bottom;
+            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBox.Name = Name;
+            comboBox.Items.AddRange(Items);
+            return comboBox;
+        }
+
+        /// <summary>
+        /// The time unit buttons of both times share one table, so they do not check themselves:
+        /// their Click handlers keep each pair exclusive.
+        /// </summary>
+        private static RadioButton NewRadioButton(string Name, string Text, EventHandler Click)
+        {
+            RadioButton radioButton = new RadioButton();
+            radioButton.AutoCheck = false;
+            radioButton.Dock = DockStyle.Bottom;
+            radioButton.Name = Name;
+            radioButton.Text = Text;
+            radioButton.Click += Click;
+            return radioButton;
+        }
+
+        private static object[] NumberItems(int First, int Last, string Format)
+        {
+            object[] Items = new object[Last - First + 1];
+
+            for (int i = First; i <= Last; i++)
+            {
+                Items[i - First] = String.Format(Format, i);
+            }
+
+            return Items;
+        }
+
         public event BeforeBeginEventHandler BeforeBegin;
         public event AfterEndEventHandler AfterEnd;
         public event AfterCfgEventHandler AfterCfg;
@@ -249,6 +509,54 @@ namespace IxreRix
                 EnableControls();
 
                 Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", Error, this.Text);
+            }
+        }
+
+        private void ThreadRead()
+        {
+            ThreadRfParameters(false);
+        }
+
+        private void ThreadWrite()
+        {
+            ThreadRfParameters(true);
+        }
+
+        private unsafe void ThreadRfParameters(bool Write)
+        {
+            PRIVOTEC_ErrorCodes Error = PRIVOTEC_ErrorCodes.WRONGPARAM;
+
+            MessageBoxManager.Register();
+
+            try
+            {
+                fixed (byte* Parameters = RfParameters)
+                {
+                    Error = Write ? Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, Parameters) : Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, Parameters);
+                }
+
+                if (!Write && Error == PRIVOTEC_ErrorCodes.Success)
+                {
+                    this.Invoke(new MethodInvoker(UpdateRfParameters));
+
+                    // An antenna's LED is lit (status 0) while the block enables it, off (2) if not.
+                    for (int i = 0; i < UhfAntennaStatusLed.Length; i++)
+                    {
+                        this.Invoke(new ThreadCallBack_2p(UpdateUhfAntennaStatus), i + 1, (RfParameters[3] & (1 << i)) != 0 ? 0 : 2);
+                    }
+                }
+            }
+
+            catch (Exception Exc)
+            {
+                MessageBox.Show(Exc.Message + "\n\n" + Exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+
+            finally
+            {
+                OnAfterEnd();
+                EnableControls();
+                Privotec.ShowLibraryError(Write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", Error, this.Text);
             }
         }
 
@@ -672,14 +980,14 @@ namespace IxreRix
                     // Channel selection is enabled only for the Europe region; for North America
                     // the channel controls are greyed out. Any other region text leaves their
                     // state unchanged.
-                    if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex] == "Europe (ETSI compliant region)")
+                    if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex].ToString() == "Europe (ETSI compliant region)")
                     {
                         UhfChannelComboBox.Enabled = true;
                         UhfChannelLabel.Enabled = true;;
                         UhfFrequencyLabel.Enabled = true;
                     }
 
-                    else if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex] == "North America (FCC compliant region)")
+                    else if (UhfRegionComboBox.Items[UhfRegionComboBox.SelectedIndex].ToString() == "North America (FCC compliant region)")
                     {
                         UhfChannelComboBox.Enabled = false;
                         UhfChannelLabel.Enabled = false;

@@ -331,6 +331,43 @@ namespace IxreRix
             }
         }
 
+        void ThreadRead()
+        {
+            ThreadRFParameters(false);
+        }
+
+        void ThreadWrite()
+        {
+            ThreadRFParameters(true);
+        }
+
+        // The 16-byte RF block, read into the panel (RFParameters shows it) or written from it.
+        unsafe void ThreadRFParameters(bool write)
+        {
+            PRIVOTEC_ErrorCodes err = PRIVOTEC_ErrorCodes.COMMAND_RESPONSE_ERROR;
+            byte[] buffer = write ? _RFParameters : new byte[16];
+            MessageBoxManager.Register();
+            try
+            {
+                fixed (byte* p = buffer)
+                {
+                    err = write ? Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, p) : Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, p);
+                }
+                if (!write && err == PRIVOTEC_ErrorCodes.Success)
+                    RFParameters = buffer;
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message + "\n\n" + exc.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterEnd();
+                EnableControls();
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", err, this.Text);
+            }
+        }
+
         protected override void OnValidityChanged(object sender, Events.ValidityChangedEventArgs e)
         {
             base.OnValidityChanged(sender, e);

@@ -93,8 +93,11 @@ extern int field_count;
 int bluebox_enter(const int *handle, connection **c, reader **r);
 int bluebox_leave(int result);
 
-/* The general parameters back to their defaults (address 255, 19200 8 N 1). */
+/* The general parameters back to their defaults (address 255, 19200 8 N 1), and the RF blocks
+   (bluebox_default_rf). */
 void bluebox_default_parameters(reader *r);
+/* The RF blocks (rf.c) back to the defaults of the reader's model. */
+void bluebox_default_rf(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);

@@ -23,6 +23,7 @@ static const int baud_codes[] = {1200, 2400, 4800, 9600, 19200, 38400};
 void bluebox_default_parameters(reader *r)
 {
     memcpy(r->parameters, default_parameters, GENERAL_PARAMETERS);
+    bluebox_default_rf(r);
 }
 
 /* Builds the bus from BLUEBOX_BUS once. */
@@ -275,6 +276,18 @@ int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)
     if (!parameters)
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
     memcpy(parameters, r->parameters, GENERAL_PARAMETERS);
+    return bluebox_leave(BLUEBOX_ERROR_NONE);
+}
+
+/* The factory parameters: the general ones (so the link) and the RF blocks. */
+int BLUEBOX_DefaultParameters(int *handle)
+{
+    connection *c;
+    reader *r;
+    int result = bluebox_enter(handle, &c, &r);
+    if (result)
+        return result;
+    bluebox_default_parameters(r);
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
