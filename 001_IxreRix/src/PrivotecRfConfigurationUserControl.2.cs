@@ -68,11 +68,11 @@ namespace IxreRix
                 UhfSessionComboBox = NewComboBox("UhfSessionComboBox", "S0", "S1", "S2", "S3");
                 UhfTargetLabel = NewLabel("UhfTargetLabel", "Target:");
                 UhfTargetComboBox = NewComboBox("UhfTargetComboBox", "A", "B");
-                UhfAllocTimeLabel = NewLabel("UhfAllocTimeLabel", "Max. allocation time:");
+                UhfAllocTimeLabel = NewLabel("UhfAllocTimeLabel", "Allocation:");
                 UhfAllocTimeComboBox = NewComboBox("UhfAllocTimeComboBox", NumberItems(0, 99, "{0}"));
                 UhfAllocTimeMSecondsRadioButton = NewRadioButton("UhfAllocTimeMSecondsRadioButton", "x 100 ms", UhfAllocTimeMSecondsRadioButton_Click);
                 UhfAllocTimeSecondsRadioButton = NewRadioButton("UhfAllocTimeSecondsRadioButton", "s", UhfAllocTimeSecondsRadioButton_Click);
-                UhfPauseTimeLabel = NewLabel("UhfPauseTimeLabel", "Min. pause time:");
+                UhfPauseTimeLabel = NewLabel("UhfPauseTimeLabel", "Pause:");
                 UhfPauseTimeComboBox = NewComboBox("UhfPauseTimeComboBox", NumberItems(0, 99, "{0}"));
                 UhfPauseTimeMSecondsRadioButton = NewRadioButton("UhfPauseTimeMSecondsRadioButton", "x 100 ms", UhfPauseTimeMSecondsRadioButton_Click);
                 UhfPauseTimeSecondsRadioButton = NewRadioButton("UhfPauseTimeSecondsRadioButton", "s", UhfPauseTimeSecondsRadioButton_Click);
