@@ -251,6 +251,66 @@ namespace IxreRix
             }
         }
 
+        /// <summary>
+        /// Polls the reader's clock ("yyyyMMddHHmmss") and shows it as dd/MM/yyyy HH:mm:ss until
+        /// Privotec.EventStopCmdThread, parking while a suspend is asked (ThreadSet). A library
+        /// error is shown once and ends the polling.
+        /// </summary>
+        private unsafe void ThreadGet()
+        {
+            Exception exVar = null;
+            BLUEBOX_ErrorCodes ErrorCode;
+            sbyte* ptrDateTime = stackalloc sbyte[32];
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                while (!Privotec.EventStopCmdThread.WaitOne(0, true))
+                {
+                    if (Privotec.EventSuspendCmdThread.WaitOne(0, true))
+                    {
+                        Privotec.EventCmdThreadSuspended.Set();
+                        while (!Privotec.EventResumeCmdThread.WaitOne(0, true))
+                        {
+                            Thread.Sleep(10);
+                        }
+
+                        Privotec.EventResumeCmdThread.Reset();
+                        continue;
+                    }
+
+                    ErrorCode = Module1.BLUEBOX_GetDateTime(Privotec.Handle, ptrDateTime);
+                    if (ErrorCode != BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE)
+                    {
+                        Privotec.EventStopCmdThread.Set();
+                        Privotec.ShowLibraryError("BLUEBOX_GetDateTime", ErrorCode, this.Text);
+                        break;
+                    }
+
+                    DateTime dt = DateTime.ParseExact(Module1.CreateStringFromSByte(ptrDateTime), "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+                    Module1.SetLabelTextThreadSafe(this.labelDateTime, dt.ToString("dd/MM/yyyy HH:mm:ss"));
+                    Thread.Sleep(100);
+                }
+            }
+            catch (Exception ex)
+            {
+                exVar = ex;
+                MessageBox.Show(exVar.Message + "\n\n" + exVar.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Privotec.EventCmdThreadStopped.Set();
+            }
+        }
+
         private void buttonSet_Click(object sender, EventArgs e)
         {
             Thread thr;

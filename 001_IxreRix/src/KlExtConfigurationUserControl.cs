@@ -71,9 +71,9 @@ namespace IxreRix
 				InitializeComponent();
 				this.Text = "PRIVOTEC Show";
 				_szCommand = Command;
-				// Assigning the property runs UpdateUserControl, which selects items in every
-				// combo. The combos it reaches below must exist before this line runs.
-				this.GeneralParameters = new byte[7];
+				// The field, not the property: the property's setter Invokes UpdateUserControl,
+				// which needs the control's handle and the combo lists below.
+				this._GeneralParameters = new byte[7];
 
 				#region Control initialization
 
@@ -577,8 +577,7 @@ namespace IxreRix
 			{
 				_GeneralParameters = value;
 				// The setter redraws the controls through Invoke, so it may be called from a
-				// worker thread. It also runs during construction, when all the combos already
-				// exist.
+				// worker thread, once the control has its handle.
 				this.Invoke(new MethodInvoker(UpdateUserControl));
 			}
 		}
@@ -769,6 +768,79 @@ namespace IxreRix
 			tableLayoutPanelConfig.SetColumnSpan(control, columnSpan);
 		}
 
+		private void ThreadRead()
+		{
+			this.ThreadParameters(false);
+		}
+
+		private void ThreadWrite()
+		{
+			this.ThreadParameters(true);
+		}
+
+		/// <summary>
+		/// Reads the general parameters into the panel, or writes the packed block. The library's
+		/// block is 8 bytes, of which the panel uses the first 7. A write that succeeds raises
+		/// AfterCfg with the new serial settings, so the main window follows the reader's link;
+		/// the TCP settings are not in the block and are passed as null.
+		/// </summary>
+		private unsafe void ThreadParameters(bool write)
+		{
+			PRIVOTEC_ErrorCodes rc = PRIVOTEC_ErrorCodes.PRIVOTEC_Error_Not_Defined;
+
+			try
+			{
+				MessageBoxManager.Register();
+			}
+			catch (NotSupportedException)
+			{
+			}
+
+			try
+			{
+				byte[] buffer = new byte[8];
+				this._GeneralParameters.CopyTo(buffer, 0);
+				fixed (byte* parameters = buffer)
+				{
+					rc = write ? Module1.BLUEBOX_WriteParameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadParameters(Privotec.Handle, parameters);
+				}
+
+				if (!write && rc == PRIVOTEC_ErrorCodes.Success)
+				{
+					this.GeneralParameters = buffer;
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+			finally
+			{
+				if (write && rc == PRIVOTEC_ErrorCodes.Success)
+				{
+					this.OnAfterCfg(this._Address, this._BaudRate, this._DataBits, this._StopBits, this._Parity, null, null);
+				}
+				else
+				{
+					this.OnAfterEnd();
+				}
+
+				this.EnableControls();
+				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", rc, this.Text);
+			}
+		}
+
+		/// <summary>
+		/// Stores a combo's key under mask in a byte of the block, if the combo is on the panel.
+		/// </summary>
+		private void PackField(MyComboBox comboBox, int index, int mask)
+		{
+			if (tableLayoutPanelConfig.Controls.Contains(comboBox))
+			{
+				this._GeneralParameters[index] = (byte)((this._GeneralParameters[index] & ~mask) | (int)comboBox.SelectedValue);
+			}
+		}
+
 		private unsafe void ThreadDefault()
 		{
 			PRIVOTEC_ErrorCodes rc = PRIVOTEC_ErrorCodes.PRIVOTEC_Error_Not_Defined;
@@ -833,6 +905,48 @@ namespace IxreRix
 			this.OnBeforeBegin();
 
 			System.Threading.Thread t = new System.Threading.Thread(this.ThreadRead);
+			System.Globalization.CultureInfo culture = new CultureInfo("en-GB");
+			t.CurrentCulture = culture;
+			t.CurrentUICulture = culture;
+			t.Start();
+		}
+
+		/// <summary>
+		/// Packs the controls into the block, the inverse of UpdateUserControl: each field on the
+		/// panel overwrites its bits and the other bits keep what was read. The serial settings
+		/// are kept as text for the AfterCfg event that follows a successful write.
+		/// </summary>
+		private void buttonWrite_Click(object sender, EventArgs e)
+		{
+			int i;
+
+			this.PackField(this.myComboBoxAddress, 0, 0xFF);
+			this.PackField(this.myComboBoxBaudRate, 1, 7);
+			this.PackField(this.myComboBoxDataBits, 1, 8);
+			this.PackField(this.myComboBoxStopBits, 1, 16);
+			this.PackField(this.myComboBoxParity, 1, 96);
+			this.PackField(this.myComboBoxHoldTime, 2, 0xFF);
+			this.PackField(this.myComboBoxWaitTime, 3, 0xFF);
+			this.PackField(this.myComboBoxSignalTime, 4, 0xFF);
+			this.PackField(this.myComboBoxCoding, 5, 0xFF);
+			this._GeneralParameters[6] = (byte)(this.myCheckBoxFlags[0].Checked ? 0 : 1);
+			for (i = 1; i <= myCheckBoxFlags.Length - 1; i++)
+			{
+				if (this.myCheckBoxFlags[i].Checked)
+				{
+					this._GeneralParameters[6] |= (byte)(1 << i);
+				}
+			}
+
+			this._Address = this.myComboBoxAddress.Text;
+			this._BaudRate = this.myComboBoxBaudRate.Text;
+			this._DataBits = this.myComboBoxDataBits.Text;
+			this._StopBits = this.myComboBoxStopBits.Text;
+			this._Parity = this.myComboBoxParity.Text;
+			this.DisableControls();
+			this.OnBeforeBegin();
+
+			System.Threading.Thread t = new System.Threading.Thread(this.ThreadWrite);
 			System.Globalization.CultureInfo culture = new CultureInfo("en-GB");
 			t.CurrentCulture = culture;
 			t.CurrentUICulture = culture;

@@ -250,6 +250,10 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadSerialNumber(int* p0, byte* p1);
 
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteSerialNumber", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteSerialNumber(int* p0, byte* p1);
+
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_FwUpgrade", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_FwUpgrade(int* p0, BLUEBOX_Reader p1, sbyte* p2);
@@ -425,6 +429,22 @@ internal class Module1
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteParameters", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteParameters(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadEPCC1G2Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadEPCC1G2Parameters(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteEPCC1G2Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteEPCC1G2Parameters(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadEPCC1G22Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadEPCC1G22Parameters(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteEPCC1G22Parameters", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WriteEPCC1G22Parameters(int* p0, byte* p1);
 
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_KL_Notify", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]

@@ -80,6 +80,19 @@ namespace IxreRix
 
         #region Methods
 
+        /// <summary>
+        /// Mono binds a data source only if the combo reaches a BindingContext at that moment, so
+        /// a list given before the combo had a parent stays empty: bind it once it has one.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (DataSource != null && Items.Count == 0)
+            {
+                OnBindingContextChanged(EventArgs.Empty);
+            }
+        }
+
         public System.Collections.Generic.List<KeyValuePair<int, string>> ItemsCollection
         {
             get

@@ -342,6 +342,120 @@ namespace IxreRix
         }
 
 
+        private void ThreadRead()
+        {
+            ThreadParameters(false);
+        }
+
+        private void ThreadWrite()
+        {
+            ThreadParameters(true);
+        }
+
+        /// <summary>
+        /// Reads the general parameters into the panel, or writes the packed block. The library's
+        /// block is 8 bytes, of which the panel uses the first 7. A write that succeeds raises
+        /// AfterCfg with the new serial settings (the reader now answers at those), so the main
+        /// window follows them; the TCP settings are not in the block and are passed as null.
+        /// </summary>
+        private unsafe void ThreadParameters(bool write)
+        {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                byte[] buffer = new byte[8];
+                _abGeneralParameters.CopyTo(buffer, 0);
+                fixed (byte* parameters = buffer)
+                {
+                    errorCode = write ? Module1.BLUEBOX_WriteParameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadParameters(Privotec.Handle, parameters);
+                }
+
+                if (!write && errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    GeneralParameters = buffer;
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message + "\n\n" + exception.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (write && errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg(_szAddress, _szBaudRate, _szDataBits, _szStopBits, _szParity, null, null);
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
+
+                EnableControls();
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", errorCode, Text);
+            }
+        }
+
+        private unsafe void ThreadDefault()
+        {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                errorCode = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message + "\n\n" + exception.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                EnableControls();
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, Text);
+            }
+        }
+
+        /// <summary>
+        /// Stores a combo's key under mask in a byte of the block, if the combo is on the panel.
+        /// </summary>
+        private void PackField(MyComboBox comboBox, int index, int mask)
+        {
+            if (tableLayoutPanelConfig.Controls.Contains(comboBox))
+            {
+                _abGeneralParameters[index] = (byte)((_abGeneralParameters[index] & ~mask) | (int)comboBox.SelectedValue);
+            }
+        }
+
+        /// <summary>
+        /// Sets or clears a bit of the block, if the check box is on the panel.
+        /// </summary>
+        private void PackBit(Control checkBox, int index, int bit, bool set)
+        {
+            if (tableLayoutPanelConfig.Controls.Contains(checkBox))
+            {
+                _abGeneralParameters[index] = (byte)(set ? _abGeneralParameters[index] | bit : _abGeneralParameters[index] & ~bit);
+            }
+        }
+
         /// <summary>
         /// Each combo is set on its own, so a byte with no matching entry leaves only that combo at
         /// its previous selection. Combos for optional fields are set only when they are on
@@ -722,6 +836,71 @@ namespace IxreRix
                 CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
             };
             threadRead.Start();
+        }
+
+        /// <summary>
+        /// Packs the controls into the block, the inverse of UpdateUserControl: each field on the
+        /// panel overwrites its bits and the other bits keep what was read. The serial settings are
+        /// kept as text for the AfterCfg event that follows a successful write.
+        /// </summary>
+        private void buttonWrite_Click(object sender, EventArgs e)
+        {
+            PackField(myComboBoxAddress, 0, 0xFF);
+            PackField(myComboBoxBaudRate, 1, 0xF0);
+            PackField(myComboBoxDataBits, 1, 0xF);
+            PackField(myComboBoxStopBits, 2, 240);
+            PackField(myComboBoxParity, 2, 0xF);
+            PackField(myComboBoxInhibitTime, 3, 0xFF);
+            PackField(myComboBoxHoldTime, 3, 0xFF);
+            PackField(myComboBoxTriggerTime, 3, 0xFF);
+            PackField(myComboBoxGateTime, 3, 0xFF);
+            PackField(myComboBoxNibbleCoding, 4, 240);
+            PackField(myComboBoxLFGain, 4, 0xF);
+            PackField(myComboBoxNewLineCh, 4, 240);
+            PackField(myComboBoxCodeLength, 4, 0xF);
+            PackField(myComboBoxDebounceTime, 4, 0xFF);
+            for (int num = 0; num < myCheckBoxUHFTagType.Length; num++)
+            {
+                PackBit(myCheckBoxUHFTagType[num], 4, 1 << num, myCheckBoxUHFTagType[num].Checked);
+            }
+
+            for (int num = 0; num < myCheckBoxHFTagType.Length; num++)
+            {
+                PackBit(myCheckBoxHFTagType[num], 4, 0x10 << num, !myCheckBoxHFTagType[num].Checked);
+            }
+
+            PackField(myComboBoxFilterTime, 5, 0xFF);
+            // Every flag is packed, on the panel or not, flag 0 inverted.
+            _abGeneralParameters[6] = (byte)(myCheckBoxFlags[0].Checked ? 0 : 1);
+            for (int num = 1; num < myCheckBoxFlags.Length; num++)
+            {
+                if (myCheckBoxFlags[num].Checked)
+                {
+                    _abGeneralParameters[6] |= (byte)(1 << num);
+                }
+            }
+
+            for (int num = 0; num < myComboBoxTimeout.Length; num++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myComboBoxTimeout[num]))
+                {
+                    _abGeneralParameters[num + 3] = (byte)myComboBoxTimeout[num].SelectedIndex;
+                }
+            }
+
+            _szAddress = myComboBoxAddress.Text;
+            _szBaudRate = myComboBoxBaudRate.Text;
+            _szDataBits = myComboBoxDataBits.Text;
+            _szStopBits = myComboBoxStopBits.Text;
+            _szParity = myComboBoxParity.Text;
+            DisableControls();
+            OnBeforeBegin();
+            var threadWrite = new System.Threading.Thread(ThreadWrite)
+            {
+                CurrentCulture = new System.Globalization.CultureInfo("en-GB"),
+                CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
+            };
+            threadWrite.Start();
         }
 
         /// <summary>

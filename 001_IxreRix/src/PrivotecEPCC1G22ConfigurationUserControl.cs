@@ -548,6 +548,69 @@ namespace IxreRix
             }
         }
 
+        private void ThreadRead()
+        {
+            ThreadParameters(false);
+        }
+
+        private void ThreadWrite()
+        {
+            ThreadParameters(true);
+        }
+
+        /// <summary>
+        /// Reads the EPC C1G2 2 block into the panel's controls, or writes the block
+        /// buttonWrite_Click packed.
+        /// </summary>
+        private unsafe void ThreadParameters(bool write)
+        {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.MAX_NUMBER_OF_PRIVOTEC_INSTANCES_REACHED;
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+            try
+            {
+                fixed (byte* parameters = EPCC1G22Parameters)
+                {
+                    errorCode = write ? Module1.BLUEBOX_WriteEPCC1G22Parameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadEPCC1G22Parameters(Privotec.Handle, parameters);
+                }
+                if (!write && errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Invoke(new MethodInvoker(UpdateEPCC1G22Parameters));
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterEnd();
+                EnableControls();
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G22Parameters" : "PRIVOTEC_ReadEPCC1G22Parameters", errorCode, Text);
+            }
+        }
+
+        /// <summary>
+        /// Shows the block in the controls, the inverse of buttonWrite_Click's packing.
+        /// </summary>
+        private void UpdateEPCC1G22Parameters()
+        {
+            hexTextBoxPassword.WriteBytes(new byte[] { EPCC1G22Parameters[0], EPCC1G22Parameters[1], EPCC1G22Parameters[2], EPCC1G22Parameters[3] });
+            comboBoxBank.SelectedValue = (int)EPCC1G22Parameters[4];
+            textBoxAddress.Text = ((uint)(EPCC1G22Parameters[5] << 24 | EPCC1G22Parameters[6] << 16 | EPCC1G22Parameters[7] << 8 | EPCC1G22Parameters[8])).ToString();
+            comboBoxBlocks.SelectedIndex = EPCC1G22Parameters[9];
+            for (int i = 0; i < checkBoxEPC.Length; i++)
+            {
+                checkBoxEPC[i].Checked = (EPCC1G22Parameters[10] & (1 << i)) != 0;
+            }
+        }
+
         private void UpdateIDLength()
         {
             string reqId = "==> ID = ";

@@ -298,8 +298,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // The items are plain strings, so this lookup resolves to index 1.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Index 100 holds the value 100, the last of the 101 entries.
@@ -970,8 +970,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // Resolves to index 1 of the string list.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Selects the value 100.
@@ -1229,8 +1229,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // The string list gives index 1.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Selects the value 100.
@@ -1321,8 +1321,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // Index 1 of the coding strings.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // The EPC items are strings, so this finds Dynamic at index 0.
@@ -1687,8 +1687,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // Index 1 of the coding strings.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Selects the value 100.
@@ -2042,8 +2042,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // Index 1 of the coding strings.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Selects the value 100.
@@ -2114,8 +2114,8 @@ namespace IxreRix
                         this.tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
                         this.tableLayoutPanelConfig.RowCount++;
 
-                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.Items.IndexOf("Standard Inventory");
-                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.Items.IndexOf("160 kHz");
+                        this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindStringExact("Standard Multi Tag");
+                        this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindStringExact("160 kHz");
                         // Index 1 of the coding strings.
                         this.CodingComboBox.SelectedIndex = this.CodingComboBox.Items.IndexOf("Miller 2");
                         // Selects the value 100.

@@ -257,6 +257,53 @@ namespace IxreRix
 			}
 		}
 
+		private void ThreadRead()
+		{
+			this.ThreadParameters(false);
+		}
+
+		private void ThreadWrite()
+		{
+			this.ThreadParameters(true);
+		}
+
+		/// <summary>
+		/// Reads the EPC C1G2 block into the panel, or writes the block buttonWrite_Click packed.
+		/// </summary>
+		private unsafe void ThreadParameters(bool write)
+		{
+			PRIVOTEC_ErrorCodes lastError = PRIVOTEC_ErrorCodes.PRIVOTEC_GENERAL_ERROR;
+			try
+			{
+				MessageBoxManager.Register();
+			}
+			catch (NotSupportedException)
+			{
+			}
+			try
+			{
+				fixed (byte* parameters = this.EPCC1G2Parameters)
+				{
+					lastError = write ? Module1.BLUEBOX_WriteEPCC1G2Parameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadEPCC1G2Parameters(Privotec.Handle, parameters);
+				}
+				if (!write && lastError == PRIVOTEC_ErrorCodes.Success)
+				{
+					base.Invoke(new MethodInvoker(this.UpdateEPCC1G2Parameters));
+				}
+			}
+			catch (Exception ex)
+			{
+				Exception ex2 = ex;
+				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+			finally
+			{
+				this.OnAfterEnd();
+				this.EnableControls();
+				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G2Parameters" : "PRIVOTEC_ReadEPCC1G2Parameters", lastError, base.Text);
+			}
+		}
+
 		private void UpdateEPCC1G2Parameters()
 		{
 			bool flag = this.tableLayoutPanelConfig.Controls.Contains(this.InventoryModeComboBox);

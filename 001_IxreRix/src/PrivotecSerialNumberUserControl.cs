@@ -241,6 +241,92 @@ namespace IxreRix
             myTextBoxSerialNumber.Text = Module1.ConvertByteArrayToBCDString(_abSerialNumber);
         }
 
+        void ThreadRead()
+        {
+            ThreadSerialNumber(false);
+        }
+
+        void ThreadWrite()
+        {
+            ThreadSerialNumber(true);
+        }
+
+        /// <summary>
+        /// Reads the serial number into the box, or writes the box's twelve digits as six bytes
+        /// of packed BCD (the digits read as hex are exactly that). The fields are enabled again
+        /// on the UI thread.
+        /// </summary>
+        unsafe void ThreadSerialNumber(bool write)
+        {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                if (write)
+                {
+                    _abSerialNumber = Module1.ConvertHexStringToByteArray(Module1.GetTextBoxTextThreadSafe(myTextBoxSerialNumber));
+                }
+
+                fixed (byte* serialNumber = _abSerialNumber)
+                {
+                    errorCode = write ? Module1.BLUEBOX_WriteSerialNumber(Privotec.Handle, serialNumber) : Module1.BLUEBOX_ReadSerialNumber(Privotec.Handle, serialNumber);
+                }
+
+                if (!write && errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Invoke(new MethodInvoker(UpdateUserControl));
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterEnd();
+                Invoke(new MethodInvoker(EnableControls));
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteSerialNumber" : "PRIVOTEC_ReadSerialNumber", errorCode, Text);
+            }
+        }
+
+        unsafe void ThreadDefault()
+        {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+                // just ignore the exception
+            }
+
+            try
+            {
+                errorCode = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                Invoke(new MethodInvoker(EnableControls));
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, Text);
+            }
+        }
+
         protected override void OnValidityChanged(Object sender, IxreRix.Events.ValidityChangedEventArgs e)
         {
             base.OnValidityChanged(sender, e);

@@ -95,6 +95,8 @@ int bluebox_leave(int result);
 
 /* The general parameters back to their defaults (address 255, 19200 8 N 1). */
 void bluebox_default_parameters(reader *r);
+/* The general parameters and the other parameter blocks (params.c) back to their defaults. */
+void bluebox_default_blocks(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);

@@ -63,8 +63,8 @@ void bluebox_reset_pages(int index)
     memcpy(page_of(index, RAM, 0), page_of(index, ROM, 0), PAGES * PAGE_SIZE);
 }
 
-/* The factory configuration: every page cleared, and the general parameters (the link) back to
-   their defaults. */
+/* The factory configuration: every page cleared, and the general parameters (the link) and the
+   other parameter blocks back to their defaults. */
 int BLUEBOX_DefaultConfiguration(int *handle)
 {
     connection *c;
@@ -74,6 +74,6 @@ int BLUEBOX_DefaultConfiguration(int *handle)
         return result;
     memset(page_of(r->index, RAM, 0), 0, PAGES * PAGE_SIZE);
     memset(page_of(r->index, ROM, 0), 0, PAGES * PAGE_SIZE);
-    bluebox_default_parameters(r);
+    bluebox_default_blocks(r);
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
