@@ -190,6 +190,7 @@ namespace BLUEBOX.Tests
             CheckBox[] parts = Get<CheckBox[]>(panel, "checkBoxEPC");
             Assert.Equal(new[] { "11 22 33 44", "User", "258", "4" }, new[] { "hexTextBoxPassword", "comboBoxBank", "textBoxAddress", "comboBoxBlocks" }.Select(n => Get<Control>(panel, n).Text));
             Assert.Equal(new[] { true, false, true }, parts.Select(c => c.Checked));
+            Assert.Equal("==> ID = <PC><CRC><User:258>...<User:265>", Get<Label>(panel, "labelInfo").Text);
 
             Get<HexTextBox>(panel, "hexTextBoxPassword").Text = "00 00 00 01";
             Select(Get<ComboBox>(panel, "comboBoxBank"), "TID");

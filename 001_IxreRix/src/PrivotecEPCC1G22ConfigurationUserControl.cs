@@ -609,6 +609,8 @@ namespace IxreRix
             {
                 checkBoxEPC[i].Checked = (EPCC1G22Parameters[10] & (1 << i)) != 0;
             }
+
+            UpdateIDLength();
         }
 
         private void UpdateIDLength()
