@@ -279,18 +279,6 @@ int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-/* The factory parameters: the general ones (so the link) and the RF blocks. */
-int BLUEBOX_DefaultParameters(int *handle)
-{
-    connection *c;
-    reader *r;
-    int result = bluebox_enter(handle, &c, &r);
-    if (result)
-        return result;
-    bluebox_default_parameters(r);
-    return bluebox_leave(BLUEBOX_ERROR_NONE);
-}
-
 /* Returns the tags in the field; none is BLUEBOX_ERROR_TAGNOTFOUND. The caller frees the block
    with BLUEBOX_FreeTagsMemory. */
 int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
