@@ -57,6 +57,7 @@ typedef struct {
     int id_length;
     unsigned char memory[MAX_MEMORY];
     int memory_length;
+    int afi; /* an ISO 15693 tag's application family identifier: 0 at Open */
 } field_tag;
 
 #define GENERAL_PARAMETERS 8
@@ -98,5 +99,14 @@ void bluebox_default_parameters(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);
+/* Inside bluebox_enter: the field's tags that accept takes (accept NULL: all of them) as a block
+   the caller frees with BLUEBOX_FreeTagsMemory; none is BLUEBOX_ERROR_TAGNOTFOUND. */
+int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
+                      BLUEBOX_Tag **tags, int *count);
+
+/* The families of tag commands, each acting on some tag type codes (tags.c). */
+enum {
+    FAMILY_ISO15693, FAMILY_ISO14443A, FAMILY_ISO14443B, FAMILY_PICOPASS, FAMILY_ISO18K6B, FAMILY_ISO18K6C
+};
 
 #endif

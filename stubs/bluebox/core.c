@@ -132,6 +132,7 @@ static void load_field(void)
             continue;
         t->id_length = hex_bytes(id, t->id, MAX_ID);
         memset(t->memory, 0, MAX_MEMORY);
+        t->afi = 0;
         t->memory_length = hex_bytes(memory, t->memory, MAX_MEMORY);
         field_count++;
     }
@@ -278,33 +279,44 @@ int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
+int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
+                      BLUEBOX_Tag **tags, int *count)
+{
+    int i, n = 0;
+    if (!tags || !count)
+        return BLUEBOX_ERROR_PARAMETER;
+    *count = 0;
+    if (!(*tags = calloc(field_count ? field_count : 1, sizeof(BLUEBOX_Tag))))
+        return BLUEBOX_ERROR_MEMORY;
+    for (i = 0; i < field_count; i++) {
+        if (accept && !accept(&field[i], filter))
+            continue;
+        (*tags)[n].TagType = field[i].type;
+        (*tags)[n].Antenna = field[i].antenna;
+        (*tags)[n].Input = field[i].input;
+        (*tags)[n].Length = field[i].id_length;
+        (*tags)[n].Id = malloc(field[i].id_length ? field[i].id_length : 1);
+        memcpy((*tags)[n++].Id, field[i].id, field[i].id_length);
+    }
+    if (n == 0) {
+        free(*tags);
+        *tags = NULL;
+        return BLUEBOX_ERROR_TAGNOTFOUND;
+    }
+    *count = n;
+    return BLUEBOX_ERROR_NONE;
+}
+
 /* Returns the tags in the field; none is BLUEBOX_ERROR_TAGNOTFOUND. The caller frees the block
    with BLUEBOX_FreeTagsMemory. */
 int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
 {
     connection *c;
     reader *r;
-    int result = bluebox_enter(handle, &c, &r), i;
+    int result = bluebox_enter(handle, &c, &r);
     if (result)
         return result;
-    if (!tags || !count)
-        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
-    *tags = NULL;
-    *count = 0;
-    if (field_count == 0)
-        return bluebox_leave(BLUEBOX_ERROR_TAGNOTFOUND);
-    if (!(*tags = calloc(field_count, sizeof(BLUEBOX_Tag))))
-        return bluebox_leave(BLUEBOX_ERROR_MEMORY);
-    for (i = 0; i < field_count; i++) {
-        (*tags)[i].TagType = field[i].type;
-        (*tags)[i].Antenna = field[i].antenna;
-        (*tags)[i].Input = field[i].input;
-        (*tags)[i].Length = field[i].id_length;
-        (*tags)[i].Id = malloc(field[i].id_length ? field[i].id_length : 1);
-        memcpy((*tags)[i].Id, field[i].id, field[i].id_length);
-    }
-    *count = field_count;
-    return bluebox_leave(BLUEBOX_ERROR_NONE);
+    return bluebox_leave(bluebox_list_tags(NULL, NULL, tags, count));
 }
 
 int BLUEBOX_FreeTagsMemory(int *handle, BLUEBOX_Tag **tags, int count)
