@@ -73,7 +73,14 @@ namespace IxreRix
         #region Methods
         // Methods
         public BlueboxReadPagexxUserControl(TreeNode node) :
-        base(node.FullPath, "Read")
+        this(node, false)
+        {
+        }
+
+        // With write, the write page panel (PrivotecWritePagexxUserControl): the same fields, the
+        // data typed in and written to the page.
+        protected BlueboxReadPagexxUserControl(TreeNode node, bool write) :
+        base(node.FullPath, write ? "Write" : "Read")
         {
             // Here the flag means "construction succeeded", not "being disposed"; it only guards
             // the finally block below.
@@ -83,6 +90,7 @@ namespace IxreRix
                 InitializeComponent();
 
                 _szCommand = node.Name;
+                _Write = write;
 
                 _eAntenna = BLUEBOX_Antenna.ANTENNA_1;
 
@@ -164,8 +172,14 @@ namespace IxreRix
                 myLabelData.Text = "Tag's memory data:";
                 hexTextBoxData = new HexTextBox();
                 hexTextBoxData.Name = "hexTextBoxData";
-                // Read-only because this panel only shows the data read from the tag.
-                hexTextBoxData.ReadOnly = true;
+                // Read-only because the read panel only shows the data read from the tag.
+                hexTextBoxData.ReadOnly = !_Write;
+                if (_Write)
+                {
+                    ValidProperties.Add(hexTextBoxData.Name, true);
+                    hexTextBoxData.ErrorName = "Type valid data";
+                    hexTextBoxData.ValidityChanged += OnValidityChanged;
+                }
 
                 #endregion
 
@@ -369,6 +383,23 @@ namespace IxreRix
 
                     hexTextBoxData.MaxBytes = 2;
                 }
+                // Names of the write panel only: the AFI of an ISO15693 tag (one byte, no page)
+                // and the bytes of an ISO18K62 tag.
+                if (_szCommand.Contains("_AFI_"))
+                {
+                    myLabelData.Text = "Tag's AFI:";
+                    hexTextBoxData.MaxBytes = 1;
+                }
+                if (_szCommand.Contains("ISO18K62"))
+                {
+                    ucIDSearch.hexTextBoxID.MaxBytes = 8;
+                    myLabelPageNo.Text = "Byte address:";
+
+                    for (int i = 0x0; i <= 0xFF; ++i) myComboBoxPageNo.ItemsCollection.Add(new KeyValuePair<int, string>(i, i.ToString()));
+                    myComboBoxPageNo.DataSource = (new BindingSource(myComboBoxPageNo.ItemsCollection, null));
+
+                    hexTextBoxData.MaxBytes = 1;
+                }
 
 
                 int firstAvailableRow = 0;
@@ -413,12 +444,15 @@ namespace IxreRix
                     AddControlToTableLayoutPanel(hexTextBoxPassword, 4, firstAvailableRow++, 3);
                 }
 
-                AddControlToTableLayoutPanel(myLabelPageNo, 0, firstAvailableRow, 3);
-                AddControlToTableLayoutPanel(myComboBoxPageNo, 4, firstAvailableRow++, 3);
+                if (!_szCommand.Contains("_AFI_"))
+                {
+                    AddControlToTableLayoutPanel(myLabelPageNo, 0, firstAvailableRow, 3);
+                    AddControlToTableLayoutPanel(myComboBoxPageNo, 4, firstAvailableRow++, 3);
+                }
 
                 // Page size choices are only shown for ISO15693; both size values in the list come
                 // from the ISO15693 set.
-                if (_szCommand.Contains("_ISO15693"))
+                if (_szCommand.Contains("_ISO15693") && !_szCommand.Contains("_AFI_"))
                 {
                     AddControlToTableLayoutPanel(myLabelPageSize, 0, firstAvailableRow, 3);
                     AddControlToTableLayoutPanel(myComboBoxPageSize, 4, firstAvailableRow++, 3);
@@ -475,6 +509,71 @@ namespace IxreRix
 
 
 
+        private void ThreadSearch()
+        {
+            SearchTagID(_szCommand, myComboBoxAntenna, new EventHandler(this.UIDsForm_UIDAvailable));
+        }
+
+        protected override void GetDataFields()
+        {
+            _eAntenna = (BLUEBOX_Antenna)GetSelectedKey(myComboBoxAntenna, (int)_eAntenna);
+            _TagCode = ucIDSearch.hexTextBoxID.ReadBytes();
+            _TagPassword = hexTextBoxPassword.ReadBytes();
+            _PageNo = GetSelectedKey(myComboBoxPageNo, 0);
+            _PageSize = GetSelectedKey(myComboBoxPageSize, hexTextBoxData.MaxBytes);
+            _KeyType = (BLUEBOX_MIFARE_Key)GetSelectedKey(myComboBoxKeyType, (int)BLUEBOX_MIFARE_Key.KEY_A);
+            _Key = hexTextBoxKey.ReadBytes();
+            // The page to read into, or the data to write completed with zeros to the page size
+            _TagData = _Write ? hexTextBoxData.ReadBytes() : null;
+            Array.Resize(ref _TagData, _PageSize);
+        }
+
+        protected override void CallFunction1()
+        {
+            string szMethodName;
+            ErrorCode = TagPage(_Write, _szCommand, _eAntenna, _TagCode, _TagPassword, _KeyType, _Key, _PageNo, _PageSize, _TagData, out szMethodName);
+            MethodName = szMethodName;
+        }
+
+        protected override void UpdateUserControl()
+        {
+            hexTextBoxData.WriteBytes(_TagData);
+        }
+
+        /// <summary>
+        /// Reads (or writes) one page or block of the command's tag family, size bytes in data:
+        /// the call of the read and write page panels, and of the dump for each page.
+        /// </summary>
+        internal static unsafe BLUEBOX_ErrorCodes TagPage(bool write, string command, BLUEBOX_Antenna antenna, byte[] id, byte[] password,
+            BLUEBOX_MIFARE_Key keyType, byte[] key, int page, int size, byte[] data, out string methodName)
+        {
+            BLUEBOX_ErrorCodes eErrorCode = BLUEBOX_ErrorCodes.NotCalledYet;
+            string szRW = write ? "Write" : "Read";
+            int* h = Privotec.Handle;
+            methodName = String.Empty;
+            fixed (byte* pId = id, pPassword = password, pKey = key, pData = data)
+            {
+                if (command.Contains("_HITAG_1")) { methodName = szRW + "Page_HITAG1"; eErrorCode = write ? Module1.BLUEBOX_WritePage_HITAG1(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadPage_HITAG1(h, antenna, pId, page, pData); }
+                if (command.Contains("_HITAG_2")) { methodName = szRW + "Page_HITAG2"; eErrorCode = write ? Module1.BLUEBOX_WritePage_HITAG2(h, antenna, pId, pPassword, page, pData) : Module1.BLUEBOX_ReadPage_HITAG2(h, antenna, pId, pPassword, page, pData); }
+                if (command.Contains("_HITAG_S")) { methodName = szRW + "Page_HITAGS"; eErrorCode = write ? Module1.BLUEBOX_WritePage_HITAGS(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadPage_HITAGS(h, antenna, pId, page, pData); }
+                if (command.Contains("TITAN")) { methodName = write ? "SelectiveWrite_TITAN" : "SelectiveRead_TITAN"; eErrorCode = write ? Module1.BLUEBOX_SelectiveWrite_TITAN(h, antenna, page, 1, pData) : Module1.BLUEBOX_SelectiveRead_TITAN(h, antenna, page, 1, pData); }
+                if (command.Contains("_ISO15693") && !command.Contains("_AFI_")) { methodName = szRW + "Page_ISO15693"; eErrorCode = write ? Module1.BLUEBOX_WritePage_ISO15693(h, antenna, pId, page, size, pData) : Module1.BLUEBOX_ReadPage_ISO15693(h, antenna, pId, page, size, pData); }
+                if (command.Contains("_AFI_")) { methodName = "Write_AFI_ISO15693"; eErrorCode = Module1.BLUEBOX_Write_AFI_ISO15693(h, antenna, pId, data[0]); }
+                if (command.Contains("_MIFARE_1k")) { methodName = szRW + "Block_MIFARE_1k"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_MIFARE_1k(h, antenna, pId, keyType, pKey, page, pData) : Module1.BLUEBOX_ReadBlock_MIFARE_1k(h, antenna, pId, keyType, pKey, page, pData); }
+                // The library's 2k 7-byte-UID calls serve the 1k 7-byte-UID tags.
+                if (command.Contains("_MIFARE_7BUID_1k")) { methodName = szRW + "Block_MIFARE_2k_7BUID"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_MIFARE_2k_7BUID(h, antenna, pId, keyType, pKey, page, pData) : Module1.BLUEBOX_ReadBlock_MIFARE_2k_7BUID(h, antenna, pId, keyType, pKey, page, pData); }
+                if (command.Contains("_MIFARE_4k")) { methodName = szRW + "Block_MIFARE_4k"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_MIFARE_4k(h, antenna, pId, keyType, pKey, page, pData) : Module1.BLUEBOX_ReadBlock_MIFARE_4k(h, antenna, pId, keyType, pKey, page, pData); }
+                if (command.Contains("_MIFARE_7BUID_4k")) { methodName = szRW + "Block_MIFARE_4k_7BUID"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_MIFARE_4k_7BUID(h, antenna, pId, keyType, pKey, page, pData) : Module1.BLUEBOX_ReadBlock_MIFARE_4k_7BUID(h, antenna, pId, keyType, pKey, page, pData); }
+                if (command.Contains("_MIFARE_Ultralight")) { methodName = szRW + "Block_MIFARE_Ultralight"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_MIFARE_Ultralight(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadBlock_MIFARE_Ultralight(h, antenna, pId, page, pData); }
+                if (command.Contains("_NTAG213")) { methodName = szRW + "Block_NTAG213"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_NTAG213(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadBlock_NTAG213(h, antenna, pId, page, pData); }
+                if (command.Contains("_NTAG215")) { methodName = szRW + "Block_NTAG215"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_NTAG215(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadBlock_NTAG215(h, antenna, pId, page, pData); }
+                if (command.Contains("_NTAG216")) { methodName = szRW + "Block_NTAG216"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_NTAG216(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadBlock_NTAG216(h, antenna, pId, page, pData); }
+                if (command.Contains("_SR176")) { methodName = szRW + "Block_SR176"; eErrorCode = write ? Module1.BLUEBOX_WriteBlock_SR176(h, antenna, pId, page, pData) : Module1.BLUEBOX_ReadBlock_SR176(h, antenna, pId, page, pData); }
+                if (command.Contains("ISO18K62")) { methodName = szRW + "_ISO18K6B"; eErrorCode = write ? Module1.BLUEBOX_Write_ISO18K6B(h, pId, page, size, pData) : Module1.BLUEBOX_Read_ISO18K6B(h, pId, page, size, pData); }
+            }
+            return eErrorCode;
+        }
+
         // This method receives events.
         private void UIDsForm_UIDAvailable(object sender, System.EventArgs e)
         {
@@ -500,6 +599,7 @@ namespace IxreRix
         #region <Attributes read-only>
         // Attribute members
         private string _szCommand;
+        private bool _Write;
         private BLUEBOX_Antenna _eAntenna;
         private byte[] _TagCode;
         private byte[] _TagPassword;
@@ -508,6 +608,7 @@ namespace IxreRix
         private int _PageSize;
         private BLUEBOX_MIFARE_Key _KeyType;
         private byte[] _Key;
+        private byte[] _TagData;
 
         #endregion <Attributes read-only>
     }

@@ -286,6 +286,24 @@ namespace IxreRix
             this[Column, Row].Value = RawData;
             this.KeyPressed = false;
         }
+
+        /// <summary>
+        /// Shows Count rows headed "Word nr. First" onwards. A kept row keeps its value; in an
+        /// editable grid a new row, or one of another size than MaxBytes, holds zero bytes.
+        /// </summary>
+        public void SetRows(String Word, int First, int Count)
+        {
+            while (this.Rows.Count > Count)
+                this.Rows.RemoveAt(this.Rows.Count - 1);
+            while (this.Rows.Count < Count)
+                this.Rows.Add();
+            for (int x = 0; x < Count; x++)
+            {
+                this.Rows[x].HeaderCell.Value = String.Format("{0} nr. {1}", Word, First + x);
+                if (!this.ReadOnly && (this[0, x].Value == null || this[0, x].Value.ToString().Replace(" ", "").Length != this._MaxBytes * 2))
+                    WriteBytes(new Byte[this._MaxBytes], 0, x);
+            }
+        }
         #endregion
         #endregion
 

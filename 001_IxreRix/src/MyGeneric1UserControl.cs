@@ -247,6 +247,15 @@ namespace IxreRix
 		/// </summary>
 		private void ThreadButton1()
 		{
+			this.ThreadFunction(new MethodInvoker(this.CallFunction1), new MethodInvoker(this.UpdateUserControl));
+		}
+
+		/// <summary>
+		/// The body of the panel's worker threads: function makes the library call (setting
+		/// ErrorCode and MethodName), update runs on the UI thread after a success.
+		/// </summary>
+		private void ThreadFunction(MethodInvoker function, MethodInvoker update)
+		{
 			Exception X = null;
 			// This is reset before each call, so an override of CallFunction1 must set ErrorCode
 			// to Success, or UpdateUserControl never runs.
@@ -265,10 +274,10 @@ namespace IxreRix
 			{
 				// An override sets MethodName to the library call it made; if it stays empty, no
 				// library error is shown afterwards.
-				this.CallFunction1();
+				function();
 
 				if (this._ErrorCode == PRIVOTEC_ErrorCodes.Success)
-					this.Invoke(new MethodInvoker(this.UpdateUserControl));  
+					this.Invoke(update);  
 			}
 			catch(Exception Ex)
 			{
@@ -288,6 +297,22 @@ namespace IxreRix
 					Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this.Text);
 			}
 		}
+
+		/// <summary>
+		/// The body of the tag panels' search threads: finds the first tag of the command's family
+		/// on the antenna chosen in antenna (none when that combo is not placed: the _n commands),
+		/// keeps its ID in Privotec.Id and hands it to found on the UI thread.
+		/// </summary>
+		protected void SearchTagID(string command, MyComboBox antenna, EventHandler found)
+		{
+			this.ThreadFunction(delegate
+			{
+				PRIVOTEC_Antenna eAntenna = PRIVOTEC_Antenna.ANTENNA_NONE;
+				if (this.tableLayoutPanelGeneric1.Contains(antenna))
+					eAntenna = (PRIVOTEC_Antenna)antenna.ItemsCollection[Module1.GetComboBoxSelectedIndexThreadSafe(antenna)].Key;
+				this._ErrorCode = TagIDSearchUserControl.Search(command, eAntenna, out this._MethodName);
+			}, delegate { found(this, EventArgs.Empty); });
+		}
 		#endregion
 
 		#region Utility Functions
@@ -304,6 +329,27 @@ namespace IxreRix
 			// order in the parameter docs above.
 			this.tableLayoutPanelGeneric1.Controls.Add(control, column,row);
 			this.tableLayoutPanelGeneric1.SetColumnSpan(control,columnSpan);
+		}
+
+		/// <summary>
+		/// The key of the item chosen in a combo of the panel, or defaultKey when the command does
+		/// not place that combo (which then has no selection).
+		/// </summary>
+		protected int GetSelectedKey(MyComboBox comboBox, int defaultKey)
+		{
+			return this.tableLayoutPanelGeneric1.Contains(comboBox) ? (int)comboBox.SelectedValue : defaultKey;
+		}
+
+		/// <summary>
+		/// Rebuilds the grid of a multi-page panel after its page number, size or count changed:
+		/// one row of the page size (when the command places that combo) for each page.
+		/// </summary>
+		protected void SetDataGridViewRows(HexDataGridView grid, string word, MyComboBox pageNo, MyComboBox pageSize, MyComboBox pageCount)
+		{
+			if (pageNo.SelectedValue == null || pageCount.SelectedValue == null)
+				return;
+			grid.MaxBytes = this.GetSelectedKey(pageSize, grid.MaxBytes);
+			grid.SetRows(word, (int)pageNo.SelectedValue, (int)pageCount.SelectedValue);
 		}
 		#endregion
 

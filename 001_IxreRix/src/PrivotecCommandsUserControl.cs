@@ -658,7 +658,7 @@ namespace IxreRix
 			{
 				// Page reads for HITAG and ISO15693 share one panel, and the node selects the
 				// protocol.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_write_page_HITAG_"))
 			{
@@ -672,7 +672,7 @@ namespace IxreRix
 			else if (e.Node.Name.Contains("_selective_read_TITAN"))
 			{
 				// Selective TITAN reads use the multi-page read panel.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_selective_write_TITAN"))
 			{
@@ -687,12 +687,12 @@ namespace IxreRix
 			{
 				// "_read_multi_page_ISO15693" does not contain "_read_page_ISO15693", so the
 				// multi-page names reach the next branch.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_read_multi_page_ISO15693"))
 			{
 				// Multi-page ISO15693 reads use the multi-page read panel.
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 			}
 			else if (e.Node.Name.Contains("_write_page_ISO15693"))
 			{
@@ -733,7 +733,7 @@ namespace IxreRix
 					 (e.Node.Name.Contains("_read_block_NTAG21")) ||
 					 (e.Node.Name.Contains("_read_block_SR176")))
 			{
-				this.AddGenericControlToCommandViewPanel(new PrivotecReadPagexxUserControl(e.Node));
+				this.AddGenericControlToCommandViewPanel(new BlueboxReadPagexxUserControl(e.Node));
 			}
 			else if ((e.Node.Name.Contains("_write_block_MIFARE_")) ||
 					 (e.Node.Name.Contains("_write_block_NTAG21")) ||
@@ -747,7 +747,7 @@ namespace IxreRix
 	        }
 	        else if (e.Node.Name == "privotec_read_ISO18K62_n")
 	        {
-		        this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+		        this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 	        }
 	        else if (e.Node.Name == "privotec_write_ISO18K62_n")
 	        {
@@ -766,7 +766,7 @@ namespace IxreRix
 		    }
 	        else if (e.Node.Name == "privotec_read_ISO18K63_n")
 	        {
-		        this.AddGenericControlToCommandViewPanel(new PrivotecReadMultiPagexxUserControl(e.Node));
+		        this.AddGenericControlToCommandViewPanel(new BlueboxReadMultiPagexxUserControl(e.Node));
 	        }
 	        else if ((e.Node.Name == "privotec_write_ISO18K63_n") ||
 				     (e.Node.Name == "privotec_block_write_ISO18K63_n"))

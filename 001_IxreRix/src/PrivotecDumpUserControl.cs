@@ -482,6 +482,60 @@ namespace IxreRix {
             thread.Start();
         }
 
+        private void GetDataFields() {
+            _eAntenna = (PRIVOTEC_Antenna)(int)myComboBoxAntenna.SelectedValue;
+            _Password = hexTextBoxPassword.ReadBytes();
+            if (tableLayoutPanelConfig.Contains(myComboBoxKeyType)) {
+                _KeyType = (PRIVOTEC_MIFARE_Key)(int)myComboBoxKeyType.SelectedValue;
+            }
+            _Key = hexTextBoxKey.ReadBytes();
+        }
+
+        /// <summary>
+        /// Finds the tag's ID first, then reads its pages one by one into the grid, from the
+        /// family's first page on until the tag refuses one: past its memory (or, for MIFARE, the
+        /// first sector the key does not open). Refusing the first page is an error.
+        /// </summary>
+        private void ThreadDump() {
+            PRIVOTEC_ErrorCodes errorCode = PRIVOTEC_ErrorCodes.NotCalledYet;
+            string methodName = string.Empty;
+            try {
+                MessageBoxManager.Register();
+            } catch (NotSupportedException) {
+                // MessageBox buttons custom coloring is not supported!
+            }
+            try {
+                this.Invoke(new MethodInvoker(ResetDumpProcedure));
+                errorCode = TagIDSearchUserControl.Search(_szCommand, _eAntenna, out methodName);
+                if (errorCode == PRIVOTEC_ErrorCodes.Success) {
+                    Module1.SetLabelTextThreadSafe(myLabelTagCode, "Tag's ID: " + BitConverter.ToString(Privotec.Id).Replace('-', ' '));
+                    // MIFARE 1k/4k blocks of 16 bytes take the grid's only column, SR176 blocks
+                    // have 2 bytes, every other page 4.
+                    int size = _szCommand.Contains("_SR176") ? 2 : dataGridViewTagData.Columns.Count == 1 ? 16 : 4;
+                    int first = _szCommand.Contains("_HITAG_1") ? 16 : 0;
+                    byte[] data = new byte[size];
+                    for (int page = first; page < 256; page++) {
+                        errorCode = BlueboxReadPagexxUserControl.TagPage(false, _szCommand, _eAntenna, Privotec.Id, _Password, _KeyType, _Key, page, size, data, out methodName);
+                        if (errorCode != PRIVOTEC_ErrorCodes.Success) {
+                            if (errorCode == PRIVOTEC_ErrorCodes.PRIVOTEC_ERROR_TAG && page > first) {
+                                errorCode = PRIVOTEC_ErrorCodes.Success;
+                            }
+                            break;
+                        }
+                        this.Invoke(new ThreadCallBack_3p(WriteOndataGridViewTagData), BitConverter.ToString(data).Replace('-', ' '), page, size);
+                    }
+                }
+            } catch (Exception X) {
+                MessageBox.Show(X.Message + "\n\n" + X.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            } finally {
+                this.OnAfterEnd();
+                this.Invoke(new MethodInvoker(EnableControls));
+                if (!string.IsNullOrEmpty(methodName)) {
+                    Privotec.ShowLibraryError(methodName, errorCode, this.Text);
+                }
+            }
+        }
+
         private void buttonExport_Click(object sender, EventArgs e) {
             // Builds a name like TagMemory_2024_3_7_9_5.csv; month, day, hour and minute are not
             // zero-padded. The ReferenceEquals checks compare boxed ints with null and are never

@@ -203,6 +203,32 @@ namespace IxreRix
 			threadSearch.Start();
 		}
 
+		private void ThreadSearch()
+		{
+			SearchTagID(_szCommand, myComboBoxAntenna, new EventHandler(UIDsForm_UIDAvailable));
+		}
+
+		private void UIDsForm_UIDAvailable(object sender, EventArgs e)
+		{
+			Module1.WriteHexTextBoxBytesThreadSafe(ucIDSearch.hexTextBoxID, Privotec.Id);
+		}
+
+		protected override void GetDataFields()
+		{
+			_eAntenna = (PRIVOTEC_Antenna)(int)myComboBoxAntenna.SelectedValue;
+			_TagCode = ucIDSearch.hexTextBoxID.ReadBytes();
+			_TagPassword = hexTextBoxPassword.ReadBytes();
+		}
+
+		protected override unsafe void CallFunction1()
+		{
+			fixed (byte* pCode = _TagCode, pPassword = _TagPassword)
+			{
+				if(_szCommand.Contains("_HITAG_2")) { MethodName = "Login_HITAG2"; ErrorCode = Module1.BLUEBOX_Login_HITAG2(Privotec.Handle, _eAntenna, pCode, pPassword); }
+				if(_szCommand.Contains("_TITAN")) { MethodName = "Login_TITAN"; ErrorCode = Module1.BLUEBOX_Login_TITAN(Privotec.Handle, _eAntenna, pPassword); }
+			}
+		}
+
 		/// <summary>
 		/// With b set, components are released first. The return inside try still runs the finally
 		/// block, so the base class is disposed exactly once.

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace IxreRix
 {
-    public class PrivotecReadIDxxUserControl : MyGeneric1UserControl
+    public partial class PrivotecReadIDxxUserControl : MyGeneric1UserControl
     {
         public PrivotecReadIDxxUserControl(TreeNode node)
             : base(node.FullPath, "Read")

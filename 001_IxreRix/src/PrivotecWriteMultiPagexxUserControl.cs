@@ -135,6 +135,7 @@ namespace IxreRix
 				myComboBoxPageSize.ItemsCollection.Add(new KeyValuePair<int, string>(4, "4 bytes"));
 				myComboBoxPageSize.ItemsCollection.Add(new KeyValuePair<int, string>(8, "8 bytes"));
 				myComboBoxPageSize.DataSource = new BindingSource(myComboBoxPageSize.ItemsCollection, null);
+				myComboBoxPageSize.SelectedIndexChanged += new EventHandler(myComboBoxPageSize_SelectedIndexChanged);
 				
 				myLabelPageCount = new MyLabel();
 				myLabelPageCount.Name = "myLabelPageCount";
@@ -377,7 +378,49 @@ namespace IxreRix
 			t.CurrentUICulture = new CultureInfo("en-GB");
 			t.Start();
 		}
+
+		void ThreadSearch()
+		{
+			SearchTagID(_szCommand, myComboBoxAntenna, new EventHandler(UIDsForm_UIDAvailable));
+		}
+
+		// The page number, size and count rebuild the grid: one row a page, zeros in the new rows
+		void myComboBoxPageNo_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SetDataGridViewRows(hexDataGridViewData, _WordPage, myComboBoxPageNo, myComboBoxPageSize, myComboBoxPageCount);
+		}
+
+		void myComboBoxPageSize_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SetDataGridViewRows(hexDataGridViewData, _WordPage, myComboBoxPageNo, myComboBoxPageSize, myComboBoxPageCount);
+		}
+
+		void myComboBoxPageCount_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SetDataGridViewRows(hexDataGridViewData, _WordPage, myComboBoxPageNo, myComboBoxPageSize, myComboBoxPageCount);
+		}
 		#endregion ... Control events
+
+		#region Overrides...
+		protected override void GetDataFields()
+		{
+			_eAntenna = (PRIVOTEC_Antenna)GetSelectedKey(myComboBoxAntenna, (int)_eAntenna);
+			_TagCode = ucIDSearch.hexTextBoxID.ReadBytes();
+			_Password = hexTextBoxPassword.ReadBytes();
+			_MemoryBank = (PRIVOTEC_ISO18K6C_Bank)GetSelectedKey(myComboBoxMemoryBank, (int)PRIVOTEC_ISO18K6C_Bank.Reserved);
+			_PageNo = GetSelectedKey(myComboBoxPageNo, 0);
+			_PageSize = hexDataGridViewData.MaxBytes;
+			_PageCount = GetSelectedKey(myComboBoxPageCount, 1);
+			_TagData = hexDataGridViewData.ReadBytes(0, 0, hexDataGridViewData.Rows.Count - 1);
+		}
+
+		protected override void CallFunction1()
+		{
+			string szMethodName;
+			ErrorCode = BlueboxReadMultiPagexxUserControl.TagPages(true, _szCommand, _eAntenna, _TagCode, _Password, _MemoryBank, _PageNo, _PageSize, _PageCount, _TagData, out szMethodName);
+			MethodName = szMethodName;
+		}
+		#endregion ... Overrides
 		
 		#region Form events invokers...
 		void UIDsForm_UIDAvailable(object sender, EventArgs e)

@@ -151,6 +151,41 @@ namespace IxreRix
 			}
 		}
 
+		// The code is as long as its format: 4 bytes SHORT, 5 MEDIUM, 8 LARGE
+		private void myComboBoxTagType_SelectedValueChanged(object sender, EventArgs e)
+		{
+			if (myComboBoxTagType.SelectedValue == null || hexTextBoxID == null)
+				return;
+
+			switch ((int)myComboBoxTagType.SelectedValue)
+			{
+				case 1: hexTextBoxID.MaxBytes = 4; break;
+				case 2: hexTextBoxID.MaxBytes = 5; break;
+				case 3: hexTextBoxID.MaxBytes = 8; break;
+			}
+		}
+
+		protected override void GetDataFields()
+		{
+			_eAntenna = (PRIVOTEC_Antenna)(int)myComboBoxAntenna.SelectedValue;
+			_TagType = (PRIVOTEC_TagType)(int)(myComboBoxTagType.SelectedValue ?? 0);
+			// A shorter code is completed with zeros to the format's length
+			_TagCode = hexTextBoxID.ReadBytes();
+			Array.Resize(ref _TagCode, hexTextBoxID.MaxBytes);
+		}
+
+		protected override unsafe void CallFunction1()
+		{
+			fixed (byte* pCode = _TagCode)
+			{
+				if (_szCommand.Contains("_EM4305")) { MethodName = "Write_EM4305"; ErrorCode = Module1.BLUEBOX_Write_EM4305(Privotec.Handle, _eAntenna, pCode, (int)_TagType); }
+				if (_szCommand.Contains("_T5557")) { MethodName = "Write_T5557"; ErrorCode = Module1.BLUEBOX_Write_T5557(Privotec.Handle, _eAntenna, pCode, (int)_TagType); }
+				if (_szCommand.Contains("_Q5")) { MethodName = "Write_Q5"; ErrorCode = Module1.BLUEBOX_Write_Q5(Privotec.Handle, _eAntenna, pCode, (int)_TagType); }
+				if (_szCommand.Contains("_HITAG_2")) { MethodName = "Write_HITAG2"; ErrorCode = Module1.BLUEBOX_Write_HITAG2(Privotec.Handle, _eAntenna, pCode, (int)_TagType); }
+				if (_szCommand.Contains("_HITAG_S")) { MethodName = "Write_HITAGS"; ErrorCode = Module1.BLUEBOX_Write_HITAGS(Privotec.Handle, _eAntenna, pCode, (int)_TagType); }
+			}
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>

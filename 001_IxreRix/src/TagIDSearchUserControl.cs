@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using IxreRix.Events;
 
@@ -31,6 +33,68 @@ namespace IxreRix
         public string ErrorName
         {
             set { hexTextBoxID.ErrorName = value; }
+        }
+
+        /// <summary>
+        /// Reads the type and the ID of the first tag on the antenna of the command's
+        /// low-frequency family (EM4305, T5557, Q5, HITAG 1/2/S, TITAN) into id, which holds the
+        /// family's ID; methodName is the library call made.
+        /// </summary>
+        public static unsafe PRIVOTEC_ErrorCodes ReadID(string command, PRIVOTEC_Antenna antenna, out PRIVOTEC_TagType tagType, byte[] id, out string methodName)
+        {
+            PRIVOTEC_TagType eTagType = 0;
+            PRIVOTEC_ErrorCodes eErrorCode = PRIVOTEC_ErrorCodes.NotCalledYet;
+            methodName = String.Empty;
+            fixed (byte* pId = id)
+            {
+                if (command.Contains("_EM4305")) { methodName = "ReadID_EM4305"; eErrorCode = Module1.BLUEBOX_ReadID_EM4305(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("_T5557")) { methodName = "ReadID_T5557"; eErrorCode = Module1.BLUEBOX_ReadID_T5557(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("_Q5")) { methodName = "ReadID_Q5"; eErrorCode = Module1.BLUEBOX_ReadID_Q5(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("_HITAG_1")) { methodName = "ReadID_HITAG1"; eErrorCode = Module1.BLUEBOX_ReadID_HITAG1(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("_HITAG_2")) { methodName = "ReadID_HITAG2"; eErrorCode = Module1.BLUEBOX_ReadID_HITAG2(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("_HITAG_S")) { methodName = "ReadID_HITAGS"; eErrorCode = Module1.BLUEBOX_ReadID_HITAGS(Privotec.Handle, antenna, &eTagType, pId); }
+                if (command.Contains("TITAN")) { methodName = "ReadID_TITAN"; eErrorCode = Module1.BLUEBOX_ReadID_TITAN(Privotec.Handle, antenna, &eTagType, pId); }
+            }
+            tagType = eTagType;
+            return eErrorCode;
+        }
+
+        /// <summary>
+        /// The search of the tag panels: finds the first tag of the command's family on the
+        /// antenna (none: any) and keeps its ID in Privotec.Id. HITAG and TITAN tags answer
+        /// ReadID; the others an inventory of their standard (ISO 15693; ISO 14443B for SR176;
+        /// ISO 18000-6B/6C for ISO18K62/63; ISO 14443A for MIFARE, NTAG and the rest).
+        /// </summary>
+        public static unsafe PRIVOTEC_ErrorCodes Search(string command, PRIVOTEC_Antenna antenna, out string methodName)
+        {
+            PRIVOTEC_ErrorCodes eErrorCode;
+            BLUEBOX_Tag* pTags = null;
+            int count = 0;
+
+            if (command.Contains("_HITAG_") || command.Contains("TITAN"))
+            {
+                PRIVOTEC_TagType eTagType;
+                byte[] id = new byte[command.Contains("TITAN") ? 8 : 4];
+                eErrorCode = ReadID(command, antenna, out eTagType, id, out methodName);
+                if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                    Privotec.Id = id;
+                return eErrorCode;
+            }
+
+            if (command.Contains("ISO15693")) { methodName = "Inventory_ISO15693"; eErrorCode = Module1.BLUEBOX_Inventory_ISO15693(Privotec.Handle, antenna, 0, 0, &pTags, &count); }
+            else if (command.Contains("_SR176") || command.Contains("ISO14443B")) { methodName = "Inventory_ISO14443B"; eErrorCode = Module1.BLUEBOX_Inventory_ISO14443B(Privotec.Handle, antenna, &pTags, &count); }
+            else if (command.Contains("ISO18K62")) { methodName = "Inventory_ISO18K6B"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6B(Privotec.Handle, &pTags, &count); }
+            else if (command.Contains("ISO18K63")) { methodName = "Inventory_ISO18K6C"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6C(Privotec.Handle, &pTags, &count); }
+            else { methodName = "Inventory_ISO14443A"; eErrorCode = Module1.BLUEBOX_Inventory_ISO14443A(Privotec.Handle, antenna, &pTags, &count); }
+
+            if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+            {
+                // The first tag found; the library's block is freed at once.
+                Privotec.Id = new byte[pTags[0].Length];
+                Marshal.Copy(pTags[0].Id, Privotec.Id, 0, pTags[0].Length);
+                Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &pTags, count);
+            }
+            return eErrorCode;
         }
     }
 }

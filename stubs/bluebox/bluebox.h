@@ -106,7 +106,12 @@ int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), c
 
 /* The families of tag commands, each acting on some tag type codes (tags.c). */
 enum {
-    FAMILY_ISO15693, FAMILY_ISO14443A, FAMILY_ISO14443B, FAMILY_PICOPASS, FAMILY_ISO18K6B, FAMILY_ISO18K6C
+    FAMILY_ISO15693, FAMILY_ISO14443A, FAMILY_ISO14443B, FAMILY_PICOPASS, FAMILY_ISO18K6B, FAMILY_ISO18K6C,
+    FAMILY_LF_CODED, FAMILY_LF, FAMILY_HITAG, FAMILY_MIFARE_1K, FAMILY_MIFARE_4K, FAMILY_MIFARE_1K_7BUID,
+    FAMILY_MIFARE_4K_7BUID, FAMILY_ULTRALIGHT, FAMILY_SR176
 };
+/* Like bluebox_enter, then finds the field's tag of the family with that ID (NULL: the first one)
+   on that antenna (0: any antenna); none is BLUEBOX_ERROR_TAGNOTFOUND (and unlocks). */
+int bluebox_enter_tag(int *handle, int family, int antenna, const void *id, field_tag **tag);
 
 #endif
