@@ -89,9 +89,9 @@ public enum BLUEBOX_ICODE_SLI_S_ProtectionStatus
     PRIVOTEC_ICODE_SLI_S_STATUS_READPASSWORD_WRITEPASSWORD_LOCKBIT = 3
 }
 
-/// <summary>Per block: bit 0 locked, bit 1 read password, bit 2 write password.</summary>
+/// <summary>Per block: bit 0 locked, bit 1 read password, bit 2 write password, bit 3 its page's protection locked.</summary>
 [System.Flags]
-public enum BLUEBOX_ICODE_SLI_S_BlockProtectionStatus { UNPROTECTED = 0, LOCKED = 1, READ_PASSWORD = 2, WRITE_PASSWORD = 4 }
+public enum BLUEBOX_ICODE_SLI_S_BlockProtectionStatus { UNPROTECTED = 0, LOCKED = 1, READ_PASSWORD = 2, WRITE_PASSWORD = 4, PAGE_PROTECTION_LOCKED = 8 }
 
 public enum BLUEBOX_Output { Output1 = 1, Output2 = 2 }
 

@@ -158,6 +158,14 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadTemperature_MagnusS3(int* p0, void* p1, void* p2, ushort* p3, double* p4);
 
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadTemperature_CYCLON", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadTemperature_CYCLON(int* p0, void* p1, void* p2, double* p3, double* p4);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadPressure_CYCLON", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadPressure_CYCLON(int* p0, void* p1, void* p2, double* p3);
+
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadBlock_MIFARE_4k", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadBlock_MIFARE_4k(int* p0, BLUEBOX_Antenna p1, void* p2, BLUEBOX_MIFARE_Key p3, void* p4, int p5, void* p6);
@@ -541,6 +549,18 @@ internal class Module1
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_RfOnOff", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_RfOnOff(int* p0, short p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_SetRfReadingTest", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_SetRfReadingTest(int* p0, short p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetRfReadingTest", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetRfReadingTest(int* p0, short* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_SetTagCoding", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_SetTagCoding(int* p0, byte p1);
 
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteBlock_MIFARE_4k_7BUID", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]

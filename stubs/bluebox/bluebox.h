@@ -51,6 +51,18 @@ typedef struct {
 #define MAX_ID 32
 #define MAX_MEMORY 4096
 
+/* What the tag commands (tagcmds.c) change on a tag besides its memory; cleared when the field is
+   read. The page/block writes must refuse what is locked here. */
+typedef struct {
+    unsigned char block[256];      /* ISO 15693 blocks: BLUEBOX_ICODE_SLI_S_BlockProtectionStatus bits */
+    unsigned char permission[5];   /* ISO 18000-6C lock: kill and access password, EPC, TID, User */
+    unsigned char afi_locked, dsfid, logged_in; /* logged_in: TITAN, until Reset_TITAN */
+    unsigned char password[5][4];  /* ICODE SLI-S, by identifier bit: read, write, privacy, destroy, EAS */
+    unsigned char locked_passwords, given_passwords, privacy, protection_64;
+    unsigned short random, locked_pages, qt; /* random: SLI-S, if random_drawn; qt: Monza 4QT */
+    int random_drawn;
+} tag_state;
+
 typedef struct {
     int type, antenna, input;
     unsigned char id[MAX_ID];
@@ -58,6 +70,7 @@ typedef struct {
     unsigned char memory[MAX_MEMORY];
     int memory_length;
     int afi; /* an ISO 15693 tag's application family identifier: 0 at Open */
+    tag_state state;
 } field_tag;
 
 #define GENERAL_PARAMETERS 8
@@ -67,6 +80,7 @@ typedef struct {
 #define STATUS_INPUT_2 0x0002
 #define STATUS_RELAY_1 0x0100
 #define STATUS_RELAY_2 0x0200
+#define STATUS_RF 0x2000 /* some antenna's RF on (RfOnOff, SelectiveRfOnOff) */
 
 #define MAX_READERS 16
 

@@ -133,6 +133,7 @@ static void load_field(void)
         t->id_length = hex_bytes(id, t->id, MAX_ID);
         memset(t->memory, 0, MAX_MEMORY);
         t->afi = 0;
+        memset(&t->state, 0, sizeof t->state);
         t->memory_length = hex_bytes(memory, t->memory, MAX_MEMORY);
         field_count++;
     }
