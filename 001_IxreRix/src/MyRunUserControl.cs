@@ -238,7 +238,7 @@ namespace IxreRix
         {
             foreach (Control c in tableLayoutPanelRun.Controls) 
             {
-                Module1.SetControlEnabled(c, _ControlEnable[c]);
+                Module1.SetControlEnabledThreadSafe(c, _ControlEnable[c]);
             }
         }
 

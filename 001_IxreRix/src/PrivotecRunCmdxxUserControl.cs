@@ -73,6 +73,9 @@ namespace IxreRix
 
             // This must be set before the layout and axis tests below, since they all read it.
             this._szCommand = node.Name;
+            // The worker hands the Magnus readings to the UI thread through these.
+            this.UpdateMagnusSxSensorCodeDelegate = new UpdateMagnusSxSensorCode(this.SetMagnusSxSensorCode);
+            this.UpdateMagnusSxTemperatureDelegate = new UpdateMagnusSxTemperature(this.SetMagnusSxTemperature);
 
             this.myLabelID = new MyLabel();
             this.myLabelID.Name = "myLabelID";
@@ -589,6 +592,100 @@ namespace IxreRix
          thread.CurrentCulture = new CultureInfo("en-GB");
          thread.CurrentUICulture = new CultureInfo("en-GB");
          thread.Start();
+      }
+
+      /// <summary>
+      /// Polled by the base class's worker: reads the command's sensor values from the tag. The
+      /// Magnus readings reach the UI thread through the two update delegates.
+      /// </summary>
+      protected override unsafe void CallFunction()
+      {
+         ushort usSensorCode = 0, usTemperatureCode = 0;
+         double dTemperature = 0, dAmbient = 0, dContact = 0, dPressure = 0;
+
+         fixed (byte* pTagCode = this._TagCode, pPassword = this._Password)
+         {
+            if (this._szCommand.Contains("read_sensor_code"))
+            {
+               if (this._szCommand.Contains("MAGNUS_S2"))
+               {
+                  this.MethodName = "ReadSensorCode_MagnusS2";
+                  this.ErrorCode = Module1.BLUEBOX_ReadSensorCode_MagnusS2(Privotec.Handle, pTagCode, pPassword, &usSensorCode);
+               }
+               else
+               {
+                  this.MethodName = "ReadSensorCode_MagnusS3";
+                  this.ErrorCode = Module1.BLUEBOX_ReadSensorCode_MagnusS3(Privotec.Handle, pTagCode, pPassword, &usSensorCode);
+               }
+               if (this.ErrorCode == PRIVOTEC_ErrorCodes.Success)
+                  this.Invoke(this.UpdateMagnusSxSensorCodeDelegate, usSensorCode);
+            }
+            else if (this._szCommand.Contains("MAGNUS_S3"))
+            {
+               this.MethodName = "ReadTemperature_MagnusS3";
+               this.ErrorCode = Module1.BLUEBOX_ReadTemperature_MagnusS3(Privotec.Handle, pTagCode, pPassword, &usTemperatureCode, &dTemperature);
+               if (this.ErrorCode == PRIVOTEC_ErrorCodes.Success)
+                  this.Invoke(this.UpdateMagnusSxTemperatureDelegate, usTemperatureCode, dTemperature);
+            }
+            else if (this._szCommand.Contains("read_temperature_CYCLON"))
+            {
+               this.MethodName = "ReadTemperature_CYCLON";
+               this.ErrorCode = Module1.BLUEBOX_ReadTemperature_CYCLON(Privotec.Handle, pTagCode, pPassword, &dAmbient, &dContact);
+               this._AmbientTemperature = dAmbient;
+               this._ContactTemperature = dContact;
+            }
+            else
+            {
+               this.MethodName = "ReadPressure_CYCLON";
+               this.ErrorCode = Module1.BLUEBOX_ReadPressure_CYCLON(Privotec.Handle, pTagCode, pPassword, &dPressure);
+               this._Pressure = dPressure;
+            }
+         }
+      }
+
+      private void SetMagnusSxSensorCode(ushort sensorCode)
+      {
+         this._SensorCode = sensorCode;
+      }
+
+      private void SetMagnusSxTemperature(ushort temperatureCode, double temperature)
+      {
+         this._TemperatureCode = temperatureCode;
+         this._Temperature = temperature;
+      }
+
+      /// <summary>
+      /// The search worker: finds the first tag of the command's family (the UHF commands send no
+      /// antenna) and shows its ID.
+      /// </summary>
+      private void ThreadSearch()
+      {
+         string szMethodName = string.Empty;
+         PRIVOTEC_ErrorCodes eErrorCode = PRIVOTEC_ErrorCodes.NotCalledYet;
+         try
+         {
+            MessageBoxManager.Register();
+         }
+         catch (NotSupportedException)
+         {
+         }
+
+         try
+         {
+            eErrorCode = TagIDSearchUserControl.Search(this._szCommand, PRIVOTEC_Antenna.PRIVOTEC_NO_ANTENNA, out szMethodName);
+            if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+               this.UIDsForm_UIDAvailable(this, EventArgs.Empty);
+         }
+         catch (Exception ex)
+         {
+            MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+         }
+         finally
+         {
+            this.OnAfterEnd();
+            this.EnableControls();
+            Privotec.ShowLibraryError(szMethodName, eErrorCode, this.Text);
+         }
       }
 
       private void UIDsForm_UIDAvailable(Object sender, EventArgs e)

@@ -88,6 +88,9 @@ namespace IxreRix
         private int _QTMemoryMap;
         private int _MagnusSxRSSIMatch;
         private int _MagnusSxRSSIThreeshold;
+        private byte _MagnusSxRSSI;
+        private byte[] _SystemInfo;
+        private BLUEBOX_ICODE_SLI_S_BlockProtectionStatus _BlockProtectionStatus;
 
         /// <summary>
         /// Builds the input panel for one tag command. The tree node's Name is the command key, and
@@ -248,9 +251,7 @@ namespace IxreRix
 
                 myLabelProtectionStatus = new MyLabel();
                 myLabelProtectionStatus.Name = "myLabelProtectionStatus";
-                // This label shares its text with the password identifier label, although it sits
-                // next to the protection status choice.
-                myLabelProtectionStatus.Text = "Password identifier:";
+                myLabelProtectionStatus.Text = "Protection status:";
 
                 myComboBoxProtectionStatus = new MyComboBox();
                 myComboBoxProtectionStatus.Name = "myComboBoxProtectionStatus";
@@ -1085,6 +1086,241 @@ namespace IxreRix
                             catch (MyComboBoxKeyNotFoundException) { }
                             catch (MyComboBoxValueNotFoundException) { }
                 }
+
+            // The read-only outputs of the other commands: system info, random number, block
+            // protection status and on-chip RSSI.
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxSystemInfo))
+                hexTextBoxSystemInfo.WriteBytes(_SystemInfo);
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxRandomNo) && hexTextBoxRandomNo.ReadOnly)
+                hexTextBoxRandomNo.WriteBytes(_RandomNo);
+            if (tableLayoutPanelGeneric1.Contains(myLabelProtectionStatusLockBitValue))
+            {
+                myLabelProtectionStatusLockBitValue.Text = (_BlockProtectionStatus & BLUEBOX_ICODE_SLI_S_BlockProtectionStatus.LOCKED) != 0 ? "Locked" : "Not locked";
+                myLabelProtectionStatusReadPasswordValue.Text = (_BlockProtectionStatus & BLUEBOX_ICODE_SLI_S_BlockProtectionStatus.READ_PASSWORD) != 0 ? "Enabled" : "Disabled";
+                myLabelProtectionStatusWritePasswordValue.Text = (_BlockProtectionStatus & BLUEBOX_ICODE_SLI_S_BlockProtectionStatus.WRITE_PASSWORD) != 0 ? "Enabled" : "Disabled";
+                myLabelProtectionStatusPageProtectionValue.Text = (_BlockProtectionStatus & BLUEBOX_ICODE_SLI_S_BlockProtectionStatus.PAGE_PROTECTION_LOCKED) != 0 ? "Locked" : "Not locked";
+            }
+            if (tableLayoutPanelGeneric1.Contains(myTextBoxMagnusSxRSSI))
+                myTextBoxMagnusSxRSSI.Text = _MagnusSxRSSI.ToString();
+        }
+
+        /// <summary>
+        /// Persistence applies only to a QT write, so its combo is enabled only while Write is
+        /// selected.
+        /// </summary>
+        private void myQTReadWriteComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (myComboBoxQTPersistence != null)
+                myComboBoxQTPersistence.Enabled = (int)myComboBoxQTReadWrite.SelectedValue == (int)PRIVOTEC_MonzaX2_QT_subcommandBitMap.QT_WRITE_BIT;
+        }
+
+        /// <summary>
+        /// Reads the fields that are on the grid into the members CallFunction1 sends. Runs on the
+        /// UI thread before the worker starts.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxAntenna))
+                _eAntenna = (PRIVOTEC_Antenna)myComboBoxAntenna.SelectedValue;
+            if (tableLayoutPanelGeneric1.Contains(ucIDSearch))
+                _TagCode = ucIDSearch.hexTextBoxID.ReadBytes();
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxOldPassword))
+                _OldPassword = hexTextBoxOldPassword.ReadBytes();
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxNewPassword))
+                _NewPassword = hexTextBoxNewPassword.ReadBytes();
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxPassword))
+                _Password = hexTextBoxPassword.ReadBytes();
+            // For get_random_number the box is an output, filled by CallFunction1.
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxRandomNo) && !hexTextBoxRandomNo.ReadOnly)
+                _RandomNo = hexTextBoxRandomNo.ReadBytes();
+            if (tableLayoutPanelGeneric1.Contains(hexTextBoxEPC))
+                _EPC = hexTextBoxEPC.ReadBytes();
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxPageNo))
+                _PageNo = (int)myComboBoxPageNo.SelectedValue;
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxPageCount))
+                _PageCount = (int)myComboBoxPageCount.SelectedValue;
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxPasswordIdentifier))
+                _PasswordIdentifier = (PRIVOTEC_ICODE_SLI_S_PasswordIdentifier)myComboBoxPasswordIdentifier.SelectedValue;
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxProtectionStatus))
+                _ProtectionStatus = (PRIVOTEC_ICODE_SLI_S_ProtectionStatus)myComboBoxProtectionStatus.SelectedValue;
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxLockKillPassword))
+            {
+                _LockKillPassword = (PRIVOTEC_ISO18K6C_PasswordPermission)myComboBoxLockKillPassword.SelectedValue;
+                _LockAccessPassword = (PRIVOTEC_ISO18K6C_PasswordPermission)myComboBoxLockAccessPassword.SelectedValue;
+                _LockEPCMemory = (PRIVOTEC_ISO18K6C_MemoryPermission)myComboBoxLockEPCMemory.SelectedValue;
+                _LockTIDMemory = (PRIVOTEC_ISO18K6C_MemoryPermission)myComboBoxLockTIDMemory.SelectedValue;
+                _LockUserMemory = (PRIVOTEC_ISO18K6C_MemoryPermission)myComboBoxLockUserMemory.SelectedValue;
+            }
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxQTReadWrite))
+            {
+                _QTReadWrite = (int)myComboBoxQTReadWrite.SelectedValue;
+                _QTPersistence = (int)myComboBoxQTPersistence.SelectedValue;
+                _QTShortRange = (int)myComboBoxQTShortRange.SelectedValue;
+                _QTMemoryMap = (int)myComboBoxQTMemoryMap.SelectedValue;
+            }
+            if (tableLayoutPanelGeneric1.Contains(myComboBoxMagnusSxRSSIMatch))
+            {
+                _MagnusSxRSSIMatch = (int)myComboBoxMagnusSxRSSIMatch.SelectedValue;
+                _MagnusSxRSSIThreeshold = (int)myComboBoxMagnusSxRSSIThreeshold.SelectedValue;
+            }
+        }
+
+        /// <summary>
+        /// Sends the command the node name picks, by tag family, on the worker thread. The results
+        /// go to the members that UpdateUserControl shows.
+        /// </summary>
+        protected override unsafe void CallFunction1()
+        {
+            BLUEBOX_ICODE_SLI_S_BlockProtectionStatus eStatus = 0;
+            byte bRSSI = 0;
+            byte[] QTControl = { (byte)((_QTShortRange | _QTMemoryMap) >> 8), (byte)(_QTShortRange | _QTMemoryMap) };
+            if (_szCommand.Contains("get_system_info"))
+                _SystemInfo = new byte[14];
+            if (_szCommand.Contains("get_random_number"))
+                _RandomNo = new byte[2];
+
+            fixed (byte* pTagCode = _TagCode, pOldPassword = _OldPassword, pNewPassword = _NewPassword, pPassword = _Password, pRandomNo = _RandomNo, pEPC = _EPC, pSystemInfo = _SystemInfo, pQTControl = QTControl)
+            {
+                if (_szCommand.Contains("_TITAN"))
+                {
+                    if (_szCommand.Contains("write_password"))
+                    {
+                        MethodName = "WritePassword_TITAN";
+                        ErrorCode = Module1.BLUEBOX_WritePassword_TITAN(Privotec.Handle, _eAntenna, pOldPassword, pNewPassword);
+                    }
+                    else
+                    {
+                        MethodName = "Reset_TITAN";
+                        ErrorCode = Module1.BLUEBOX_Reset_TITAN(Privotec.Handle, _eAntenna);
+                    }
+                }
+                else if (_szCommand.Contains("_ISO15693"))
+                {
+                    if (_szCommand.Contains("lock_page"))
+                    {
+                        MethodName = "LockPage_ISO15693";
+                        ErrorCode = Module1.BLUEBOX_LockPage_ISO15693(Privotec.Handle, _eAntenna, pTagCode, _PageNo);
+                    }
+                    else if (_szCommand.Contains("lock_multi_page"))
+                    {
+                        MethodName = "LockMultiPage_ISO15693";
+                        ErrorCode = Module1.BLUEBOX_LockMultiPage_ISO15693(Privotec.Handle, _eAntenna, pTagCode, _PageNo, _PageCount);
+                    }
+                    else if (_szCommand.Contains("lock_AFI"))
+                    {
+                        MethodName = "Lock_AFI_ISO15693";
+                        ErrorCode = Module1.BLUEBOX_Lock_AFI_ISO15693(Privotec.Handle, _eAntenna, pTagCode);
+                    }
+                    else if (_szCommand.Contains("get_system_info"))
+                    {
+                        MethodName = "GetSystemInfo_ISO15693";
+                        ErrorCode = Module1.BLUEBOX_GetSystemInfo_ISO15693(Privotec.Handle, _eAntenna, pTagCode, pSystemInfo);
+                    }
+                }
+                else if (_szCommand.Contains("_ICODE_SLI_S"))
+                {
+                    // The same order as the layout branches: the first name found decides.
+                    if (_szCommand.Contains("get_random_number"))
+                    {
+                        MethodName = "GetRandomNumber_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_GetRandomNumber_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, pRandomNo);
+                    }
+                    else if (_szCommand.Contains("set_password"))
+                    {
+                        MethodName = "SetPassword_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_SetPassword_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PasswordIdentifier, pPassword, pRandomNo);
+                    }
+                    else if (_szCommand.Contains("write_password"))
+                    {
+                        MethodName = "WritePassword_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_WritePassword_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PasswordIdentifier, pPassword);
+                    }
+                    else if (_szCommand.Contains("lock_password"))
+                    {
+                        MethodName = "LockPassword_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_LockPassword_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PasswordIdentifier);
+                    }
+                    else if (_szCommand.Contains("64_bit_password_protection"))
+                    {
+                        MethodName = "64BitPasswordProtection_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_64BitPasswordProtection_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode);
+                    }
+                    else if (_szCommand.Contains("protect_page"))
+                    {
+                        MethodName = "ProtectPage_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_ProtectPage_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PageNo, _ProtectionStatus);
+                    }
+                    else if (_szCommand.Contains("lock_page_protection_condition"))
+                    {
+                        MethodName = "LockPageProtectionCondition_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_LockPageProtectionCondition_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PageNo);
+                    }
+                    else if (_szCommand.Contains("get_block_protection_status"))
+                    {
+                        MethodName = "GetMultipleBlockProtectionStatus_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_GetMultipleBlockProtectionStatus_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode, _PageNo, 1, &eStatus);
+                        _BlockProtectionStatus = eStatus;
+                    }
+                    else if (_szCommand.Contains("destroy_SLI_S"))
+                    {
+                        MethodName = "Destroy_SLI_S_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_Destroy_SLI_S_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode);
+                    }
+                    else if (_szCommand.Contains("enable_privacy"))
+                    {
+                        MethodName = "EnablePrivacy_ICODE_SLI_S";
+                        ErrorCode = Module1.BLUEBOX_EnablePrivacy_ICODE_SLI_S(Privotec.Handle, _eAntenna, pTagCode);
+                    }
+                }
+                else if (_szCommand.Contains("ISO18K63"))
+                {
+                    if (_szCommand.Contains("program_epc"))
+                    {
+                        MethodName = "ProgramEPC_ISO18K6C";
+                        ErrorCode = Module1.BLUEBOX_ProgramEPC_ISO18K6C(Privotec.Handle, pTagCode, pPassword, _EPC.Length, pEPC);
+                    }
+                    else if (_szCommand.Contains("lock"))
+                    {
+                        MethodName = "Lock_ISO18K6C";
+                        ErrorCode = Module1.BLUEBOX_Lock_ISO18K6C(Privotec.Handle, pTagCode, pPassword, _LockKillPassword, _LockAccessPassword, _LockEPCMemory, _LockTIDMemory, _LockUserMemory);
+                    }
+                    else
+                    {
+                        MethodName = "Kill_ISO18K6C";
+                        ErrorCode = Module1.BLUEBOX_Kill_ISO18K6C(Privotec.Handle, pTagCode, pPassword);
+                    }
+                }
+                else if (_szCommand.Contains("MONZA_4QT"))
+                {
+                    // The QT control word: short range in bit 0, memory map in bit 1.
+                    if (_QTReadWrite == (int)PRIVOTEC_MonzaX2_QT_subcommandBitMap.QT_READ_BIT)
+                    {
+                        MethodName = "QTReadCommand_MONZA_4QT";
+                        ErrorCode = Module1.BLUEBOX_QTReadCommand_MONZA_4QT(Privotec.Handle, pTagCode, pPassword, pQTControl);
+                        _QTShortRange = QTControl[1] & (int)PRIVOTEC_MonzaX2_QT_subcommandBitMap.QT_SHORTRANGE_V_YES;
+                        _QTMemoryMap = QTControl[1] & (int)PRIVOTEC_MonzaX2_QT_subcommandBitMap.QT_MEMORYMAP_P_PUBLIC;
+                    }
+                    else
+                    {
+                        MethodName = "QTWriteCommand_MONZA_4QT";
+                        ErrorCode = Module1.BLUEBOX_QTWriteCommand_MONZA_4QT(Privotec.Handle, pTagCode, pPassword, _QTPersistence, pQTControl);
+                    }
+                }
+                else if (_szCommand.Contains("MAGNUS_S"))
+                {
+                    if (_szCommand.Contains("MAGNUS_S2"))
+                    {
+                        MethodName = "ReadOnChipRSSI_MagnusS2";
+                        ErrorCode = Module1.BLUEBOX_ReadOnChipRSSI_MagnusS2(Privotec.Handle, pTagCode, pPassword, (byte)_MagnusSxRSSIMatch, (byte)_MagnusSxRSSIThreeshold, &bRSSI);
+                    }
+                    else
+                    {
+                        MethodName = "ReadOnChipRSSI_MagnusS3";
+                        ErrorCode = Module1.BLUEBOX_ReadOnChipRSSI_MagnusS3(Privotec.Handle, pTagCode, pPassword, (byte)_MagnusSxRSSIMatch, (byte)_MagnusSxRSSIThreeshold, &bRSSI);
+                    }
+                    _MagnusSxRSSI = bRSSI;
+                }
+            }
         }
 
         /// <summary>
@@ -1107,6 +1343,15 @@ namespace IxreRix
             thread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             thread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
             thread.Start();
+        }
+
+        /// <summary>
+        /// The search worker: finds the first tag of the command's family on the chosen antenna
+        /// and shows its ID.
+        /// </summary>
+        private void ThreadSearch()
+        {
+            SearchTagID(_szCommand, myComboBoxAntenna, UIDsForm_UIDAvailable);
         }
 
         /// <summary>

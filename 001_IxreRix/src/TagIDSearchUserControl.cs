@@ -62,8 +62,9 @@ namespace IxreRix
         /// <summary>
         /// The search of the tag panels: finds the first tag of the command's family on the
         /// antenna (none: any) and keeps its ID in Privotec.Id. HITAG and TITAN tags answer
-        /// ReadID; the others an inventory of their standard (ISO 15693; ISO 14443B for SR176;
-        /// ISO 18000-6B/6C for ISO18K62/63; ISO 14443A for MIFARE, NTAG and the rest).
+        /// ReadID; the others an inventory of their standard (ISO 15693, also for ICODE SLI-S;
+        /// ISO 14443B for SR176; ISO 18000-6B/6C for ISO18K62/63 and the Monza, Magnus and CYCLON
+        /// chips; ISO 14443A for MIFARE, NTAG and the rest).
         /// </summary>
         public static unsafe PRIVOTEC_ErrorCodes Search(string command, PRIVOTEC_Antenna antenna, out string methodName)
         {
@@ -81,10 +82,10 @@ namespace IxreRix
                 return eErrorCode;
             }
 
-            if (command.Contains("ISO15693")) { methodName = "Inventory_ISO15693"; eErrorCode = Module1.BLUEBOX_Inventory_ISO15693(Privotec.Handle, antenna, 0, 0, &pTags, &count); }
+            if (command.Contains("ISO15693") || command.Contains("_ICODE_SLI_S")) { methodName = "Inventory_ISO15693"; eErrorCode = Module1.BLUEBOX_Inventory_ISO15693(Privotec.Handle, antenna, 0, 0, &pTags, &count); }
             else if (command.Contains("_SR176") || command.Contains("ISO14443B")) { methodName = "Inventory_ISO14443B"; eErrorCode = Module1.BLUEBOX_Inventory_ISO14443B(Privotec.Handle, antenna, &pTags, &count); }
             else if (command.Contains("ISO18K62")) { methodName = "Inventory_ISO18K6B"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6B(Privotec.Handle, &pTags, &count); }
-            else if (command.Contains("ISO18K63")) { methodName = "Inventory_ISO18K6C"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6C(Privotec.Handle, &pTags, &count); }
+            else if (command.Contains("ISO18K63") || command.Contains("_MONZA_") || command.Contains("_MAGNUS_") || command.Contains("_CYCLON")) { methodName = "Inventory_ISO18K6C"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6C(Privotec.Handle, &pTags, &count); }
             else { methodName = "Inventory_ISO14443A"; eErrorCode = Module1.BLUEBOX_Inventory_ISO14443A(Privotec.Handle, antenna, &pTags, &count); }
 
             if (eErrorCode == PRIVOTEC_ErrorCodes.Success)

@@ -89,6 +89,7 @@ typedef struct {
     char model[64];
     unsigned char parameters[GENERAL_PARAMETERS];
     unsigned short status;
+    unsigned char rf_off[5]; /* by antenna 1-4: RF switched off (RfOnOff), its tags do not answer */
 } reader;
 
 typedef struct {

@@ -25,10 +25,9 @@ enum { BLOCK_LOCKED = 1, BLOCK_READ_PASSWORD = 2, BLOCK_WRITE_PASSWORD = 4, PAGE
 static const int iso15693[] = {ISO15693, 13, 14, 15, 16, 17, ICODE_SLI_S, 0}, sli_s[] = {ICODE_SLI_S, 0};
 static const int epc_c1g2[] = {ISO18K6C, 0}, titan[] = {1, 2, 3, 0};
 
-/* Per reader: RF off by antenna (1-4), the reading test, the tag coding, the KL notify status,
-   and a count of output changes that cancels a pending timed switch-off. Zero: the defaults. */
-static unsigned char rf_off[MAX_READERS][5], reading_test[MAX_READERS], tag_coding[MAX_READERS];
-static unsigned char kl_notify[MAX_READERS];
+/* Per reader: the reading test, the tag coding, the KL notify status, and a count of output
+   changes that cancels a pending timed switch-off. Zero: the defaults. */
+static unsigned char reading_test[MAX_READERS], tag_coding[MAX_READERS], kl_notify[MAX_READERS];
 static unsigned output_changes[MAX_READERS][3];
 
 static int in_family(int type, const int *types)
@@ -66,7 +65,7 @@ static int enter_tag(int *handle, int antenna, const unsigned char *id, int leng
     for (i = 0; i < field_count; i++) {
         field_tag *t = &field[i];
         if (in_family(t->type, types) && (!antenna || t->antenna == antenna) && t->antenna >= 1
-            && t->antenna <= 4 && !rf_off[r->index][t->antenna] && (!id || id_is(t, id, length))
+            && t->antenna <= 4 && !r->rf_off[t->antenna] && (!id || id_is(t, id, length))
             && (private_ok || !t->state.privacy)) {
             *found = t;
             return BLUEBOX_ERROR_NONE;
@@ -603,8 +602,8 @@ int BLUEBOX_SetOutput(int *handle, int output, unsigned char period)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-/* Sets one of the reader's state bytes (or, with count 4, the four antennas' RF) to value. */
-static int set_state(int *handle, unsigned char (*state)[5], unsigned char *flag, int antenna, int value, int max)
+/* Sets one of the reader's state bytes (flag) to value, or (NULL) the RF of the antenna (0: all). */
+static int set_state(int *handle, unsigned char *flag, int antenna, int value, int max)
 {
     connection *c;
     reader *r;
@@ -613,14 +612,15 @@ static int set_state(int *handle, unsigned char (*state)[5], unsigned char *flag
         return result;
     if (value < 0 || value > max || antenna < 0 || antenna > 4)
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
-    if (flag)
+    if (flag) {
         flag[r->index] = (unsigned char)value;
-    for (i = 1; state && i <= 4; i++)
+        return bluebox_leave(BLUEBOX_ERROR_NONE);
+    }
+    for (i = 1; i <= 4; i++)
         if (!antenna || i == antenna)
-            state[r->index][i] = !value;
+            r->rf_off[i] = !value;
     /* The status word's RF bit: some antenna radiates. */
-    if (state)
-        r->status = (r->status & ~STATUS_RF) | (memchr(state[r->index] + 1, 0, 4) ? STATUS_RF : 0);
+    r->status = (r->status & ~STATUS_RF) | (memchr(r->rf_off + 1, 0, 4) ? STATUS_RF : 0);
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
@@ -638,27 +638,27 @@ int bluebox_status_word(int *handle, unsigned short *status)
 
 int BLUEBOX_RfOnOff(int *handle, short on)
 {
-    return set_state(handle, rf_off, NULL, 0, on, 1);
+    return set_state(handle, NULL, 0, on, 1);
 }
 
 int BLUEBOX_SelectiveRfOnOff(int *handle, int antenna, short on)
 {
-    return antenna ? set_state(handle, rf_off, NULL, antenna, on, 1) : BLUEBOX_ERROR_PARAMETER;
+    return antenna ? set_state(handle, NULL, antenna, on, 1) : BLUEBOX_ERROR_PARAMETER;
 }
 
 int BLUEBOX_SetRfReadingTest(int *handle, short on)
 {
-    return set_state(handle, NULL, reading_test, 0, on, 1);
+    return set_state(handle, reading_test, 0, on, 1);
 }
 
 int BLUEBOX_SetTagCoding(int *handle, unsigned char coding)
 {
-    return set_state(handle, NULL, tag_coding, 0, coding, 2);
+    return set_state(handle, tag_coding, 0, coding, 2);
 }
 
 int BLUEBOX_KL_Notify(int *handle, unsigned char status)
 {
-    return set_state(handle, NULL, kl_notify, 0, status, 1);
+    return set_state(handle, kl_notify, 0, status, 1);
 }
 
 int BLUEBOX_GetRfReadingTest(int *handle, short *on)
