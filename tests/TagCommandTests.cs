@@ -113,6 +113,21 @@ namespace BLUEBOX.Tests
         }, "25 1 0 " + Sli + " " + Memory(80));
 
         [Fact]
+        public void TitanWritesItsPasswordOnlyWithTheOldOneAndResets() => Session(() =>
+        {
+            var write = Open("privotec_write_password_TITAN", n => new PrivotecTagCmdxxUserControl(n));
+            Set(write, "hexTextBoxOldPassword", "00 00 00 01", "hexTextBoxNewPassword", "11 22 33 44");
+            Assert.Equal(new[] { "Tag error!" }, Press(write));
+            Set(write, "hexTextBoxOldPassword", "00 00 00 00");
+            Assert.Empty(Press(write));
+            Assert.Equal(new[] { "Tag error!" }, Press(write));
+            Assert.Empty(Press(Open("privotec_reset_TITAN", n => new PrivotecTagCmdxxUserControl(n))));
+            var reset = Open("privotec_reset_TITAN_d", n => new PrivotecTagCmdxxUserControl(n));
+            Set(reset, "myComboBoxAntenna", 2);
+            Assert.Equal(new[] { "Tag not found!" }, Press(reset));
+        }, "3 1 0 0102030405060708 00000000");
+
+        [Fact]
         public void SliSPasswordWorksAfterTheRandomNumberAndALockRefusesTheNextWrite() => Session(() =>
         {
             var random = Cmd("privotec_get_random_number_ICODE_SLI_S", "");

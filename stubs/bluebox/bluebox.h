@@ -52,11 +52,11 @@ typedef struct {
 #define MAX_MEMORY 4096
 
 /* What the tag commands (tagcmds.c) change on a tag besides its memory; cleared when the field is
-   read. The page/block writes must refuse what is locked here. */
+   read. The locks (block, permission, afi_locked) are for the page/block and AFI writes to honour. */
 typedef struct {
     unsigned char block[256];      /* ISO 15693 blocks: BLUEBOX_ICODE_SLI_S_BlockProtectionStatus bits */
     unsigned char permission[5];   /* ISO 18000-6C lock: kill and access password, EPC, TID, User */
-    unsigned char afi_locked, dsfid, logged_in; /* logged_in: TITAN, until Reset_TITAN */
+    unsigned char afi_locked, logged_in; /* logged_in: TITAN, until Reset_TITAN */
     unsigned char password[5][4];  /* ICODE SLI-S, by identifier bit: read, write, privacy, destroy, EAS */
     unsigned char locked_passwords, given_passwords, privacy, protection_64;
     unsigned short random, locked_pages, qt; /* random: SLI-S, if random_drawn; qt: Monza 4QT */

@@ -152,8 +152,8 @@ int BLUEBOX_Lock_AFI_ISO15693(int *handle, int antenna, const unsigned char *id)
     return done(0);
 }
 
-/* Info flags (DSFID, AFI, memory size and IC reference present), UID, DSFID, AFI, number of
-   blocks - 1, block size - 1, IC reference (the tag type). */
+/* Info flags (DSFID, AFI, memory size and IC reference present), UID, DSFID (0: no command
+   writes one), AFI, number of blocks - 1, block size - 1, IC reference (the tag type). */
 int BLUEBOX_GetSystemInfo_ISO15693(int *handle, int antenna, const unsigned char *id, unsigned char *info)
 {
     field_tag *t;
@@ -164,7 +164,7 @@ int BLUEBOX_GetSystemInfo_ISO15693(int *handle, int antenna, const unsigned char
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
     info[0] = 0x0F;
     memcpy(info + 1, t->id, 8);
-    info[9] = t->state.dsfid;
+    info[9] = 0;
     info[10] = (unsigned char)t->afi;
     info[11] = (unsigned char)(blocks(t) - 1);
     info[12] = 3;
