@@ -236,6 +236,9 @@ namespace BLUEBOX.Tests
             Assert.Empty(Press(output));
             Assert.Equal(0x0300, Status() & 0x0300);
             Assert.True(Ui.WaitFor(() => (Status() & 0x0300) == 0x0200, 3000));
+            Set(output, "myComboBoxOutputPeriod", 2, "myComboBoxPeriod", 0x80);
+            Assert.Empty(Press(output));
+            Assert.Equal(0, Status() & 0x0300);
 
             var rf = Open("privotec_set_rf_on_off_d", n => new PrivotecSetCmdxxUserControl(n));
             Get<CheckBox>(rf, "myCheckBoxAntenna").Checked = true;
