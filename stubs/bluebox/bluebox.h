@@ -98,5 +98,7 @@ void bluebox_default_parameters(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);
+/* Records a tag the reader has read: its queue and its registrations (data.c). */
+void bluebox_record_read(reader *r, const field_tag *t);
 
 #endif

@@ -302,6 +302,7 @@ int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
         (*tags)[i].Length = field[i].id_length;
         (*tags)[i].Id = malloc(field[i].id_length ? field[i].id_length : 1);
         memcpy((*tags)[i].Id, field[i].id, field[i].id_length);
+        bluebox_record_read(r, &field[i]);
     }
     *count = field_count;
     return bluebox_leave(BLUEBOX_ERROR_NONE);
