@@ -455,7 +455,108 @@ namespace IxreRix
 			labelTagCount.Text = "Tag Count: " + tagCount.ToString();
 		}
 
+		internal unsafe delegate BLUEBOX_ErrorCodes TagRequest(int* handle, BLUEBOX_Tag** tags, int* count);
+
+		/// <summary>
+		/// Requests tags with the library function given (DataRequest, QueueRequest) and returns
+		/// them as the tag grids hold them, one row each: tag type, tag code (the ID in hex),
+		/// input, antenna. No tag is an empty answer, not an error.
+		/// </summary>
+		internal static unsafe BLUEBOX_ErrorCodes RequestTags(TagRequest request, out string[][] rows)
+		{
+			BLUEBOX_Tag* tags = null;
+			int count = 0;
+			BLUEBOX_ErrorCodes errorCode = request(Privotec.Handle, &tags, &count);
+
+			rows = new string[count][];
+			for (int i = 0; i < count; i++)
+			{
+				byte[] id = Module1.CreateByteArrayFromPointer((void*)tags[i].Id, tags[i].Length);
+				rows[i] = new string[] { ((BLUEBOX_TagType)tags[i].TagType).ToString(), BitConverter.ToString(id).Replace("-", " "), tags[i].Input.ToString(), tags[i].Antenna.ToString() };
+			}
+			Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &tags, count);
+
+			return errorCode == BLUEBOX_ErrorCodes.PRIVOTEC_ERROR_TAGNOTFOUND ? BLUEBOX_ErrorCodes.Success : errorCode;
+		}
+
 		#endregion misc
+
+		#region thread
+
+		/// <summary>
+		/// Runs a data panel's job on its worker thread: an exception is shown in a box; at the
+		/// end, whatever happened, the panel's end (AfterEnd, its controls back) and the library
+		/// error of the job's function, if any.
+		/// </summary>
+		internal static void RunJob(Control panel, string function, Func<BLUEBOX_ErrorCodes> job, MethodInvoker end)
+		{
+			BLUEBOX_ErrorCodes errorCode = BLUEBOX_ErrorCodes.NotCalledYet;
+
+			try
+			{
+				MessageBoxManager.Register();
+			}
+			catch (NotSupportedException)
+			{
+			}
+
+			try
+			{
+				errorCode = job();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), panel.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				end();
+				Privotec.ShowLibraryError(function, errorCode, panel.Text);
+			}
+		}
+
+		/// <summary>
+		/// Requests the tags in the field and shows them, once or, in infinite mode, until Stop or
+		/// an error.
+		/// </summary>
+		private unsafe void ThreadRequest()
+		{
+			RunJob(this, "DataRequest", delegate
+			{
+				BLUEBOX_ErrorCodes errorCode;
+				do
+				{
+					string[][] rows;
+
+					// No tag in the field turns every row red, and an infinite request goes on.
+					errorCode = RequestTags(Module1.BLUEBOX_DataRequest, out rows);
+					if (errorCode != BLUEBOX_ErrorCodes.Success)
+					{
+						break;
+					}
+
+					_TagArray = new string[rows.Length, 4];
+					for (int i = 0; i < rows.Length; i++)
+					{
+						for (int j = 0; j < 4; j++)
+						{
+							_TagArray.SetValue(rows[i][j], i, j);
+						}
+					}
+
+					this.Invoke(new MethodInvoker(UpdateUserControl));
+					Thread.Sleep(10);
+				} while (_IsRunning);
+				return errorCode;
+			}, delegate
+			{
+				_IsRunning = false;
+				OnAfterEnd();
+				this.Invoke(new MethodInvoker(EnableControls));
+			});
+		}
+
+		#endregion thread
 
 		#region controls events handler
 

@@ -71,6 +71,31 @@ namespace IxreRix
             labelTagCount.Text = "Tag Count: "+iRowCount;
         }
         #endregion
+
+        #region ThreadRequest
+        /// <summary>
+        /// Takes the queued tags from the reader and adds them to the grid one by one.
+        /// </summary>
+        private unsafe void ThreadRequest()
+        {
+            PrivotecDataRequestUserControl.RunJob(this, "QueueRequest", () =>
+            {
+                string[][] rows;
+                // An empty queue lists nothing.
+                BLUEBOX_ErrorCodes errorCode = PrivotecDataRequestUserControl.RequestTags(Module1.BLUEBOX_QueueRequest, out rows);
+                foreach (string[] row in rows)
+                {
+                    _TagArray = row;
+                    Invoke(new MethodInvoker(UpdateUserControl));
+                }
+                return errorCode;
+            }, () =>
+            {
+                OnAfterEnd();
+                EnableControls();
+            });
+        }
+        #endregion
         #endregion
 
         #region Event Handlers

@@ -224,6 +224,7 @@ namespace IxreRix
             try
             {
                 InitializeComponent();
+                AddDataGridViewRowDelegate = AddDataGridViewRowMethod;
             }
             catch
             {

@@ -1,0 +1,165 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IxreRix;
+using Xunit;
+
+namespace BLUEBOX.Tests
+{
+    /// <summary>Data request, queue request and registrations panels.</summary>
+    [Collection("UI")]
+    public unsafe class DataPanelTests : IDisposable
+    {
+        const string Epc = "E2 80 11 60 60 00 02 05 4C C2 A2 E5", Iso = "E0 04 01 00 12 34 56 78";
+        Form form;
+
+        public DataPanelTests()
+        {
+            Ui.Field("21 1 0 E2801160600002054CC2A2E5", "12 2 1 E004010012345678");
+            Reader.Connect();
+            // Empties what earlier tests left in the reader: its queue and its registrations.
+            BLUEBOX_Tag* tags; int count, number;
+            Module1.BLUEBOX_QueueRequest(Privotec.Handle, &tags, &count);
+            Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &tags, count);
+            Module1.BLUEBOX_ReadNumberOfRegistrations(Privotec.Handle, &number);
+            Module1.BLUEBOX_CancelOlderRegistration(Privotec.Handle, number);
+            Ui.TakeMessages();
+        }
+
+        public void Dispose()
+        {
+            form?.Close();
+            Reader.Disconnect();
+        }
+
+        static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+            }
+        }
+
+        T Show<T>(T panel) where T : Control
+        {
+            form = new Form { Size = new Size(600, 500) };
+            panel.Dock = DockStyle.Fill;
+            form.Controls.Add(panel);
+            form.Show();
+            return panel;
+        }
+
+        /// <summary>Clicks the button and waits until the worker has enabled it again.</summary>
+        static void Click(object panel, string button)
+        {
+            Button b = Get<Button>(panel, button);
+            b.PerformClick();
+            Assert.True(Ui.WaitFor(() => b.Enabled));
+        }
+
+        static string[][] Rows(object panel, string grid)
+        {
+            return Get<DataGridView>(panel, grid).Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+        }
+
+        static void DataRequest()
+        {
+            BLUEBOX_Tag* tags; int count;
+            Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_DataRequest(Privotec.Handle, &tags, &count));
+            Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &tags, count);
+        }
+
+        [Fact]
+        public void DataRequestCountsTheReadsOfEachTagShowsTheGoneOnesAndExportsThem()
+        {
+            var panel = Show(new PrivotecDataRequestUserControl());
+            Click(panel, "buttonRequest");
+            Click(panel, "buttonRequest");
+            // Flag, type, antenna, code, description, read count, input.
+            Assert.Equal(new[] { new[] { "1", "ISO18K6C", "1", Epc, Epc + "\rISO18K6C", "2", "0" }, new[] { "1", "ISO15693", "2", Iso, Iso + "\rISO15693", "2", "1" } }, Rows(panel, "dataGridViewTagCode"));
+            Assert.Equal("Tag Count: 2", Get<Label>(panel, "labelTagCount").Text);
+
+            string csv = Path.GetTempFileName();
+            Get<SaveFileDialog>(panel, "saveFileDialogExport").FileName = csv;
+            panel.GetType().GetMethod("saveFileDialogExport_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, null });
+            Assert.Equal(new[] { "Tag ID;Tag Type;Antenna;Input;Read Count", Epc + ";ISO18K6C;1;0;2", Iso + ";ISO15693;2;1;2" }, File.ReadAllLines(csv));
+
+            // An empty field is an empty read, no error: the rows stay, in red.
+            Reader.Disconnect();
+            Ui.Field();
+            Reader.Connect();
+            Click(panel, "buttonRequest");
+            Assert.Equal(new[] { "0", "0" }, Rows(panel, "dataGridViewTagCode").Select(r => r[0]));
+            Assert.All(Get<DataGridView>(panel, "dataGridViewTagCode").Rows.Cast<DataGridViewRow>(), r => Assert.Equal(Color.IndianRed, r.DefaultCellStyle.BackColor));
+            Assert.Empty(Ui.TakeMessages());
+        }
+
+        [Fact]
+        public void InfiniteDataRequestCountsUntilStop()
+        {
+            var panel = Show(new PrivotecDataRequestUserControl());
+            Get<CheckBox>(panel, "checkBoxInfiniteReq").Checked = true;
+            Button request = Get<Button>(panel, "buttonRequest");
+            request.PerformClick();
+            Assert.Equal("Stop", request.Text);
+            Assert.True(Ui.WaitFor(() => Rows(panel, "dataGridViewTagCode").Length == 2 && int.Parse(Rows(panel, "dataGridViewTagCode")[1][5]) > 3));
+            request.PerformClick();
+            Assert.True(Ui.WaitFor(() => request.Text == "Start" && Get<Button>(panel, "buttonClear").Enabled));
+            string count = Rows(panel, "dataGridViewTagCode")[1][5];
+            Ui.WaitFor(() => false, 200);
+            Assert.Equal(count, Rows(panel, "dataGridViewTagCode")[1][5]);
+        }
+
+        [Fact]
+        public void QueueRequestListsTheQueuedTagsOnce()
+        {
+            DataRequest();
+            DataRequest();
+            var panel = Show(new PrivotecQueueRequestUserControl());
+            Assert.True(Ui.WaitFor(() => Get<Button>(panel, "buttonRequest").Enabled));
+            // Type, antenna, code, description, input.
+            Assert.Equal(new[] { new[] { "ISO18K6C", "1", Epc, Epc + "\rISO18K6C", "0" }, new[] { "ISO15693", "2", Iso, Iso + "\rISO15693", "1" } }, Rows(panel, "dataGridViewTagCode"));
+            Click(panel, "buttonRequest");
+            Assert.Empty(Rows(panel, "dataGridViewTagCode"));
+            Assert.Equal("Tag Count: 0", Get<Label>(panel, "labelTagCount").Text);
+            Assert.Empty(Ui.TakeMessages());
+        }
+
+        [Fact]
+        public void RegistrationsAreCountedReadReReadAndReset()
+        {
+            DataRequest();
+            var panel = Show(new PrivotecReadAllRegistrationsUserControl());
+            Label counter = Get<Label>(panel, "labelCounter");
+            Click(panel, "buttonReadNum");
+            Assert.Equal("Records: 2", counter.Text);
+            Click(panel, "buttonReadAll");
+            string[][] rows = Rows(panel, "dataGridViewData");
+            Assert.Equal(new[] { new[] { "ISO18K6C", Epc }, new[] { "ISO15693", Iso } }, rows.Select(r => new[] { r[0], r[2] }));
+            Assert.InRange(DateTime.Now - DateTime.ParseExact(rows[0][1], "dd/MM/yyyy HH:mm:ss", null), TimeSpan.Zero, TimeSpan.FromMinutes(1));
+            // Read All gives only the registrations not read yet; Re-Read gives them all again.
+            DataRequest();
+            Click(panel, "buttonReadAll");
+            Assert.Equal(new[] { Epc, Iso }, Rows(panel, "dataGridViewData").Select(r => r[2]));
+            Click(panel, "buttonReRead");
+            Assert.Equal(4, Rows(panel, "dataGridViewData").Length);
+            Assert.Equal("Records: 4", counter.Text);
+            Click(panel, "buttonResetAll");
+            Assert.Equal("Records: 0", counter.Text);
+            int number = -1;
+            Module1.BLUEBOX_ReadNumberOfRegistrations(Privotec.Handle, &number);
+            Assert.Equal(0, number);
+            Assert.Empty(Ui.TakeMessages());
+            // A failing call is reported under its function's name.
+            Module1.BLUEBOX_Close(Privotec.Handle);
+            Click(panel, "buttonReadAll");
+            Assert.True(Ui.WaitFor(() => Ui.Messages.Count > 0));
+            Assert.Equal(new[] { "Connection error!" }, Ui.TakeMessages());
+        }
+    }
+}
