@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,7 +10,7 @@ using Xunit;
 
 namespace BLUEBOX.Tests
 {
-    /// <summary>Data request, queue request and registrations panels.</summary>
+    /// <summary>Data request, queue request, registrations and J1939 NAME panels.</summary>
     [Collection("UI")]
     public unsafe class DataPanelTests : IDisposable
     {
@@ -53,12 +54,16 @@ namespace BLUEBOX.Tests
             return panel;
         }
 
-        /// <summary>Clicks the button and waits until the worker has enabled it again.</summary>
-        static void Click(object panel, string button)
+        /// <summary>Clicks the button and waits until the worker has enabled the panel's buttons again.</summary>
+        static void Click(Control panel, string button)
         {
-            Button b = Get<Button>(panel, button);
-            b.PerformClick();
-            Assert.True(Ui.WaitFor(() => b.Enabled));
+            Get<Button>(panel, button).PerformClick();
+            Assert.True(Ui.WaitFor(() => Buttons(panel).All(b => b.Enabled)), button);
+        }
+
+        static IEnumerable<Button> Buttons(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => Buttons(c).Concat(c is Button b ? new[] { b } : new Button[0]));
         }
 
         static string[][] Rows(object panel, string grid)
@@ -121,7 +126,8 @@ namespace BLUEBOX.Tests
             DataRequest();
             DataRequest();
             var panel = Show(new PrivotecQueueRequestUserControl());
-            Assert.True(Ui.WaitFor(() => Get<Button>(panel, "buttonRequest").Enabled));
+            // The panel requests the queue as it loads.
+            Assert.True(Ui.WaitFor(() => Rows(panel, "dataGridViewTagCode").Length == 2 && Buttons(panel).All(b => b.Enabled)));
             // Type, antenna, code, description, input.
             Assert.Equal(new[] { new[] { "ISO18K6C", "1", Epc, Epc + "\rISO18K6C", "0" }, new[] { "ISO15693", "2", Iso, Iso + "\rISO15693", "1" } }, Rows(panel, "dataGridViewTagCode"));
             Click(panel, "buttonRequest");
@@ -160,6 +166,24 @@ namespace BLUEBOX.Tests
             Click(panel, "buttonReadAll");
             Assert.True(Ui.WaitFor(() => Ui.Messages.Count > 0));
             Assert.Equal(new[] { "Connection error!" }, Ui.TakeMessages());
+        }
+
+        [Fact]
+        public void J1939NameIsReadWrittenAndReadBack()
+        {
+            var panel = Show(new PrivotecSAEJ1939NAMEUserControl("privotec_sae_j1939_name"));
+            TextBox name = Get<TextBox>(panel, "myTextBoxNAME");
+            // The panel reads its page as it loads.
+            Assert.True(Ui.WaitFor(() => name.Text == "0000000000000000" && Buttons(panel).All(b => b.Enabled)));
+            name.Text = "0123456789abcdef";
+            Click(panel, "buttonWrite");
+            byte[] page = new byte[240];
+            fixed (byte* p = page) Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, 132, p);
+            Assert.Equal(new byte[] { 0x01, 0x23, 0x45, 0x67, 0x89, 0xAB, 0xCD, 0xEF, 0 }, page.Take(9));
+            name.Text = "";
+            Click(panel, "buttonRead");
+            Assert.Equal("0123456789ABCDEF", name.Text);
+            Assert.Empty(Ui.TakeMessages());
         }
     }
 }
