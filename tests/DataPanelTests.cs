@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BLUEBOX.Tests
 {
-    /// <summary>Data request, queue request, registrations and J1939 NAME panels.</summary>
+    /// <summary>Data request, queue request, registrations, generic command and J1939 NAME panels.</summary>
     [Collection("UI")]
     public unsafe class DataPanelTests : IDisposable
     {
@@ -166,6 +166,23 @@ namespace BLUEBOX.Tests
             Click(panel, "buttonReadAll");
             Assert.True(Ui.WaitFor(() => Ui.Messages.Count > 0));
             Assert.Equal(new[] { "Connection error!" }, Ui.TakeMessages());
+        }
+
+        [Fact]
+        public void GenericCommandShowsTheReadersReplyOrTheError()
+        {
+            var panel = Show(new PrivotecGenericCommandUserControl());
+            var sendForm = panel.Controls.OfType<SendCommandForm>().Single();
+            string Send(string command)
+            {
+                Get<TextBox>(sendForm, "textBoxCommand").Text = command;
+                Click(sendForm, "buttonSend");
+                return Get<Label>(sendForm, "labelReply").Text;
+            }
+            Assert.Equal("1.00", Send("version"));
+            Assert.Equal("255", Send("ADDRESS"));
+            Assert.Equal("PRIVOTECLib.dll Error.\n\nPRIVOTECLib::GenericCommand: Invalid parameters error!", Send(""));
+            Assert.Equal("PRIVOTECLib.dll Error.\n\nPRIVOTECLib::GenericCommand: Command not supported by the reader!", Send("REBOOT"));
         }
 
         [Fact]

@@ -162,6 +162,28 @@ namespace IxreRix
 			thread.Start();
 		}
 
+		/// <summary>
+		/// Sends the typed command to the reader and shows its reply, or the library error.
+		/// </summary>
+		private unsafe void SendCommandThread()
+		{
+			sbyte* command = null;
+			sbyte* reply = null;
+			try
+			{
+				command = Module1.CreateSByteFromString(Module1.GetTextBoxTextThreadSafe(this.textBoxCommand));
+				reply = Module1.CreateSByteFromString(new string(' ', 256));
+				BLUEBOX_ErrorCodes errorCode = Module1.BLUEBOX_GenericCommand(Privotec.Handle, command, reply);
+				Module1.SetLabelTextThreadSafe(this.labelReply, errorCode == BLUEBOX_ErrorCodes.Success ? Module1.CreateStringFromSByte(reply) : Privotec.GetLibraryError("GenericCommand", errorCode));
+			}
+			finally
+			{
+				Module1.FreeIntPtrSBytePointer(command);
+				Module1.FreeIntPtrSBytePointer(reply);
+				this.EnableControls();
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -182,6 +204,22 @@ namespace IxreRix
 			{
 				base.Dispose(false);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The command tree's generic command panel: SendCommandForm shown inside it.
+	/// </summary>
+	public class PrivotecGenericCommandUserControl : MyBaseUserControl
+	{
+		public PrivotecGenericCommandUserControl()
+		{
+			SendCommandForm form = new SendCommandForm();
+			form.TopLevel = false;
+			form.FormBorderStyle = FormBorderStyle.None;
+			form.Dock = DockStyle.Fill;
+			this.Controls.Add(form);
+			form.Show();
 		}
 	}
 }
