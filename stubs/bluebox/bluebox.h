@@ -133,5 +133,7 @@ enum {
 /* Like bluebox_enter, then finds the field's tag of the family with that ID (NULL: the first one)
    on that antenna (0: any antenna); none is BLUEBOX_ERROR_TAGNOTFOUND (and unlocks). */
 int bluebox_enter_tag(int *handle, int family, int antenna, const void *id, field_tag **tag);
+/* Records a tag the reader has read: its queue and its registrations (data.c). */
+void bluebox_record_read(reader *r, const field_tag *t);
 
 #endif

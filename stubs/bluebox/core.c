@@ -315,10 +315,13 @@ int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
 {
     connection *c;
     reader *r;
-    int result = bluebox_enter(handle, &c, &r);
+    int result = bluebox_enter(handle, &c, &r), i;
     if (result)
         return result;
-    return bluebox_leave(bluebox_list_tags(NULL, NULL, tags, count));
+    result = bluebox_list_tags(NULL, NULL, tags, count);
+    for (i = 0; result == BLUEBOX_ERROR_NONE && i < field_count; i++)
+        bluebox_record_read(r, &field[i]);
+    return bluebox_leave(result);
 }
 
 int BLUEBOX_FreeTagsMemory(int *handle, BLUEBOX_Tag **tags, int count)
