@@ -61,7 +61,7 @@ namespace IxreRix
 			this.CancButton.TabIndex = 2;
 			this.CancButton.Text = "Cancel";
 			this.CancButton.UseVisualStyleBackColor = true;
-			this.OkButton.DialogResult = DialogResult.Cancel;
+			this.OkButton.DialogResult = DialogResult.OK;
 			this.OkButton.Location = new Point(192, 70);
 			this.OkButton.Margin = new Padding(5);
 			this.OkButton.Name = "OkButton";
