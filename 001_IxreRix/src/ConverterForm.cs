@@ -673,6 +673,7 @@ namespace IxreRix
             this.ExportSaveFileDialog.InitialDirectory = "c:\\";
             this.ExportSaveFileDialog.RestoreDirectory = true;
             this.ExportSaveFileDialog.SupportMultiDottedExtensions = true;
+            this.ExportSaveFileDialog.FileOk += new System.ComponentModel.CancelEventHandler(this.ExportSaveFileDialog_FileOk);
             // 
             // ConverterForm
             // 
@@ -876,6 +877,243 @@ namespace IxreRix
             if(i == this.TagDataGridView.Rows.Count)
                 {
                 this.TagDataGridView.Rows.Add((string[])Row);                
+                }
+            }
+
+        /// <summary>
+        /// Writes a device row's Firmware, Reader and hidden device columns. Row is an object[]: the
+        /// row index, then the values of the columns from FwColumn on, in grid order.
+        /// </summary>
+        private void SetDeviceRow(object Row)
+            {
+            for(int i = 1; i < ((object[])Row).Length; i++)
+                {
+                this.DeviceDataGridView[i, (int)((object[])Row)[0]].Value = ((object[])Row)[i];
+                }
+            }
+
+        /// <summary>
+        /// Gives the controls back once the polling thread has ended, so the next click starts it
+        /// again.
+        /// </summary>
+        private void ThreadStopped()
+            {
+            this.t = null;
+            this.StartButton.Text = "Start";
+            this.StartButton.Enabled = true;
+            this.DeviceDataGridView.Enabled = true;
+            this.IOTableLayoutPanel.Enabled = false;
+            this.DefaultCursor();
+            }
+
+        /// <summary>
+        /// Start polls the device rows on a worker thread (ConverterThread); Stop asks that thread
+        /// to end, and it gives the controls back when it has.
+        /// </summary>
+        private void StartButton_Click(object sender, System.EventArgs e)
+            {
+            if(this.t != null)
+                {
+                this.StartButton.Enabled = false;
+                this.EventStopThread.Set();
+                return;
+                }
+
+            // The addresses are taken on the UI thread, and the grid stays locked while polling.
+            // The last row is the grid's new-row placeholder.
+            string[] Addresses = new string[this.DeviceDataGridView.Rows.Count - 1];
+            for(int i = 0; i < Addresses.Length; i++)
+                {
+                Addresses[i] = Convert.ToString(this.DeviceDataGridView[DeviceAddressColumn.Index, i].Value);
+                }
+            this.EventStopThread.Reset();
+            this.EventThreadStopped.Reset();
+            this.DeviceDataGridView.Enabled = false;
+            this.StartButton.Text = "Stop";
+            this.Cursor = Cursors.WaitCursor;
+            this.t = new Thread(new ParameterizedThreadStart(this.ConverterThread));
+            this.t.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            this.t.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+            this.t.Start(Addresses);
+            }
+
+        /// <summary>
+        /// The polling thread. It opens the channel from the connection properties, writes each
+        /// device row's firmware release and device description into the grid and enables the I/O
+        /// row; then, until EventStopThread is set, it polls every device under MutexLibraryAccess
+        /// (shared with ON/OFF): its tags go to the tag list, and a CONVERTER's status word drives
+        /// the four lamps. Inside the mutex the UI is updated with BeginInvoke, so ON/OFF waiting
+        /// for the mutex on the UI thread cannot block the thread. A library error other than "tag
+        /// not found" ends the polling and is shown.
+        /// </summary>
+        private unsafe void ConverterThread(object Addresses)
+            {
+            string[] Address = (string[])Addresses;
+            string[][] Device = new string[Address.Length][];
+            string function = "Init";
+            bool initialised = false;
+            PRIVOTEC_ErrorCodes errorcode = PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR;
+            sbyte* Fw = stackalloc sbyte[64];
+            sbyte* Type = stackalloc sbyte[64];
+            sbyte* Frequency = stackalloc sbyte[64];
+            sbyte* Range = stackalloc sbyte[64];
+            sbyte* Channels = stackalloc sbyte[64];
+            sbyte* Variant = stackalloc sbyte[64];
+            int Major = 0, Minor = 0, NumTags, i, k;
+            ushort Status;
+            BLUEBOX_Tag* Tags;
+            ThreadCallBack_1p[] Leds = { InputLedComponent1_Active, InputLedComponent2_Active, OutputLedComponent1_Active, OutputLedComponent2_Active };
+            int[] Bits = { 0x0001, 0x0002, 0x0100, 0x0200 };
+
+            try
+                {
+                MessageBoxManager.Register();
+                }
+            catch(NotSupportedException)
+                {
+                // just ignore the exception
+                }
+
+            try
+                {
+                sbyte* Channel = Module1.CreateSByteFromString(this._Interface);
+                sbyte* Parameters = Module1.CreateSByteFromString(this._Interface == "TCP" ? string.Format("{0}:{1}", this._IP, this._Port) :
+                                                                  string.Format("{0},{1},{2},{3},{4},5,60000", this._PortName, this._BaudRate, this._DataBits, this._Parity, this._StopBits));
+                errorcode = Module1.BLUEBOX_Init(Privotec.Handle);
+                initialised = (errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR);
+                if(initialised)
+                    {
+                    function = "SetChannel";
+                    errorcode = Module1.BLUEBOX_SetChannel(Privotec.Handle, Channel, Parameters);
+                    }
+                if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                    {
+                    function = "Open";
+                    errorcode = Module1.BLUEBOX_Open(Privotec.Handle);
+                    }
+                Module1.FreeIntPtrSBytePointer(Channel);
+                Module1.FreeIntPtrSBytePointer(Parameters);
+
+                // Device rows: firmware release, then the device description into the hidden columns
+                for(i = 0; i < Address.Length && errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR; i++)
+                    {
+                    function = "SetAddress";
+                    errorcode = Module1.BLUEBOX_SetAddress(Privotec.Handle, Convert.ToByte(Address[i]));
+                    if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                        {
+                        function = "GetFwRelease";
+                        errorcode = Module1.BLUEBOX_GetFwRelease(Privotec.Handle, BLUEBOX_Reader.MAIN_READER, Fw);
+                        }
+                    if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                        {
+                        function = "GetDevice";
+                        errorcode = Module1.BLUEBOX_GetDevice(Privotec.Handle, Type, Frequency, Range, Channels, &Major, &Minor, Variant);
+                        }
+                    if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                        {
+                        Device[i] = new string[] { Module1.CreateStringFromSByte(Type), Module1.CreateStringFromSByte(Frequency), Module1.CreateStringFromSByte(Range),
+                                                   Module1.CreateStringFromSByte(Channels), Major.ToString(), Minor.ToString(), Module1.CreateStringFromSByte(Variant) };
+                        object[] Row = new object[10];
+                        Row[0] = i;
+                        Row[1] = Module1.CreateStringFromSByte(Fw);
+                        Row[2] = string.Join(" ", Device[i], 0, 4);
+                        Array.Copy(Device[i], 0, Row, 3, 7);
+                        this.Invoke(new ThreadCallBack_1p(SetDeviceRow), new object[] { Row });
+                        }
+                    }
+                if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                    {
+                    this.Invoke(new ThreadCallBack_1p(IOTableLayoutPanel_Enabled), new object[] { true });
+                    this.Invoke(new ThreadCallBack_0p(DefaultCursor));
+                    }
+
+                // Polling
+                while(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR && !this.EventStopThread.WaitOne(100))
+                    {
+                    MutexLibraryAccess.WaitOne();
+                    try
+                        {
+                        for(i = 0; i < Address.Length && errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR; i++)
+                            {
+                            function = "SetAddress";
+                            errorcode = Module1.BLUEBOX_SetAddress(Privotec.Handle, Convert.ToByte(Address[i]));
+                            if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                                {
+                                sbyte* DeviceType = Module1.CreateSByteFromString(Device[i][0]);
+                                sbyte* DeviceFrequency = Module1.CreateSByteFromString(Device[i][1]);
+                                sbyte* DeviceRange = Module1.CreateSByteFromString(Device[i][2]);
+                                sbyte* DeviceChannels = Module1.CreateSByteFromString(Device[i][3]);
+                                function = "SetDevice";
+                                errorcode = Module1.BLUEBOX_SetDevice(Privotec.Handle, DeviceType, DeviceFrequency, DeviceRange, DeviceChannels,
+                                                                      Convert.ToInt32(Device[i][4]), Convert.ToInt32(Device[i][5]), (sbyte)Convert.ToChar(Device[i][6]));
+                                Module1.FreeIntPtrSBytePointer(DeviceType);
+                                Module1.FreeIntPtrSBytePointer(DeviceFrequency);
+                                Module1.FreeIntPtrSBytePointer(DeviceRange);
+                                Module1.FreeIntPtrSBytePointer(DeviceChannels);
+                                }
+                            if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                                {
+                                function = "DataRequest";
+                                errorcode = Module1.BLUEBOX_DataRequest(Privotec.Handle, &Tags, &NumTags);
+                                if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR)
+                                    {
+                                    // Address, Antenna, Tag Type, ID: the tag grid's column order
+                                    for(k = 0; k < NumTags; k++)
+                                        {
+                                        byte[] Id = new byte[Tags[k].Length];
+                                        Marshal.Copy(Tags[k].Id, Id, 0, Id.Length);
+                                        this.BeginInvoke(new ThreadCallBack_1p(AddTagRow), new object[] { new string[] { Address[i], Tags[k].Antenna.ToString(), ((PRIVOTEC_TagType)Tags[k].TagType).ToString(), BitConverter.ToString(Id).Replace("-", "") } });
+                                        }
+                                    Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &Tags, NumTags);
+                                    if(this.BeepIsEnabled && NumTags > 0)
+                                        {
+                                        System.Media.SystemSounds.Beep.Play();
+                                        }
+                                    }
+                                else if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_ERROR_TAGNOTFOUND)
+                                    {
+                                    // No tag in the field: polling goes on
+                                    errorcode = PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR;
+                                    }
+                                }
+                            if(errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR && Device[i][0] == "CONVERTER")
+                                {
+                                function = "GetReaderStatus";
+                                errorcode = Module1.BLUEBOX_GetReaderStatus(Privotec.Handle, &Status);
+                                for(k = 0; k < Leds.Length && errorcode == PRIVOTEC_ErrorCodes.PRIVOTEC_NO_ERR; k++)
+                                    {
+                                    this.BeginInvoke(Leds[k], new object[] { (Status & Bits[k]) != 0 });
+                                    }
+                                }
+                            }
+                        }
+                    finally
+                        {
+                        MutexLibraryAccess.ReleaseMutex();
+                        }
+                    }
+                }
+            catch(Exception excep)
+                {
+                MessageBox.Show(excep.Message + "\n\n" + excep.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            finally
+                {
+                if(initialised)
+                    {
+                    Module1.BLUEBOX_Close(Privotec.Handle);
+                    Module1.BLUEBOX_End(Privotec.Handle);
+                    }
+                Privotec.ShowLibraryError(function, errorcode, this.Text);
+                this.EventThreadStopped.Set();
+                try
+                    {
+                    this.Invoke(new ThreadCallBack_0p(ThreadStopped));
+                    }
+                catch(InvalidOperationException)
+                    {
+                    // The form is already closed
+                    }
                 }
             }
 
