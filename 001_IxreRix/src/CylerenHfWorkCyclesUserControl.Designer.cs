@@ -61,6 +61,20 @@ namespace IxreRix
 
         #endregion
 
+        protected override unsafe void CallFunction1()
+        {
+            MethodName = "GetWorkCycles";
+            fixed (UInt32* pCounter = &_Counter)
+                ErrorCode = Module1.BLUEBOX_GetWorkCycles(Privotec.Handle, pCounter);
+        }
+
+        protected override unsafe void CallFunction2()
+        {
+            MethodName = "ResetWorkCycles";
+            ErrorCode = Module1.BLUEBOX_ResetWorkCycles(Privotec.Handle);
+            _Counter = 0;
+        }
+
         protected override void UpdateUserControl1()
         {
             myTextBoxCounter.Text = _Counter.ToString();

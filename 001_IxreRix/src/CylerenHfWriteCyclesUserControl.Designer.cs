@@ -61,6 +61,20 @@ namespace IxreRix
 
         #endregion
 
+        protected override unsafe void CallFunction1()
+        {
+            MethodName = "GetWriteCycles";
+            fixed (UInt32* pCounter = &_Counter)
+                ErrorCode = Module1.BLUEBOX_GetWriteCycles(Privotec.Handle, pCounter);
+        }
+
+        protected override unsafe void CallFunction2()
+        {
+            MethodName = "ResetWriteCycles";
+            ErrorCode = Module1.BLUEBOX_ResetWriteCycles(Privotec.Handle);
+            _Counter = 0;
+        }
+
         protected override void UpdateUserControl1()
         {
             myTextBoxCounter.Text = _Counter.ToString();

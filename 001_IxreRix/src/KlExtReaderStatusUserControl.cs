@@ -43,6 +43,12 @@ namespace IxreRix
             this.Size = new System.Drawing.Size(450, 400);
             this.ResumeLayout(false);
         }
+        protected override unsafe void CallFunction()
+        {
+            this.MethodName = "GetReaderStatus";
+            fixed (ushort* pStatus = &this._UShortStatus)
+                this.ErrorCode = Module1.BLUEBOX_GetReaderStatus(Privotec.Handle, pStatus);
+        }
         protected override void UpdateUserControl()
         {
             for (int Index = 0; Index < this.ledStatus.Length; Index++)

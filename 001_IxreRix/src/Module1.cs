@@ -202,6 +202,62 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetTemperature(int* p0, double* p1);
 
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_HardwareTest", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_HardwareTest(int* p0, byte p1, byte p2, byte p3);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetTuningInfo", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetTuningInfo(int* p0, int p1, int* p2, byte* p3, byte* p4, byte* p5, int* p6);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadReflectedPower", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadReflectedPower(int* p0, BLUEBOX_Antenna p1, int p2, int p3, int* p4, int* p5, double* p6);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_RfPowerTest", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_RfPowerTest(int* p0, int p1, int p2, int* p3);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_RfSensitivityTest", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_RfSensitivityTest(int* p0, int p1, int p2, int* p3);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetBenchmarks", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetBenchmarks(int* p0, uint* p1, uint* p2, uint* p3, uint* p4);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetWorkCycles", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetWorkCycles(int* p0, uint* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ResetWorkCycles", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ResetWorkCycles(int* p0);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetWriteCycles", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetWriteCycles(int* p0, uint* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ResetWriteCycles", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ResetWriteCycles(int* p0);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetAccessoryTagCode", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetAccessoryTagCode(int* p0, byte* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetVerticalIncline", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetVerticalIncline(int* p0, double* p1, double* p2, ushort* p3, double* p4, ushort* p5);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadPeripheralRegister", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadPeripheralRegister(int* p0, byte p1, byte p2, byte* p3);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WritePeripheralRegister", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WritePeripheralRegister(int* p0, byte p1, byte p2, byte* p3);
+
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_Write_T5557", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_Write_T5557(int* p0, BLUEBOX_Antenna p1, void* p2, int p3);
@@ -469,6 +525,10 @@ internal class Module1
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetReaderStatus", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetReaderStatus(int* p0, ushort* p1);
+
+    [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetHardwareStatus", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetHardwareStatus(int* p0, uint* p1);
 
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WriteBlock_MIFARE_1k", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]

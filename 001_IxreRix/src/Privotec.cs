@@ -190,6 +190,56 @@ namespace IxreRix
         }
 
         /// <summary>
+        /// The loop of a live panel's command thread (CmdThread): poll every 100 ms until
+        /// EventStopCmdThread, park while EventSuspendCmdThread asks (EventCmdThreadSuspended, then
+        /// wait for EventResumeCmdThread), and stop at the first library error, shown once. poll
+        /// shows the values it reads and returns GetLibraryError's text for its call (empty on
+        /// success). EventCmdThreadStopped is set on every way out.
+        /// </summary>
+        public static void PollCmdThread(Control owner, Func<string> poll)
+        {
+            string str;
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+            }
+            try
+            {
+                while (!EventStopCmdThread.WaitOne(0, true))
+                {
+                    if (EventSuspendCmdThread.WaitOne(0, true))
+                    {
+                        EventCmdThreadSuspended.Set();
+                        while (!EventResumeCmdThread.WaitOne(0, true))
+                        {
+                            Thread.Sleep(10);
+                        }
+                        EventResumeCmdThread.Reset();
+                        continue;
+                    }
+                    str = poll();
+                    Thread.Sleep(100);
+                    if (!string.IsNullOrEmpty(str))
+                    {
+                        EventStopCmdThread.Set();
+                        MessageBox.Show(str, owner.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message + "\n\n" + e.ToString(), owner.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                EventCmdThreadStopped.Set();
+            }
+        }
+
+        /// <summary>
         /// Only the upper bound is checked. A negative Index passes this test, and the array access
         /// then throws IndexOutOfRangeException.
         /// </summary>

@@ -253,6 +253,19 @@ namespace IxreRix
             this.labelResponseRate.Text = string.Format("{0} %", this._ulResponseRate);
         }
 
+        private unsafe void ThreadRead()
+        {
+            Privotec.PollCmdThread(this, delegate
+            {
+                PRIVOTEC_ErrorCodes eErrorCode;
+                fixed (uint* pInventories = &_ulInventories, pQueries = &_ulQueries, pReadsSuccess = &_ulReadsSuccess, pResponseRate = &_ulResponseRate)
+                    eErrorCode = Module1.BLUEBOX_GetBenchmarks(Privotec.Handle, pInventories, pQueries, pReadsSuccess, pResponseRate);
+                if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                    this.Invoke(new MethodInvoker(this.UpdateUserControl));
+                return Privotec.GetLibraryError("GetBenchmarks", eErrorCode);
+            });
+        }
+
 		private void PrivotecBenchmarksUserControl_Load(object sender, EventArgs e)
         {
 			// All five events are reset before the new command thread starts, so a signal left

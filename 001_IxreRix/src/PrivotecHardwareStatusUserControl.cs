@@ -1181,6 +1181,13 @@ namespace IxreRix
         }
         #endregion
 
+        protected override unsafe void CallFunction()
+        {
+            MethodName = "GetHardwareStatus";
+            fixed (UInt32* pStatus = &_ULongStatus)
+                ErrorCode = Module1.BLUEBOX_GetHardwareStatus(Privotec.Handle, pStatus);
+        }
+
         /// <summary>
         /// Recomputes every indicator from _ULongStatus and the captions set in the constructor; it
         /// does not change any caption. Repeating the call with the same status word gives the same

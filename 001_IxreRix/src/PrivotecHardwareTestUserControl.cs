@@ -200,6 +200,15 @@ namespace IxreRix
 			}
 		}
 
+		/// <summary>
+		/// Sends the three tuner values to the reader.
+		/// </summary>
+		protected override unsafe void CallFunction1()
+		{
+			MethodName = "HardwareTest";
+			ErrorCode = Module1.BLUEBOX_HardwareTest(Privotec.Handle, (byte)_iTinerCin, (byte)_iTunerCser, (byte)_iTunerCout);
+		}
+
 		#region Change the label strings showing the trackbar value
 		private void trackBar_Scroll(object sender, EventArgs e)
 		{

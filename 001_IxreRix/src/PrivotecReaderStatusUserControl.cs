@@ -544,6 +544,13 @@ namespace IxreRix
 		}
 		#endregion
 
+		protected override unsafe void CallFunction()
+		{
+			MethodName="GetReaderStatus";
+			fixed (ushort* pStatus=&_UShortStatus)
+				ErrorCode=Module1.BLUEBOX_GetReaderStatus(Privotec.Handle,pStatus);
+		}
+
 		/// <summary>
 		/// Aggiorna lo stato della procedura.
 		/// </summary>

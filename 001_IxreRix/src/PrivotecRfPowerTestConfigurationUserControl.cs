@@ -25,6 +25,7 @@ namespace IxreRix
 		byte[]		_abNewRfParameters;
 		int          	_iAntenna;
 		int          	_iChannel;
+		int          	_iRfPower;
 
 		public PrivotecRfPowerTestConfigurationUserControl(TreeNode node) : base(node.FullPath, "Run")
 		{
@@ -208,6 +209,71 @@ namespace IxreRix
             t.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             t.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
             t.Start();
+        }
+
+        /// <summary>
+        /// Reads the RF parameters on the panel's Load, for the channel list of their region, then
+        /// gives the controls back.
+        /// </summary>
+        private unsafe void ThreadRead()
+        {
+            try
+            {
+                MessageBoxManager.Register();
+            }
+            catch (NotSupportedException)
+            {
+            }
+
+            this.MethodName = "ReadRfParameters";
+            try
+            {
+                fixed (byte* pParameters = this._abNewRfParameters)
+                    this.ErrorCode = Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, pParameters);
+                if (this.ErrorCode == PRIVOTEC_ErrorCodes.Success)
+                    this.Invoke(new MethodInvoker(this.UpdateNewRfParameters));
+            }
+            catch (Exception X)
+            {
+                MessageBox.Show(X.Message + "\n\n" + X.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                this.OnAfterEnd();
+                this.EnableControls();
+                Privotec.ShowLibraryError(this.MethodName, this.ErrorCode, this.Text);
+            }
+        }
+
+        /// <summary>
+        /// An empty channel list gives channel 0, which the reader refuses.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            this._iAntenna = Convert.ToInt32(this.myComboBoxAntenna.SelectedValue);
+            this._iChannel = Convert.ToInt32(this.myComboBoxRfChannel.SelectedValue);
+        }
+
+        protected override unsafe void CallFunction1()
+        {
+            fixed (int* pRfPower = &this._iRfPower)
+            {
+                if (this._szCommand.Contains("_power"))
+                {
+                    this.MethodName = "RfPowerTest";
+                    this.ErrorCode = Module1.BLUEBOX_RfPowerTest(Privotec.Handle, this._iAntenna, this._iChannel, pRfPower);
+                }
+                else
+                {
+                    this.MethodName = "RfSensitivityTest";
+                    this.ErrorCode = Module1.BLUEBOX_RfSensitivityTest(Privotec.Handle, this._iAntenna, this._iChannel, pRfPower);
+                }
+            }
+        }
+
+        protected override void UpdateUserControl()
+        {
+            this.myLabelRfPower.Text = string.Format(this._szCommand.Contains("_power") ? "RF power: {0} dBm" : "RF sensitivity: {0} dBm", this._iRfPower);
         }
 
         protected override void button1_Click(object sender, EventArgs e)

@@ -30,5 +30,19 @@ namespace IxreRix
             Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
             Privotec.CmdThread.Start();
         }
+
+        private unsafe void ThreadGet()
+        {
+            Privotec.PollCmdThread(this, delegate
+            {
+                double dTemperature;
+                PRIVOTEC_ErrorCodes eErrorCode = Module1.BLUEBOX_GetTemperature(Privotec.Handle, &dTemperature);
+                if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Module1.SetLabelTextThreadSafe(labelTemperature, string.Format("{0:0.0} °C", dTemperature));
+                }
+                return Privotec.GetLibraryError("GetTemperature", eErrorCode);
+            });
+        }
     }
 }

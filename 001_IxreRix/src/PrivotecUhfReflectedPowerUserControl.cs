@@ -228,6 +228,48 @@ namespace IxreRix
             zedGraphControlReflectedPower.Invalidate();
         }
 
+        /// <summary>
+        /// Reads the sweep's settings, frequencies in kHz, and empties the curves for the new
+        /// sweep. Without a selective read the connected antenna answers.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            _fIsRSSIEnabled = (int)myComboBoxMode.SelectedValue == 1;
+            _eAntenna = myCheckBoxAntenna.Checked ? (PRIVOTEC_Antenna)(int)myComboBoxAntenna.SelectedValue : PRIVOTEC_Antenna.ANTENNA_NONE;
+            _iStartFrequency = (int)(numericUpDownStartFrequency.Value * 1000);
+            _iStopFrequency = (int)(numericUpDownStopFrequency.Value * 1000);
+            _iStepFrequency = (int)(numericUpDownStepFrequency.Value * 1000);
+            _tIList.Clear();
+            _tQList.Clear();
+            _tPowerList.Clear();
+        }
+
+        /// <summary>
+        /// Reads one point per step from start to stop and plots each as it comes; the first error
+        /// ends the sweep.
+        /// </summary>
+        protected override unsafe void CallFunction1()
+        {
+            int iIValue, iQValue;
+            double dPower;
+            MethodName = "ReadReflectedPower";
+            ErrorCode = PRIVOTEC_ErrorCodes.Success;
+            for (int iFrequency = _iStartFrequency; iFrequency <= _iStopFrequency && ErrorCode == PRIVOTEC_ErrorCodes.Success; iFrequency += _iStepFrequency)
+            {
+                ErrorCode = Module1.BLUEBOX_ReadReflectedPower(Privotec.Handle, _eAntenna, iFrequency, _fIsRSSIEnabled ? 1 : 0, &iIValue, &iQValue, &dPower);
+                if (ErrorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Invoke(UpdateReflectedPowerDelegate, iFrequency, iIValue, iQValue, dPower);
+                }
+            }
+        }
+
+        protected override void UpdateUserControl()
+        {
+            zedGraphControlReflectedPower.AxisChange();
+            zedGraphControlReflectedPower.Refresh();
+        }
+
         private void myCheckBoxAntenna_CheckedChanged(object sender, EventArgs e)
         {
             if (Module1.GetCheckBoxCheckedThreadSafe(myCheckBoxAntenna))

@@ -331,10 +331,12 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
             }
             iRow += 1;
         }
-        // A new row is filled by position: Frequency and then the first Cin/Cser/Cout/Reflected
-        // set.
+        // A new row gets the frequency alone, and the search again fills these columns.
         if (iRow == dataGridViewTuning.Rows.Count)
-            dataGridViewTuning.Rows.Add(_iFrequency.ToString(), _bCin.ToString(), _bCser.ToString(), _bCout.ToString(), _iReflected.ToString());
+        {
+            dataGridViewTuning.Rows.Add(_iFrequency.ToString());
+            UpdateTuningInfo2();
+        }
     }
 
     /// <summary>
@@ -355,8 +357,11 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
             }
             iRow += 1;
         }
-        if (iRow == dataGridViewTuning.Rows.Count) 
-            dataGridViewTuning.Rows.Add(_iFrequency.ToString(), _bCin.ToString(), _bCser.ToString(), _bCout.ToString(), _iReflected.ToString());
+        if (iRow == dataGridViewTuning.Rows.Count)
+        {
+            dataGridViewTuning.Rows.Add(_iFrequency.ToString());
+            UpdateTuningInfo3();
+        }
     }
 
     /// <summary>
@@ -378,7 +383,10 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
             iRow += 1;
         }
         if (iRow == dataGridViewTuning.Rows.Count)
-            dataGridViewTuning.Rows.Add(_iFrequency.ToString(), _bCin.ToString(), _bCser.ToString(), _bCout.ToString(), _iReflected.ToString());
+        {
+            dataGridViewTuning.Rows.Add(_iFrequency.ToString());
+            UpdateTuningInfo4();
+        }
     }
 
     /// <summary>
@@ -402,6 +410,29 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
         Privotec.CmdThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
         // Started last, so it runs with the events already reset and the cultures already applied.
         Privotec.CmdThread.Start();
+    }
+
+    /// <summary>
+    /// Polls the next tuning report of each antenna the grid has columns for (1, 2 or 4) into the
+    /// five fields, each shown through its antenna's UpdateTuningInfo.
+    /// </summary>
+    private unsafe void ThreadGet()
+    {
+        int iAntennas = (dataGridViewTuning.ColumnCount - 1) / 4;
+        MethodInvoker[] aUpdates = { UpdateTuningInfo, UpdateTuningInfo2, UpdateTuningInfo3, UpdateTuningInfo4 };
+        Privotec.PollCmdThread(this, delegate
+        {
+            PRIVOTEC_ErrorCodes eErrorCode = PRIVOTEC_ErrorCodes.Success;
+            for (int iAntenna = 1; iAntenna <= iAntennas && eErrorCode == PRIVOTEC_ErrorCodes.Success; iAntenna++)
+            {
+                fixed (int* pFrequency = &_iFrequency, pReflected = &_iReflected)
+                fixed (byte* pCin = &_bCin, pCser = &_bCser, pCout = &_bCout)
+                    eErrorCode = Module1.BLUEBOX_GetTuningInfo(Privotec.Handle, iAntenna, pFrequency, pCin, pCser, pCout, pReflected);
+                if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                    this.Invoke(aUpdates[iAntenna - 1]);
+            }
+            return Privotec.GetLibraryError("GetTuningInfo", eErrorCode);
+        });
     }
 }
 }

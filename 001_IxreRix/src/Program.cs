@@ -220,6 +220,53 @@ namespace IxreRix
         }
 
         /// <summary>
+        /// The device list is in the layout only with two devices; otherwise device 1 stays.
+        /// </summary>
+        protected override void GetDataFields1()
+        {
+            if (tableLayoutPanelGeneric2.Contains(myComboBoxDeviceIndex))
+            {
+                _bDeviceIndex = (byte)(int)myComboBoxDeviceIndex.SelectedValue;
+            }
+            _bRegisterAddress = (byte)(int)myComboBoxRegisterAddress.SelectedValue;
+        }
+
+        /// <summary>
+        /// The typed bytes are the register's low end: "0A" writes 0x000A.
+        /// </summary>
+        protected override void GetDataFields2()
+        {
+            byte[] abValue = hexTextBoxRegisterValue.ReadBytes();
+            GetDataFields1();
+            _abRegisterValue = new byte[2];
+            Array.Copy(abValue, 0, _abRegisterValue, 2 - abValue.Length, abValue.Length);
+        }
+
+        protected override unsafe void CallFunction1()
+        {
+            MethodName = "ReadPeripheralRegister";
+            _abRegisterValue = new byte[2];
+            fixed (byte* pValue = _abRegisterValue)
+                ErrorCode = Module1.BLUEBOX_ReadPeripheralRegister(Privotec.Handle, _bDeviceIndex, _bRegisterAddress, pValue);
+        }
+
+        /// <summary>
+        /// The reader answers the register as it reads after the write (read-only bits keep their
+        /// value).
+        /// </summary>
+        protected override unsafe void CallFunction2()
+        {
+            MethodName = "WritePeripheralRegister";
+            fixed (byte* pValue = _abRegisterValue)
+                ErrorCode = Module1.BLUEBOX_WritePeripheralRegister(Privotec.Handle, _bDeviceIndex, _bRegisterAddress, pValue);
+        }
+
+        protected override void UpdateUserControl2()
+        {
+            UpdateUserControl1();
+        }
+
+        /// <summary>
         /// Shows the stored register value in the text box, but only once the text box has been
         /// placed in the layout panel.
         /// </summary>

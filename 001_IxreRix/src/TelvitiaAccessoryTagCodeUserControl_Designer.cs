@@ -331,5 +331,27 @@ namespace IxreRix
 			Privotec.CmdThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
 			Privotec.CmdThread.Start();
 		}
+
+		/// <summary>
+		/// Polls the accessory's tag code: family, model, code, number (high byte first) and serial
+		/// number. Without an accessory tag in the field the values show "--" until one comes.
+		/// </summary>
+		private unsafe void ThreadGet()
+		{
+			byte[] abCode = new byte[10];
+			Privotec.PollCmdThread(this, delegate
+			{
+				PRIVOTEC_ErrorCodes eErrorCode;
+				fixed (byte* pCode = abCode)
+					eErrorCode = Module1.BLUEBOX_GetAccessoryTagCode(Privotec.Handle, pCode);
+				bool fFound = eErrorCode == PRIVOTEC_ErrorCodes.Success;
+				Module1.SetLabelTextThreadSafe(myLabelAccessoryFamilyValue, fFound ? abCode[0].ToString() : "--");
+				Module1.SetLabelTextThreadSafe(myLabelAccessoryModelValue, fFound ? abCode[1].ToString() : "--");
+				Module1.SetLabelTextThreadSafe(myLabelAccessoryCodeValue, fFound ? (abCode[2] << 8 | abCode[3]).ToString() : "--");
+				Module1.SetLabelTextThreadSafe(myLabelAccessoryNumberValue, fFound ? (abCode[4] << 8 | abCode[5]).ToString() : "--");
+				Module1.SetLabelTextThreadSafe(myLabelAccessorySerialNumberValue, fFound ? BitConverter.ToString(abCode, 6, 4).Replace("-", "") : "--");
+				return Privotec.GetLibraryError("GetAccessoryTagCode", eErrorCode == PRIVOTEC_ErrorCodes.PRIVOTEC_ERROR_TAGNOTFOUND ? PRIVOTEC_ErrorCodes.Success : eErrorCode);
+			});
+		}
 	}
 }

@@ -417,6 +417,93 @@ namespace IxreRix
 			thdTest.Start();
 		}
 
+		private unsafe void ThreadGet()
+		{
+			Privotec.PollCmdThread(this, delegate
+			{
+				double dAngle, dAngle1, dAngle2;
+				ushort usStatus1, usStatus2;
+				PRIVOTEC_ErrorCodes eErrorCode = Module1.BLUEBOX_GetVerticalIncline(Privotec.Handle, &dAngle, &dAngle1, &usStatus1, &dAngle2, &usStatus2);
+				if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+				{
+					Module1.SetLabelTextThreadSafe(myLabelAccessoryVerticalInclineAngleValue, string.Format("{0:0.00}°", dAngle));
+					Module1.SetLabelTextThreadSafe(myLabelAccessoryVerticalInclineAngle1Value, string.Format("{0:0.00}°", dAngle1));
+					Module1.SetLabelTextThreadSafe(myLabelAccessoryVerticalInclineStatus1Value, string.Format("0x{0:X4}", usStatus1));
+					Module1.SetLabelTextThreadSafe(myLabelAccessoryVerticalInclineAngle2Value, string.Format("{0:0.00}°", dAngle2));
+					Module1.SetLabelTextThreadSafe(myLabelAccessoryVerticalInclineStatus2Value, string.Format("0x{0:X4}", usStatus2));
+				}
+				return Privotec.GetLibraryError("GetVerticalIncline", eErrorCode);
+			});
+		}
+
+		// Calibrate: each inclinometer nulls its outputs (ADIS16209 GLOB_CMD bit 0, autonull).
+		private void ThreadCalibrate()
+		{
+			ThreadSetRegisterBits(0x3E, 0x0001);
+		}
+
+		// Reset: each inclinometer gets its factory nulls back (GLOB_CMD bit 1).
+		private void ThreadReset()
+		{
+			ThreadSetRegisterBits(0x3E, 0x0002);
+		}
+
+		// Test: each inclinometer runs its self-test (MSC_CTRL bit 8).
+		private void ThreadTest()
+		{
+			ThreadSetRegisterBits(0x34, 0x0100);
+		}
+
+		/// <summary>
+		/// Sets bits in one register of inclinometers 1 and 2 (read, OR, write), then lets the
+		/// suspended polling resume.
+		/// </summary>
+		private unsafe void ThreadSetRegisterBits(byte bAddress, ushort usBits)
+		{
+			string szMethodName = string.Empty;
+			PRIVOTEC_ErrorCodes eErrorCode = PRIVOTEC_ErrorCodes.Success;
+			byte[] abValue = new byte[2];
+			try
+			{
+				MessageBoxManager.Register();
+			}
+			catch (NotSupportedException)
+			{
+			}
+			try
+			{
+				fixed (byte* pValue = abValue)
+				{
+					for (byte bDevice = 1; bDevice <= 2 && eErrorCode == PRIVOTEC_ErrorCodes.Success; bDevice++)
+					{
+						szMethodName = "ReadPeripheralRegister";
+						eErrorCode = Module1.BLUEBOX_ReadPeripheralRegister(Privotec.Handle, bDevice, bAddress, pValue);
+						if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
+						{
+							abValue[0] |= (byte)(usBits >> 8);
+							abValue[1] |= (byte)usBits;
+							szMethodName = "WritePeripheralRegister";
+							eErrorCode = Module1.BLUEBOX_WritePeripheralRegister(Privotec.Handle, bDevice, bAddress, pValue);
+						}
+					}
+				}
+			}
+			catch (Exception X)
+			{
+				MessageBox.Show(X.Message + "\n\n" + X.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				// The suspend request is withdrawn before the resume, or polling would park again.
+				Privotec.EventSuspendCmdThread.Reset();
+				Privotec.EventCmdThreadSuspended.Reset();
+				Privotec.EventResumeCmdThread.Set();
+				EnableControls();
+				OnAfterEnd();
+				Privotec.ShowLibraryError(szMethodName, eErrorCode, this.Text);
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -66,6 +66,8 @@ typedef struct {
 #define STATUS_INPUT_2 0x0002
 #define STATUS_RELAY_1 0x0100
 #define STATUS_RELAY_2 0x0200
+/* The RF field is on (the reader status panels' "RF status" light). */
+#define STATUS_RF 0x2000
 
 #define MAX_READERS 16
 
@@ -98,5 +100,8 @@ void bluebox_default_parameters(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);
+/* Counts one of the reader's work cycles (a command served) or write cycles (write 1: a write
+   of its configuration ROM); status.c keeps the counters. */
+void bluebox_count_cycle(int index, int write);
 
 #endif

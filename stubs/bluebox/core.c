@@ -94,6 +94,7 @@ int bluebox_enter(const int *handle, connection **c, reader **r)
     *r = reader_at((*c)->address);
     if (!*r || !link_matches(*c, *r))
         return bluebox_leave(BLUEBOX_ERROR_COMMSTOP);
+    bluebox_count_cycle((*r)->index, 0);
     return BLUEBOX_ERROR_NONE;
 }
 

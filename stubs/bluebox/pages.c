@@ -45,8 +45,10 @@ static int write_page(int *handle, int page, const unsigned char *data, int copi
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
     if (copies_to & RAM)
         memcpy(page_of(r->index, RAM, page), data, PAGE_SIZE);
-    if (copies_to & ROM)
+    if (copies_to & ROM) {
         memcpy(page_of(r->index, ROM, page), data, PAGE_SIZE);
+        bluebox_count_cycle(r->index, 1);
+    }
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
