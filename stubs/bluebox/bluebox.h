@@ -51,12 +51,26 @@ typedef struct {
 #define MAX_ID 32
 #define MAX_MEMORY 4096
 
+/* What the tag commands (tagcmds.c) change on a tag besides its memory; cleared when the field is
+   read. The page/block writes must refuse what is locked here. */
+typedef struct {
+    unsigned char block[256];      /* ISO 15693 blocks: BLUEBOX_ICODE_SLI_S_BlockProtectionStatus bits */
+    unsigned char permission[5];   /* ISO 18000-6C lock: kill and access password, EPC, TID, User */
+    unsigned char afi_locked, dsfid, logged_in; /* logged_in: TITAN, until Reset_TITAN */
+    unsigned char password[5][4];  /* ICODE SLI-S, by identifier bit: read, write, privacy, destroy, EAS */
+    unsigned char locked_passwords, given_passwords, privacy, protection_64;
+    unsigned short random, locked_pages, qt; /* random: SLI-S, if random_drawn; qt: Monza 4QT */
+    int random_drawn;
+} tag_state;
+
 typedef struct {
     int type, antenna, input;
     unsigned char id[MAX_ID];
     int id_length;
     unsigned char memory[MAX_MEMORY];
     int memory_length;
+    int afi; /* an ISO 15693 tag's application family identifier: 0 at Open */
+    tag_state state;
 } field_tag;
 
 #define GENERAL_PARAMETERS 8
@@ -66,7 +80,8 @@ typedef struct {
 #define STATUS_INPUT_2 0x0002
 #define STATUS_RELAY_1 0x0100
 #define STATUS_RELAY_2 0x0200
-/* The RF field is on (the reader status panels' "RF status" light). */
+/* The RF field is on (the reader status panels' "RF status" light): some antenna's RF on
+   (RfOnOff, SelectiveRfOnOff). */
 #define STATUS_RF 0x2000
 
 #define MAX_READERS 16
@@ -103,5 +118,14 @@ field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna)
 /* Counts one of the reader's work cycles (a command served) or write cycles (write 1: a write
    of its configuration ROM); status.c keeps the counters. */
 void bluebox_count_cycle(int index, int write);
+/* Inside bluebox_enter: the field's tags that accept takes (accept NULL: all of them) as a block
+   the caller frees with BLUEBOX_FreeTagsMemory; none is BLUEBOX_ERROR_TAGNOTFOUND. */
+int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
+                      BLUEBOX_Tag **tags, int *count);
+
+/* The families of tag commands, each acting on some tag type codes (tags.c). */
+enum {
+    FAMILY_ISO15693, FAMILY_ISO14443A, FAMILY_ISO14443B, FAMILY_PICOPASS, FAMILY_ISO18K6B, FAMILY_ISO18K6C
+};
 
 #endif
