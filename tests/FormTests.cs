@@ -40,6 +40,19 @@ namespace BLUEBOX.Tests
             return data[0];
         }
 
+        /// <summary>Sets byte 3 of the reader's general parameters (not the link's), or (value -1) reads it.</summary>
+        static unsafe int Parameter3(int value = -1)
+        {
+            byte[] data = new byte[8];
+            fixed (byte* p = data)
+            {
+                Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_ReadParameters(Privotec.Handle, p));
+                data[3] = value >= 0 ? (byte)value : data[3];
+                Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_WriteParameters(Privotec.Handle, p));
+            }
+            return data[3];
+        }
+
         [Fact]
         public void ConfigurationFileSavesThePagesAndOpenWritesThemBack()
         {
@@ -48,10 +61,12 @@ namespace BLUEBOX.Tests
             Page(0x05, 0x11); Page(0xC3, 0x22); Page(0x80, 0x33);
             Run(new formOpenSaveBBConfig(file, false, false));
             Assert.Contains("<Config05>1111", File.ReadAllText(file));
-            Page(0x05, 0); Page(0xC3, 0); Page(0x80, 0);
-            // Without writeAll, the IP page (and the general parameters) stay as they are.
+            Page(0x05, 0); Page(0xC3, 0); Page(0x80, 0); Parameter3(5);
+            // Without writeAll, the IP page and the general parameters stay as they are.
             Run(new formOpenSaveBBConfig(file, true, false));
-            Assert.Equal(new[] { 0x11, 0x22, 0 }, new[] { Page(0x05), Page(0xC3), Page(0x80) });
+            Assert.Equal(new[] { 0x11, 0x22, 0, 5 }, new[] { Page(0x05), Page(0xC3), Page(0x80), Parameter3() });
+            Run(new formOpenSaveBBConfig(file, true, true));
+            Assert.Equal(new[] { 0x33, 0 }, new[] { Page(0x80), Parameter3() });
             Assert.Empty(Ui.TakeMessages());
             Reader.Disconnect();
         }
