@@ -147,7 +147,14 @@ namespace IxreRix
 			finally
 			{
 				Privotec.ShowLibraryError(function, errorCode, this.Text);
-				base.Invoke(new MethodInvoker(base.Close));
+				try
+				{
+					base.Invoke(new MethodInvoker(base.Close));
+				}
+				catch (InvalidOperationException)
+				{
+					// The form is already closed
+				}
 			}
 		}
 
