@@ -80,7 +80,9 @@ typedef struct {
 #define STATUS_INPUT_2 0x0002
 #define STATUS_RELAY_1 0x0100
 #define STATUS_RELAY_2 0x0200
-#define STATUS_RF 0x2000 /* some antenna's RF on (RfOnOff, SelectiveRfOnOff) */
+/* The RF field is on (the reader status panels' "RF status" light): some antenna's RF on
+   (RfOnOff, SelectiveRfOnOff). */
+#define STATUS_RF 0x2000
 
 #define MAX_READERS 16
 
@@ -119,6 +121,9 @@ void bluebox_default_blocks(reader *r);
 void bluebox_reset_pages(int index);
 /* The tag of the field with that ID, on that antenna (0: any antenna), or NULL. */
 field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna);
+/* Counts one of the reader's work cycles (a command served) or write cycles (write 1: a write
+   of its configuration ROM); status.c keeps the counters. */
+void bluebox_count_cycle(int index, int write);
 /* Inside bluebox_enter: the field's tags that accept takes (accept NULL: all of them) as a block
    the caller frees with BLUEBOX_FreeTagsMemory; none is BLUEBOX_ERROR_TAGNOTFOUND. */
 int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
