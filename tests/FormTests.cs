@@ -20,7 +20,7 @@ namespace BLUEBOX.Tests
         static T Shown<T>(T form) where T : Form
         {
             form.Show();
-            Application.DoEvents();
+            Ui.DoEvents();
             return form;
         }
 

@@ -38,7 +38,7 @@ namespace BLUEBOX.Tests
             panel.Dock = DockStyle.Fill;
             form.Controls.Add(panel);
             form.Show();
-            Application.DoEvents();
+            Ui.DoEvents();
             return panel;
         }
 

@@ -42,7 +42,7 @@ namespace BLUEBOX.Tests
             Form form = new Form { Width = 500, Height = 500 };
             form.Controls.Add(panel);
             form.Show();
-            Application.DoEvents();
+            Ui.DoEvents();
             return panel;
         }
 

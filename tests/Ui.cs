@@ -52,13 +52,28 @@ namespace BLUEBOX.Tests
             lock (Messages) { string[] all = Messages.ToArray(); Messages.Clear(); return all; }
         }
 
+        /// <summary>
+        /// Application.DoEvents, passing over Mono's ErrorProvider blink timer, which goes on
+        /// ticking on the error window of a form already closed and throws there.
+        /// </summary>
+        public static void DoEvents()
+        {
+            try
+            {
+                Application.DoEvents();
+            }
+            catch (Exception e) when (e.StackTrace != null && e.StackTrace.Contains("ErrorProvider"))
+            {
+            }
+        }
+
         public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition())
             {
                 if (DateTime.Now > end) return false;
-                Application.DoEvents();
+                DoEvents();
                 Thread.Sleep(10);
             }
             return true;
