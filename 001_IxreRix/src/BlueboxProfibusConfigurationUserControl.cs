@@ -253,5 +253,21 @@ namespace IxreRix
           }
         }
       }
+
+    /// <summary>
+    /// Stores the selected keys back: byte 0 the address, byte 1 the buffer enum.
+    /// </summary>
+    protected override void GetDataFields()
+      {
+      if ( this.tableLayoutPanelConfig.Contains( this.myComboBoxAddress ) )
+        {
+        Configuration[0][0] = Convert.ToByte( this.myComboBoxAddress.SelectedValue );
+        }
+
+      if ( this.tableLayoutPanelConfig.Contains( this.myComboBoxBufferSize ) )
+        {
+        Configuration[0][1] = Convert.ToByte( this.myComboBoxBufferSize.SelectedValue );
+        }
+      }
     }
   }

@@ -237,5 +237,17 @@ namespace IxreRix
         this.myTextBoxStationName.Text = System.Text.Encoding.ASCII.GetString(Configuration[1]);
         }
       }
+
+    /// <summary>
+    /// Stores the selected buffer enum back in byte 1 of the buffer page; the station name is
+    /// read-only, so its page goes back as read.
+    /// </summary>
+    protected override void GetDataFields()
+      {
+      if ( this.tableLayoutPanelConfig.Contains( this.myComboBoxBufferSize ) )
+        {
+        Configuration[0][1] = Convert.ToByte( this.myComboBoxBufferSize.SelectedValue );
+        }
+      }
     }
   }

@@ -350,6 +350,15 @@ namespace IxreRix
         }
 
         /// <summary>
+        /// Sets the bits of page[index] under mask to those of value, keeping the others: for
+        /// fields that share a byte (GetDataFields).
+        /// </summary>
+        protected static void SetConfigurationBits(byte[] page, int index, int mask, int value)
+        {
+            page[index] = (byte)((page[index] & ~mask) | (value & mask));
+        }
+
+        /// <summary>
         /// Resets the device to factory defaults on a worker thread, then reports the result and
         /// re-enables the panel.
         /// </summary>

@@ -183,6 +183,28 @@ namespace IxreRix
 
 		}	//End of UpdateUserControl method
 
+		/// <summary>
+		/// The inverse of UpdateUserControl: the threshold big-endian in bytes 0 and 1, the
+		/// interval key in byte 2.
+		/// </summary>
+		protected override void GetDataFields()
+		{
+			//myTextBoxBufferThreshold
+			if (tableLayoutPanelConfig.Controls.Contains(myTextBoxBufferThreshold))
+			{
+				UInt16 uTemp = Convert.ToUInt16(myTextBoxBufferThreshold.Text);
+
+				Configuration[0][0] = (byte)(uTemp >> 8);						//MSB
+				Configuration[0][1] = (byte)uTemp;								//LSB
+			}
+
+			//myComboBoxTimeInterval
+			if (tableLayoutPanelConfig.Contains(myComboBoxTimeInterval))
+			{
+				Configuration[0][2] = Convert.ToByte(myComboBoxTimeInterval.SelectedValue);
+			}
+		}	//End of GetDataFields method
+
 
 	}	//End of the class
 }

@@ -272,5 +272,28 @@ namespace IxreRix
                 myTextBoxProducerHeartbeat.Text = d.ToString("D");
             }
         }
+
+        protected override void GetDataFields()
+        {
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxAddress))
+            {
+                Configuration[0][0] = Convert.ToByte(myComboBoxAddress.SelectedValue);
+            }
+
+            Configuration[0][1] = Convert.ToByte(myComboBoxBaudRate.SelectedValue);
+
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxInhibitTimeEMCY))
+            {
+                UInt16 a = Convert.ToUInt16(myTextBoxInhibitTimeEMCY.Text);
+                Configuration[0][2] = (byte)(a >> 8);
+                Configuration[0][3] = (byte)a;
+            }
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxProducerHeartbeat))
+            {
+                UInt16 a = Convert.ToUInt16(myTextBoxProducerHeartbeat.Text);
+                Configuration[0][4] = (byte)(a >> 8);
+                Configuration[0][5] = (byte)a;
+            }
+        }
     }
 }

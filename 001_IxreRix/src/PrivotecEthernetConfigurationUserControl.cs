@@ -49,7 +49,7 @@ namespace IxreRix
                 myTextBoxMACAddress = new MyTextBox();
                 myTextBoxMACAddress.Name = "myTextBoxMACAddress";
                 // Display only: the MAC box has no pattern and no validity entry, and neither
-                // UpdateUserControl nor GetDataFields touches it.
+                // UpdateUserControl nor GetDataFields touches it; ThreadRead fills it.
                 myTextBoxMACAddress.ReadOnly = true;
                 myLabelIPAddress = new MyLabel();
                 myLabelIPAddress.Name = "myLabelIPAddress";
@@ -241,6 +241,26 @@ namespace IxreRix
                 TempIp = IPAddress.Parse(myTextBoxGateway.Text);
                 Array.Copy(TempIp.GetAddressBytes(), 0, Configuration[0], 10, TempIp.GetAddressBytes().Length);
             }
+        }
+
+        /// <summary>
+        /// With the "_with_mac" row, the reader's MAC address is read first and shown as
+        /// colon-separated hex pairs (00:27:0E:2A:B9:AA); then the page is read as usual.
+        /// </summary>
+        protected override unsafe void ThreadRead()
+        {
+            if (_szCommand.Contains("_with_mac"))
+            {
+                Byte[] Mac = new Byte[6];
+                PRIVOTEC_ErrorCodes eErrorCode;
+                fixed (Byte* pMac = Mac)
+                {
+                    eErrorCode = Module1.BLUEBOX_ReadMACAddress(Privotec.Handle, pMac);
+                }
+                Module1.SetTextBoxTextThreadSafe(myTextBoxMACAddress, eErrorCode == PRIVOTEC_ErrorCodes.Success ? BitConverter.ToString(Mac).Replace('-', ':') : "");
+                Privotec.ShowLibraryError("PRIVOTEC_ReadMACAddress", eErrorCode, this.Text);
+            }
+            base.ThreadRead();
         }
 
         protected override void OnValidityChanged(Object sender, IxreRix.Events.ValidityChangedEventArgs e)

@@ -348,6 +348,21 @@ myComboBoxRelay1Time.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
         }
 
         /// <summary>
+        /// Stores the keys of the combos shown back in their slots (see UpdateUserControl).
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            MyComboBox[] slots = { myComboBoxInput1Mode, myComboBoxInput2Mode, myComboBoxExtendTime, myComboBoxGateTime, myComboBoxDebounceTime, myComboBoxRelay1Time };
+            for (int i = 0; i < slots.Length; i++)
+            {
+                if (tableLayoutPanelConfig.Contains(slots[i]))
+                {
+                    Configuration[0][i] = Convert.ToByte(slots[i].SelectedValue);
+                }
+            }
+        }
+
+        /// <summary>
         /// On explicit disposal the local components are released first, and the base is still
         /// disposed even if that throws. From a finalizer, only the base runs.
         /// </summary>

@@ -707,6 +707,36 @@ namespace IxreRix
         }
         
         /// <summary>
+        /// Stores the fields this model shows back in their bytes (see UpdateUserControl); an empty
+        /// start or end of text is stored as zero.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            ASCIIEncoding ae = new ASCIIEncoding();
+
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxIntracharTimeout))
+                Configuration[0][0] = Convert.ToByte(myComboBoxIntracharTimeout.SelectedValue);
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxEndOfMessage))
+                Configuration[0][1] = Convert.ToByte(myComboBoxEndOfMessage.SelectedValue);
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxCoding))
+                Configuration[0][2] = Convert.ToByte(myComboBoxCoding.SelectedValue);
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxStartOfText))
+            {
+                Configuration[0][3] = 0;
+                ae.GetBytes(myTextBoxStartOfText.Text, 0, myTextBoxStartOfText.Text.Length, Configuration[0], 3);
+            }
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxEndOfText))
+            {
+                Configuration[0][4] = 0;
+                ae.GetBytes(myTextBoxEndOfText.Text, 0, myTextBoxEndOfText.Text.Length, Configuration[0], 4);
+            }
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxMessageIndex))
+                Configuration[0][5] = Convert.ToByte(myComboBoxMessageIndex.SelectedValue);
+            if (tableLayoutPanelConfig.Controls.Contains(myComboBoxMessageLength))
+                Configuration[0][6] = Convert.ToByte(myComboBoxMessageLength.SelectedValue);
+        }
+
+        /// <summary>
         /// The finally block makes sure base.Dispose still runs if disposing the component
         /// container throws.
         /// </summary>

@@ -836,6 +836,68 @@ namespace IxreRix
                 }
             }
         }
+
+        /// <summary>
+        /// Stores the visible controls back where UpdateUserControl reads them. A field that shares
+        /// a byte only changes its own bits (the masks of UpdateUserControl), and the keys are
+        /// already the stored bit values.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            int i;
+            MyComboBox[] combos = { myComboBoxInventoryMode, myComboBoxSearchMode, myComboBoxRADInfo, myComboBoxLinkFrequency, myComboBoxBitCoding, myComboBoxEpcSize,
+                                    myComboBoxQAlgorithm, myComboBoxQValue, myComboBoxSession, myComboBoxTarget,
+                                    myComboBoxQInitial, myComboBoxQFinal, myComboBoxQAdjustRounds, myComboBoxInventoryCycles, myComboBoxBank, myComboBoxLength,
+                                    myComboBoxEpcFilterSize };
+            // Page (index into Configuration), byte and mask of each combo above.
+            int[,] places = { { 0, 0, 0x0F }, { 0, 0, 0x40 }, { 0, 0, 0x30 }, { 0, 1, 0xFF }, { 0, 2, 0xFF }, { 0, 4, 0xFF },
+                              { 1, 4, 0x02 }, { 1, 4, 0xF0 }, { 1, 4, 0x0C }, { 1, 4, 0x01 },
+                              { 2, 11, 0xF0 }, { 2, 11, 0x0F }, { 2, 12, 0xFF }, { 2, 13, 0xFF }, { 2, 4, 0xFF }, { 2, 9, 0xFF },
+                              { 3, 0, 0xFF } };
+
+            for (i = 0; i < combos.Length; i++)
+            {
+                if (tableLayoutPanelConfig.Contains(combos[i]))
+                {
+                    SetConfigurationBits(Configuration[places[i, 0]], places[i, 1], places[i, 2], Convert.ToInt32(combos[i].SelectedValue));
+                }
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(hexTextBoxEpcFilter))
+            {
+                byte[] bEpcFilter = hexTextBoxEpcFilter.ReadBytes();
+                Array.Copy(bEpcFilter, 0, Configuration[3], 1, bEpcFilter.Length);
+            }
+
+            if (tableLayoutPanelConfig.Contains(myCheckBoxUseAfi))
+            {
+                Configuration[0][5] = (byte)(myCheckBoxUseAfi.Checked ? 1 : 0);
+                Configuration[0][6] = Convert.ToByte(myComboBoxAfi.SelectedValue);
+            }
+
+            if (tableLayoutPanelConfig.Controls.Contains(hexTextBoxPassword))
+            {
+                byte[] password = hexTextBoxPassword.ReadBytes();
+                Array.Copy(password, Configuration[2], password.Length);
+            }
+
+            if (tableLayoutPanelConfig.Contains(myTextBoxAddress))
+            {
+                UInt32 u32ReadInfoAddress = Convert.ToUInt32(myTextBoxAddress.Text);
+                for (i = 0; i < 4; i++)
+                {
+                    Configuration[2][5 + i] = (byte)(u32ReadInfoAddress >> (24 - 8 * i));
+                }
+            }
+
+            for (i = 0; i < 8; i++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxEpcInfo[i]))
+                {
+                    SetConfigurationBits(Configuration[2], 10, 1 << i, myCheckBoxEpcInfo[i].Checked ? 0xFF : 0x00);
+                }
+            }
+        }
         #endregion
         #region Class private functions
         private void DisposeComponents()

@@ -648,6 +648,56 @@ namespace IxreRix
                 this.myCheckBoxFlags[3].Checked = (Value == 0x00) ? false : true;
             }
         }
+        /// <summary>
+        /// Stores the fields shown back where UpdateUserControl reads them. Bits of antennas and
+        /// flags not on the panel keep their value as read.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            int Index;
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfRegion) == true)
+                Configuration[0][0] = Convert.ToByte(this.myComboBoxRfRegion.SelectedValue);
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfPower) == true)
+                Configuration[0][1] = Convert.ToByte(this.myComboBoxRfPower.SelectedValue);
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfSensitivity) == true)
+                Configuration[1][0] = Convert.ToByte(this.myComboBoxRfSensitivity.SelectedValue);
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfChannel) == true)
+                Configuration[0][2] = Convert.ToByte(this.myComboBoxRfChannel.SelectedValue);
+            for (Index = 0; Index < 8; Index++)
+            {
+                if (this.tableLayoutPanelConfig.Controls.Contains(this.myCheckBoxAntennas[Index]) == true)
+                    SetConfigurationBits(Configuration[0], 3, 1 << Index, this.myCheckBoxAntennas[Index].Checked ? 0xFF : 0x00);
+            }
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfChannelAllocationTime) == true)
+                Configuration[0][5] = Convert.ToByte(this.myComboBoxRfChannelAllocationTime.SelectedValue);
+            if (this.tableLayoutPanelConfig.Contains(this.myComboBoxRfChannelPauseTime) == true)
+                Configuration[0][6] = Convert.ToByte(this.myComboBoxRfChannelPauseTime.SelectedValue);
+            for (Index = 0; Index < 4; Index++)
+            {
+                // Flag i is bit i of Configuration[1][1]; standby (flag 0) is stored inverted.
+                if (this.tableLayoutPanelConfig.Controls.Contains(this.myCheckBoxFlags[Index]) == true)
+                    SetConfigurationBits(Configuration[1], 1, 1 << Index, (this.myCheckBoxFlags[Index].Checked != (Index == 0)) ? 0xFF : 0x00);
+            }
+        }
+
+        /// <summary>
+        /// Fills the channel list for the chosen region: North America and Brazil (keys 1 and 3)
+        /// have 50 channels 0.5 MHz apart from 902.75 MHz, Europe (key 2) 10 channels 0.2 MHz
+        /// apart from 865.7 MHz, and Custom none.
+        /// </summary>
+        private void myComboBoxRfRegion_SelectedValueChanged(object sender, EventArgs e)
+        {
+            int region = Convert.ToInt32(this.myComboBoxRfRegion.SelectedValue);
+            int channels = (region == 2) ? 10 : ((region == 1) || (region == 3)) ? 50 : 0;
+            this.myComboBoxRfChannel.ItemsCollection.Clear();
+            for (int i = 1; i <= channels; i++)
+            {
+                double frequency = (region == 2) ? ((i - 1) * 0.2) + 865.7 : ((i - 1) * 0.5) + 902.75;
+                this.myComboBoxRfChannel.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} - {1} MHz", i, frequency)));
+            }
+            this.myComboBoxRfChannel.DataSource = new BindingSource(this.myComboBoxRfChannel.ItemsCollection, null);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -166,6 +166,16 @@ myComboBoxTimeStep.ValidityChanged += new IxreRix.Events.ValidityChangedEventHan
             catch (Exception ex) when (ex is MyComboBoxKeyNotFoundException || ex is MyComboBoxValueNotFoundException) { }
         }
 
+        /// <summary>
+        /// Stores the three selected keys back in slots 0 mode, 1 power step, 2 time step.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            Configuration[0][0] = Convert.ToByte(myComboBoxMode.SelectedValue);
+            Configuration[0][1] = Convert.ToByte(myComboBoxPowerStep.SelectedValue);
+            Configuration[0][2] = Convert.ToByte(myComboBoxTimeStep.SelectedValue);
+        }
+
         protected override void Dispose(bool disposing)
         {
             // Clean up any resources being used.

@@ -70,9 +70,7 @@ namespace IxreRix
             myTextBoxIPAddress = new MyTextBox();
             myTextBoxIPAddress.Name = "myTextBoxIPAddress";
             myTextBoxIPAddress.Text = "0.0.0.0";
-            // The dot between octets is unescaped, so any character is accepted as the separator;
-            // UpdateUserControl always writes real dots.
-            myTextBoxIPAddress.ErrorMatch = @"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5]).){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$";
+            myTextBoxIPAddress.ErrorMatch = @"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$";
             myTextBoxIPAddress.ErrorName = "Type a valid IP address (es. 192.168.4.200)";
             // Every validated field must be registered in ValidProperties under its Name, because
             // OnValidityChanged is wired to the same handler for all of them and a duplicate Name
@@ -137,7 +135,7 @@ namespace IxreRix
             myTextBoxAutoConnIPAddress = new MyTextBox();
             myTextBoxAutoConnIPAddress.Name = "myTextBoxAutoConnIPAddress";
             myTextBoxAutoConnIPAddress.Text = "0.0.0.0";
-            myTextBoxAutoConnIPAddress.ErrorMatch = @"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5]).){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$";
+            myTextBoxAutoConnIPAddress.ErrorMatch = @"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$";
             myTextBoxAutoConnIPAddress.ErrorName = "Type a valid IP address (es. 192.168.4.200)";
             ValidProperties.Add(myTextBoxAutoConnIPAddress.Name, true);
             myTextBoxAutoConnIPAddress.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
@@ -383,6 +381,51 @@ namespace IxreRix
                 myTextBoxAutoConnHTTPPostPage.Text = System.Text.Encoding.ASCII.GetString(Configuration[2]);
             }
             #endregion
+        }
+
+        /// <summary>
+        /// Packs the fields shown back into the bytes UpdateUserControl reads them from; a POST
+        /// page goes to its own page as ASCII, zero-padded.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            #region Group: Spontaneous message server Configuration
+            GetServerFields(0, myTextBoxTCPPort, myTextBoxIPAddress, myComboBoxConnectionTimeout);
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxHTTPPostPage))
+            {
+                GetPostPage(myTextBoxHTTPPostPage, Configuration[1]);
+            }
+            #endregion
+
+            #region Group: Auto connection server Configuration
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxAutoConnIPAddress))
+            {
+                GetServerFields(7, myTextBoxAutoConnTCPPort, myTextBoxAutoConnIPAddress, myComboBoxAutoConnConnectionTimeout);
+            }
+            if (tableLayoutPanelConfig.Controls.Contains(myTextBoxAutoConnHTTPPostPage))
+            {
+                GetPostPage(myTextBoxAutoConnHTTPPostPage, Configuration[2]);
+            }
+            #endregion
+        }
+
+        /// <summary>
+        /// One server on page 129 from byte index: port (high byte first), IP address at index +
+        /// 2, timeout key at index + 6.
+        /// </summary>
+        private void GetServerFields(int index, MyTextBox port, MyTextBox ip, MyComboBox timeout)
+        {
+            UInt16 value = Convert.ToUInt16(port.Text);
+            Configuration[0][index] = (byte)(value >> 8);
+            Configuration[0][index + 1] = (byte)value;
+            Array.Copy(System.Net.IPAddress.Parse(ip.Text).GetAddressBytes(), 0, Configuration[0], index + 2, 4);
+            Configuration[0][index + 6] = Convert.ToByte(timeout.SelectedValue);
+        }
+
+        private static void GetPostPage(MyTextBox page, byte[] configuration)
+        {
+            Array.Clear(configuration, 0, configuration.Length);
+            System.Text.Encoding.ASCII.GetBytes(page.Text, 0, page.Text.Length, configuration, 0);
         }
 
         protected override void Dispose(bool disposing)

@@ -433,6 +433,46 @@ namespace IxreRix
         }
 
         /// <summary>
+        /// Stores the fields shown back in bytes 0..4 (see UpdateUserControl). The bits of check
+        /// boxes not on the page keep their value as read.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            int i;
+            if (tableLayoutPanelConfig.Contains(myComboBoxSptMode))
+            {
+                Configuration[0][0] = Convert.ToByte(myComboBoxSptMode.SelectedValue);
+            }
+
+            for (i = 0; i < 8; i++)
+            {
+                // Active-low: a checked interface clears its bit.
+                if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxInterfaces[i]))
+                {
+                    SetConfigurationBits(Configuration[0], 1, 1 << i, myCheckBoxInterfaces[i].Checked ? 0x00 : 0xFF);
+                }
+            }
+
+            if (tableLayoutPanelConfig.Contains(myComboBoxSptFormat))
+            {
+                Configuration[0][2] = Convert.ToByte(myComboBoxSptFormat.SelectedValue);
+            }
+
+            if (tableLayoutPanelConfig.Contains(myComboBoxMsgCoding))
+            {
+                Configuration[0][3] = Convert.ToByte(myComboBoxMsgCoding.SelectedValue);
+            }
+
+            for (i = 0; i < 8; i++)
+            {
+                if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxManipulation[i]))
+                {
+                    SetConfigurationBits(Configuration[0], 4, 1 << i, myCheckBoxManipulation[i].Checked ? 0xFF : 0x00);
+                }
+            }
+        }
+
+        /// <summary>
         /// The base dispose is always reached, even if disposing the components throws.
         /// </summary>
         protected override void Dispose(bool disposing)

@@ -257,5 +257,17 @@ namespace IxreRix
 			{
 			}
 		}	//End of UpdateUserControl method
+
+		/// <summary>
+		/// Stores the four selected keys back in bytes 0-3, in the order UpdateUserControl reads
+		/// them.
+		/// </summary>
+		protected override void GetDataFields()
+		{
+			Configuration[0][0] = Convert.ToByte(myComboBoxMaxTuneSteps.SelectedValue);
+			Configuration[0][1] = Convert.ToByte(myComboBoxMaxTuneFreqHops.SelectedValue);
+			Configuration[0][2] = Convert.ToByte(myComboBoxMinTuneFreqHops.SelectedValue);
+			Configuration[0][3] = Convert.ToByte(myComboBoxHysteresisIndex.SelectedValue);
+		}	//End of GetDataFields method
 	}
 }

@@ -249,6 +249,17 @@ namespace IxreRix
         }
 
         /// <summary>
+        /// Stores the selected keys back: byte 0 the format, byte 1 the width (high nibble) and
+        /// interval (low nibble), byte 2 the start address.
+        /// </summary>
+        protected override void GetDataFields()
+        {
+            Configuration[0][0] = Convert.ToByte(myComboBoxFormat.SelectedValue);
+            Configuration[0][1] = (Byte)((Convert.ToInt32(myComboBoxWidth.SelectedValue) << 4) | Convert.ToInt32(myComboBoxInterval.SelectedValue));
+            Configuration[0][2] = Convert.ToByte(myComboBoxStartAddress.SelectedValue);
+        }
+
+        /// <summary>
         /// This releases the designer components and then always reaches the base dispose, even if
         /// releasing the components throws.
         /// </summary>
