@@ -118,6 +118,14 @@ namespace BLUEBOX.Tests
             Assert.True(messages.Length == 0, string.Join("|", messages));
         }
 
+        /// <summary>Writes the pages of the spec (filler elsewhere) to the given copy.</summary>
+        static Dictionary<int, byte[]> Store(string spec, string copy = "")
+        {
+            Dictionary<int, byte[]> pages = Patch(new Dictionary<int, byte[]>(), spec);
+            foreach (KeyValuePair<int, byte[]> page in pages) Page(page.Key, copy, page.Value);
+            return pages;
+        }
+
         static string Hex(byte[] bytes)
         {
             return BitConverter.ToString(bytes);
@@ -166,8 +174,7 @@ namespace BLUEBOX.Tests
             "myComboBoxMaxTuneSteps=#250;myComboBoxMaxTuneFreqHops=#1;myComboBoxMinTuneFreqHops=#2;myComboBoxHysteresisIndex=#10", "13@0:FA01020A")]
         public void PanelShowsItsPagesAndWritesBackExactlyItsChangedFields(string type, string node, string before, string shown, string edits, string after)
         {
-            Dictionary<int, byte[]> pages = Patch(new Dictionary<int, byte[]>(), before);
-            foreach (KeyValuePair<int, byte[]> page in pages) Page(page.Key, "", page.Value);
+            Dictionary<int, byte[]> pages = Store(before);
             MyConfigurationUserControl panel = Open(type, node);
             AssertShows(panel, shown);
             Assert.True(Find(panel, "buttonWrite").Enabled);
@@ -182,8 +189,8 @@ namespace BLUEBOX.Tests
         [Fact]
         public void RamRomComboChoosesTheCopyReadAndWritten()
         {
-            Page(13, "RAM", Patch(new Dictionary<int, byte[]>(), "13@0:01020314")[13]);
-            byte[] rom = Page(13, "ROM", Patch(new Dictionary<int, byte[]>(), "13@0:05060728")[13]);
+            Store("13@0:01020314", "RAM");
+            byte[] rom = Store("13@0:05060728", "ROM")[13];
             MyConfigurationUserControl panel = Open("PrivotecTuningConfigurationUserControl", "x_tuning_configuration_ramrom");
             ComboBox ramRom = (ComboBox)Find(panel, "comboBoxRAMROM");
             Assert.True(ramRom.Visible);
@@ -201,7 +208,7 @@ namespace BLUEBOX.Tests
         [Fact]
         public void DefaultRestoresTheFactoryPages()
         {
-            Page(128, "", Patch(new Dictionary<int, byte[]>(), "128@0:0050")[128]);
+            Store("128@0:0050");
             Page(7, "", new byte[240]);
             MyConfigurationUserControl panel = Open("PrivotecEthernetConfigurationUserControl", "x_ip_configuration");
             AfterCfgEventArgs cfg = null;
@@ -218,7 +225,7 @@ namespace BLUEBOX.Tests
         [Fact]
         public void MacRowShowsTheReadersOwnMacAddress()
         {
-            Page(254, "", Patch(new Dictionary<int, byte[]>(), "254@0:02ABCDEF0007")[254]);
+            Store("254@0:02ABCDEF0007");
             Assert.Equal("02:AB:CD:EF:00:07", Find(Open("PrivotecEthernetConfigurationUserControl", "x_ip_configuration_with_mac"), "myTextBoxMACAddress").Text);
 
             Reader.Disconnect();
@@ -230,7 +237,7 @@ namespace BLUEBOX.Tests
         [Fact]
         public void InvalidFieldsKeepWriteDisabled()
         {
-            Page(129, "", Patch(new Dictionary<int, byte[]>(), "129@0:00000000000001")[129]);
+            Store("129@0:00000000000001");
             MyConfigurationUserControl panel = Open("PrivotecServerConfigurationUserControl", "x_remote_configuration");
             Control write = Find(panel, "buttonWrite");
             Assert.True(write.Enabled);
