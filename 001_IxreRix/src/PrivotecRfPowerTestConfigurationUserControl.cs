@@ -225,13 +225,18 @@ namespace IxreRix
             {
             }
 
+            // The reader's RF block is 16 bytes long; the panel keeps its first 7.
+            byte[] abParameters = new byte[16];
             this.MethodName = "ReadRfParameters";
             try
             {
-                fixed (byte* pParameters = this._abNewRfParameters)
+                fixed (byte* pParameters = abParameters)
                     this.ErrorCode = Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, pParameters);
                 if (this.ErrorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    Array.Copy(abParameters, this._abNewRfParameters, 7);
                     this.Invoke(new MethodInvoker(this.UpdateNewRfParameters));
+                }
             }
             catch (Exception X)
             {
