@@ -202,26 +202,46 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetTemperature(int* p0, double* p1);
 
+    /// <summary>
+    /// Sets the UHF tuner: Cin, Cser, Cout, 0-31 each.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_HardwareTest", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_HardwareTest(int* p0, byte p1, byte p2, byte p3);
 
+    /// <summary>
+    /// The antenna's (p1) next tuning report: frequency (kHz), Cin, Cser, Cout and the reflected
+    /// power (dBm).
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetTuningInfo", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetTuningInfo(int* p0, int p1, int* p2, byte* p3, byte* p4, byte* p5, int* p6);
 
+    /// <summary>
+    /// One sweep point on the antenna (ANTENNA_NONE: the connected one) at a frequency (kHz) in
+    /// mode 0 (reflected power) or 1 (RSSI): I, Q (dB) and the power (dBm).
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadReflectedPower", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadReflectedPower(int* p0, BLUEBOX_Antenna p1, int p2, int p3, int* p4, int* p5, double* p6);
 
+    /// <summary>
+    /// The power (dBm) radiated by the antenna (p1) on the RF channel (p2).
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_RfPowerTest", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_RfPowerTest(int* p0, int p1, int p2, int* p3);
 
+    /// <summary>
+    /// The receiver sensitivity (dBm) of the antenna (p1) on the RF channel (p2).
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_RfSensitivityTest", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_RfSensitivityTest(int* p0, int p1, int p2, int* p3);
 
+    /// <summary>
+    /// Inventories, queries and successful reads a second, and the response rate (%).
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetBenchmarks", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetBenchmarks(int* p0, uint* p1, uint* p2, uint* p3, uint* p4);
@@ -242,18 +262,34 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ResetWriteCycles(int* p0);
 
+    /// <summary>
+    /// The accessory's tag code, 10 bytes: family, model, code (2), number (2), serial number (4),
+    /// high bytes first.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetAccessoryTagCode", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetAccessoryTagCode(int* p0, byte* p1);
 
+    /// <summary>
+    /// The accessory's vertical incline (degrees): the mean, then inclinometer 1 and 2 each with
+    /// its status word.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetVerticalIncline", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetVerticalIncline(int* p0, double* p1, double* p2, ushort* p3, double* p4, ushort* p5);
 
+    /// <summary>
+    /// One 16-bit register (p2) of the accessory's ADIS16209 device 1 or 2 (p1), 2 bytes, high
+    /// first.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_ReadPeripheralRegister", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_ReadPeripheralRegister(int* p0, byte p1, byte p2, byte* p3);
 
+    /// <summary>
+    /// Writes one 16-bit register (p2) of device 1 or 2 (p1) and answers the register as it then
+    /// reads.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_WritePeripheralRegister", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_WritePeripheralRegister(int* p0, byte p1, byte p2, byte* p3);
@@ -526,6 +562,9 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetReaderStatus(int* p0, ushort* p1);
 
+    /// <summary>
+    /// The reader's 32-bit hardware fault word: a set bit is a fault.
+    /// </summary>
     [DllImport("BLUEBOXLib.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="BLUEBOX_GetHardwareStatus", SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe BLUEBOX_ErrorCodes BLUEBOX_GetHardwareStatus(int* p0, uint* p1);

@@ -14,12 +14,13 @@
 #define FORWARD 27.0  /* dBm radiated by a matched antenna */
 #define REGISTERS (0x50 / 2)
 
-enum { ENDURANCE = 0x00, SUPPLY_OUT = 0x02, XACCL_OUT = 0x04, TEMP_OUT = 0x0A, XINCL_OUT = 0x0C, ROT_OUT = 0x10,
-       XACCL_NULL = 0x12, ALM_MAG1 = 0x20, MSC_CTRL = 0x34, SMPL_PRD = 0x36, AVG_CNT = 0x38, DIAG_STAT = 0x3C, GLOB_CMD = 0x3E,
-       PROD_ID = 0x4A };
+/* ADIS16209 register addresses. */
+enum { ENDURANCE = 0x00, SUPPLY_OUT = 0x02, XACCL_OUT = 0x04, TEMP_OUT = 0x0A, XINCL_OUT = 0x0C,
+       ROT_OUT = 0x10, XACCL_NULL = 0x12, ALM_MAG1 = 0x20, MSC_CTRL = 0x34, SMPL_PRD = 0x36,
+       AVG_CNT = 0x38, DIAG_STAT = 0x3C, GLOB_CMD = 0x3E, PROD_ID = 0x4A };
 
 static int ready[MAX_READERS];
-static double heat[MAX_READERS], heat_time[MAX_READERS];
+static double celsius[MAX_READERS], celsius_time[MAX_READERS];
 static unsigned char tuner[MAX_READERS][3]; /* Cin, Cser, Cout: 0-31 */
 static int sweep[MAX_READERS][4];           /* tuning reports made, per antenna */
 static unsigned int cycles[MAX_READERS][2]; /* work, write */
@@ -42,8 +43,8 @@ static int enter(const int *handle, reader **r)
     if (result || ready[i = (*r)->index])
         return result;
     ready[i] = 1;
-    heat[i] = AMBIENT;
-    heat_time[i] = seconds();
+    celsius[i] = AMBIENT;
+    celsius_time[i] = seconds();
     memset(tuner[i], 15, 3);
     for (d = 0; d < 2; d++) {
         adis[i][d][SUPPLY_OUT / 2] = 2705; /* 3.3 V at 1.22 mV a bit */
@@ -60,9 +61,9 @@ static double temperature(reader *r)
 {
     int i = r->index;
     double now = seconds(), target = AMBIENT + (r->status & STATUS_RF ? 20.0 : 0.0);
-    heat[i] += (target - heat[i]) * (1 - exp(-(now - heat_time[i]) / 30.0));
-    heat_time[i] = now;
-    return heat[i];
+    celsius[i] += (target - celsius[i]) * (1 - exp(-(now - celsius_time[i]) / 30.0));
+    celsius_time[i] = now;
+    return celsius[i];
 }
 
 /* The antenna's return loss (dB) at a frequency (kHz): 25 dB at its resonance, which the tuner
@@ -99,7 +100,8 @@ int bluebox_status_set(int *handle, unsigned short inputs)
     int result = enter(handle, &r);
     if (result)
         return result;
-    r->status = (r->status & ~(STATUS_INPUT_1 | STATUS_INPUT_2)) | (inputs & (STATUS_INPUT_1 | STATUS_INPUT_2));
+    r->status &= ~(STATUS_INPUT_1 | STATUS_INPUT_2);
+    r->status |= inputs & (STATUS_INPUT_1 | STATUS_INPUT_2);
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
@@ -121,15 +123,15 @@ int BLUEBOX_GetHardwareStatus(int *handle, unsigned int *faults)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-int BLUEBOX_GetTemperature(int *handle, double *celsius)
+int BLUEBOX_GetTemperature(int *handle, double *degrees)
 {
     reader *r;
     int result = enter(handle, &r);
     if (result)
         return result;
-    if (!celsius)
+    if (!degrees)
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
-    *celsius = temperature(r);
+    *degrees = temperature(r);
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
@@ -190,9 +192,9 @@ int BLUEBOX_ReadReflectedPower(int *handle, int antenna, int frequency, int mode
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-/* RF power test: the power radiated on the channel (dBm), 27 dBm less the mismatch loss and 0.05 dB
-   a degree above ambient; sensitivity test: the weakest tag signal read, -80 dBm worsened by the
-   same. Each test warms the reader by a degree. */
+/* RF power test: the power the antenna radiates on a channel (1-50), in dBm: 27 less its mismatch
+   loss at the band centre and 0.05 dB a degree above ambient; sensitivity test: the weakest tag
+   signal read, -80 dBm worsened by the same. Each test warms the reader by a degree. */
 static int rf_test(int *handle, int antenna, int channel, int *dbm, int sensitivity)
 {
     reader *r;
@@ -204,12 +206,19 @@ static int rf_test(int *handle, int antenna, int channel, int *dbm, int sensitiv
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
     loss = mismatch(r, antenna) + 0.05 * (temperature(r) - AMBIENT);
     *dbm = (int)lround(sensitivity ? -80 + loss : FORWARD - loss);
-    heat[r->index] += 1.0;
+    celsius[r->index] += 1.0;
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-int BLUEBOX_RfPowerTest(int *handle, int antenna, int channel, int *dbm) { return rf_test(handle, antenna, channel, dbm, 0); }
-int BLUEBOX_RfSensitivityTest(int *handle, int antenna, int channel, int *dbm) { return rf_test(handle, antenna, channel, dbm, 1); }
+int BLUEBOX_RfPowerTest(int *handle, int antenna, int channel, int *dbm)
+{
+    return rf_test(handle, antenna, channel, dbm, 0);
+}
+
+int BLUEBOX_RfSensitivityTest(int *handle, int antenna, int channel, int *dbm)
+{
+    return rf_test(handle, antenna, channel, dbm, 1);
+}
 
 /* The reader's inventory rounds over the field: 2^Q slots for its tags, a round lasting 2 ms and
    1 ms a slot; a tag answers a round as often as antenna 1 is matched at the band centre (its
@@ -238,24 +247,41 @@ void bluebox_count_cycle(int index, int write)
     cycles[index][write]++;
 }
 
-/* Reads a counter into *count, or with no count resets it. */
-static int cycles_of(int *handle, int write, unsigned int *count)
+/* Reads a counter into *count, or (reset) sets it to 0. */
+static int cycles_of(int *handle, int write, unsigned int *count, int reset)
 {
     reader *r;
     int result = enter(handle, &r);
     if (result)
         return result;
-    if (count)
-        *count = cycles[r->index][write];
-    else
+    if (!count && !reset)
+        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
+    if (reset)
         cycles[r->index][write] = 0;
+    else
+        *count = cycles[r->index][write];
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-int BLUEBOX_GetWorkCycles(int *handle, unsigned int *count) { return count ? cycles_of(handle, 0, count) : BLUEBOX_ERROR_PARAMETER; }
-int BLUEBOX_GetWriteCycles(int *handle, unsigned int *count) { return count ? cycles_of(handle, 1, count) : BLUEBOX_ERROR_PARAMETER; }
-int BLUEBOX_ResetWorkCycles(int *handle) { return cycles_of(handle, 0, NULL); }
-int BLUEBOX_ResetWriteCycles(int *handle) { return cycles_of(handle, 1, NULL); }
+int BLUEBOX_GetWorkCycles(int *handle, unsigned int *count)
+{
+    return cycles_of(handle, 0, count, 0);
+}
+
+int BLUEBOX_GetWriteCycles(int *handle, unsigned int *count)
+{
+    return cycles_of(handle, 1, count, 0);
+}
+
+int BLUEBOX_ResetWorkCycles(int *handle)
+{
+    return cycles_of(handle, 0, NULL, 1);
+}
+
+int BLUEBOX_ResetWriteCycles(int *handle)
+{
+    return cycles_of(handle, 1, NULL, 1);
+}
 
 /* The accessory's tag code: the first 10 memory bytes of the first tag in the field (family,
    model, code and number, then the serial number; high byte first). */
@@ -301,7 +327,9 @@ static unsigned short adis_read(reader *r, int device, int address)
     if (address == TEMP_OUT)
         return (unsigned short)(1278 - lround((temperature(r) - AMBIENT) / 0.47));
     if (address == DIAG_STAT)
-        return reg[ALM_MAG1 / 2] && abs(signed14(adis_read(r, device, ROT_OUT))) > reg[ALM_MAG1 / 2] ? 0x100 : 0;
+        return reg[ALM_MAG1 / 2] && abs(signed14(adis_read(r, device, ROT_OUT))) > reg[ALM_MAG1 / 2]
+                   ? 0x100
+                   : 0;
     return reg[address / 2];
 }
 
@@ -323,7 +351,8 @@ static void adis_write(reader *r, int device, int address, unsigned short value)
     reg[ENDURANCE / 2] += (value & 8) != 0;
 }
 
-static int peripheral_register(int *handle, unsigned char device, unsigned char address, unsigned char *value, int write)
+static int peripheral_register(int *handle, unsigned char device, unsigned char address, unsigned char *value,
+                               int write)
 {
     reader *r;
     unsigned short v;
@@ -342,8 +371,15 @@ static int peripheral_register(int *handle, unsigned char device, unsigned char 
 
 /* One 16-bit register of the accessory's inclinometer 1 or 2, high byte first; a write answers
    the register as it reads afterwards. */
-int BLUEBOX_ReadPeripheralRegister(int *handle, unsigned char device, unsigned char address, unsigned char *value) { return peripheral_register(handle, device, address, value, 0); }
-int BLUEBOX_WritePeripheralRegister(int *handle, unsigned char device, unsigned char address, unsigned char *value) { return peripheral_register(handle, device, address, value, 1); }
+int BLUEBOX_ReadPeripheralRegister(int *handle, unsigned char device, unsigned char address, unsigned char *value)
+{
+    return peripheral_register(handle, device, address, value, 0);
+}
+
+int BLUEBOX_WritePeripheralRegister(int *handle, unsigned char device, unsigned char address, unsigned char *value)
+{
+    return peripheral_register(handle, device, address, value, 1);
+}
 
 /* The accessory's vertical incline: each inclinometer's ROT_OUT in degrees with its DIAG_STAT,
    and their mean. */
