@@ -44,6 +44,8 @@ namespace BLUEBOX.Tests
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
             thread.Start();
             thread.Join();
+            // The start gave its handle block back to the heap: the other tests take a new one.
+            unsafe { Privotec.Handle = null; }
             Assert.Equal(0, result);
             if (failure != null) throw new Exception("In the main window", failure);
         }
@@ -77,13 +79,13 @@ namespace BLUEBOX.Tests
                 main.buttonConnect.PerformClick();
                 Assert.Empty(Ui.TakeMessages());
                 Assert.Equal("Disconnect", main.buttonConnect.Text);
-                TreeNode[] nodes = main.treeViewCommands.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                TreeNode[] nodes = main.commands.treeViewCommandList.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
                 Assert.Contains(nodes, n => n.Name == "privotec_industrial_uhf_long_quad_configuration" && n.FullPath == "Configuration\\General parameters");
                 Assert.DoesNotContain(nodes, n => n.Name.StartsWith("klext_"));
                 // Protected and private commands show only where the settings enable them.
                 Assert.DoesNotContain(nodes, n => n.Name == "privotec_generic_command");
                 main.buttonConnect.PerformClick();
-                Assert.Empty(main.treeViewCommands.Nodes);
+                Assert.Empty(main.commands.treeViewCommandList.Nodes);
 
                 // A reader that is not on this machine: the library's connection error.
                 main.textBoxIP.Text = "10.0.0.1";
@@ -91,6 +93,72 @@ namespace BLUEBOX.Tests
                 Assert.Equal(new[] { "Connection error!" }, Ui.TakeMessages());
                 Assert.Equal("Connect", main.buttonConnect.Text);
             });
+        }
+
+        [Fact]
+        public void ASelectedCommandOpensItsPanelAndTheMenusOpenTheirWindows()
+        {
+            Ui.TakeMessages();
+            RunMain("[General]\r\nInterface=TCP\r\n[TCP]\r\nAddress=127.0.0.1\r\n", main =>
+            {
+                main.settingsToolStripMenuItem.PerformClick();
+                main.converterToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { "Application Settings: ", "PRIVOTEC Converter: " }, Ui.TakeMessages().Select(m => m.Substring(0, m.IndexOf(": ") + 2)));
+                main.buttonConnect.PerformClick();
+                Assert.False(main.converterToolStripMenuItem.Enabled);
+                main.saveConfigurationToolStripMenuItem.PerformClick();
+                main.openConfigurationToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { "Save As: ", "Open: " }, Ui.TakeMessages().Select(m => m.Substring(0, m.IndexOf(": ") + 2)));
+                TreeView tree = main.commands.treeViewCommandList;
+                tree.SelectedNode = tree.Nodes.Find("privotec_uhf_rf_region", true).Single();
+                Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
+                Assert.IsType<BlueboxUHFRFRegionUserControl>(view.Controls.Cast<Control>().Single());
+                Assert.True(Ui.WaitFor(() => tree.Enabled));
+                Assert.Empty(Ui.TakeMessages());
+                main.buttonConnect.PerformClick();
+            });
+        }
+
+        [Fact]
+        public void EveryCommandOfTheDatabaseOpensAPanelAndTogetherTheyReachEveryPanel()
+        {
+            System.Data.DataTable commands = new System.Data.DataTable();
+            using (System.Data.Odbc.OdbcDataAdapter adapter = new System.Data.Odbc.OdbcDataAdapter("SELECT Name, Caption, Path FROM Command", "Driver=SQLite3;Database=" + Path.GetFullPath("BLUEBOX.db")))
+            {
+                adapter.Fill(commands);
+            }
+            Ui.Field("21 1 0 E2801160600002054CC2A2E5");
+            Reader.Connect();
+            Form host = new Form { Size = new System.Drawing.Size(1000, 700) };
+            PrivotecCommandsUserControl router = new PrivotecCommandsUserControl();
+            host.Controls.Add(router);
+            host.Show();
+            Control view = router.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
+            System.Collections.Generic.HashSet<Type> opened = new System.Collections.Generic.HashSet<Type>();
+            try
+            {
+                foreach (System.Data.DataRow command in commands.Rows)
+                {
+                    // As in the main window's tree: the panels take their titles from the node's path.
+                    string name = (string)command["Name"];
+                    TreeNode folder = router.treeViewCommandList.Nodes.Add((string)command["Path"]);
+                    router.treeViewCommandList.SelectedNode = folder.Nodes.Add(name, (string)command["Caption"]);
+                    Assert.True(view.Controls.Count == 1, name + " opens no panel");
+                    opened.Add(view.Controls[0].GetType());
+                    Ui.WaitFor(() => router.treeViewCommandList.Enabled, 3000);
+                }
+            }
+            finally
+            {
+                router.treeViewCommandList.SelectedNode = router.treeViewCommandList.Nodes.Add("none", "none");
+                host.Close();
+                Reader.Disconnect();
+                Ui.TakeMessages();
+            }
+            Type[] bases = { typeof(PrivotecCommandsUserControl), typeof(TagIDSearchUserControl), typeof(MyOnOffUserControl), typeof(MyConfigurationUserControl),
+                             typeof(MyGeneric1UserControl), typeof(MyGeneric2UserControl), typeof(MyStatusUserControl), typeof(MyRunUserControl), typeof(MyInventoryUserControl) };
+            Type[] panels = typeof(MainForm).Assembly.GetTypes().Where(t => typeof(UserControl).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(MyBaseUserControl) && !bases.Contains(t)).ToArray();
+            Assert.Empty(panels.Except(opened).Select(t => t.Name));
         }
     }
 }

@@ -475,7 +475,7 @@ namespace IxreRix
       {
         // Goes through Module1 rather than setting Enabled directly, which is the pattern used
         // when the call may come from a worker thread.
-        Module1.SetControlEnabled(control, true);
+        Module1.SetControlEnabledThreadSafe(control, true);
       }
     }
 
@@ -483,7 +483,7 @@ namespace IxreRix
     {
       foreach (System.Windows.Forms.Control control in this.tableLayoutPanelConfig.Controls)
       {
-        Module1.SetControlEnabled(control, false);
+        Module1.SetControlEnabledThreadSafe(control, false);
       }
     }
 

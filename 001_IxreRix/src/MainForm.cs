@@ -34,7 +34,7 @@ namespace IxreRix
         internal Button buttonConnect = new Button();
         internal Label labelReader = new Label();
         internal GroupBox groupBoxConnection = new GroupBox();
-        internal TreeView treeViewCommands = new TreeView();
+        internal PrivotecCommandsUserControl commands = new PrivotecCommandsUserControl();
 
         #endregion Controls
 
@@ -61,6 +61,7 @@ namespace IxreRix
             _TcpIp = tcpIp;
             _TcpPort = tcpPort;
             InitializeComponent();
+            openConfigurationToolStripMenuItem.Enabled = saveConfigurationToolStripMenuItem.Enabled = false;
             textBoxAddress.Text = address.ToString();
             comboBoxInterface.SelectedItem = comboBoxInterface.Items.Contains(@interface) ? @interface : "RS232";
         }
@@ -72,7 +73,10 @@ namespace IxreRix
             file.DropDownItems.AddRange(new ToolStripItem[] { openConfigurationToolStripMenuItem, saveConfigurationToolStripMenuItem, new ToolStripSeparator(), exitToolStripMenuItem });
             tools.DropDownItems.AddRange(new ToolStripItem[] { converterToolStripMenuItem, settingsToolStripMenuItem });
             menuStrip.Items.AddRange(new ToolStripItem[] { file, tools });
+            openConfigurationToolStripMenuItem.Click += (sender, e) => OpenSaveConfiguration(true);
+            saveConfigurationToolStripMenuItem.Click += (sender, e) => OpenSaveConfiguration(false);
             exitToolStripMenuItem.Click += (sender, e) => Close();
+            converterToolStripMenuItem.Click += converterToolStripMenuItem_Click;
             settingsToolStripMenuItem.Click += (sender, e) => new SettingsForm().ShowDialog(this);
 
             comboBoxInterface.Items.AddRange(new object[] { "RS232", "RS485", "TCP" });
@@ -107,8 +111,10 @@ namespace IxreRix
             groupBoxConnection.Width = 250;
             groupBoxConnection.Controls.Add(connection);
 
-            treeViewCommands.Dock = DockStyle.Fill;
-            Controls.Add(treeViewCommands);
+            commands.BeforeBegin += (sender, e) => BeginInvoke(new Action<bool>(EnableMainControls), false);
+            commands.AfterEnd += (sender, e) => BeginInvoke(new Action<bool>(EnableMainControls), true);
+            commands.AfterCfg += commands_AfterCfg;
+            Controls.Add(commands);
             Controls.Add(groupBoxConnection);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
@@ -207,9 +213,11 @@ namespace IxreRix
             }
             _Connected = true;
             buttonConnect.Text = "Disconnect";
+            converterToolStripMenuItem.Enabled = false;
+            openConfigurationToolStripMenuItem.Enabled = saveConfigurationToolStripMenuItem.Enabled = true;
             groupBoxConnection.Controls[0].Controls.Cast<Control>().Where(c => c != buttonConnect && c != labelReader).ToList().ForEach(c => c.Enabled = false);
             labelReader.Text = Privotec.Caption + "\r\nFirmware " + Privotec.get_FwRelease(1);
-            FillCommandTree(treeViewCommands);
+            FillCommandTree(commands.treeViewCommandList);
         }
 
         /// <summary>
@@ -294,8 +302,10 @@ namespace IxreRix
             Privotec.Clear();
             _Connected = false;
             buttonConnect.Text = "Connect";
+            converterToolStripMenuItem.Enabled = true;
+            openConfigurationToolStripMenuItem.Enabled = saveConfigurationToolStripMenuItem.Enabled = false;
             labelReader.Text = "";
-            treeViewCommands.Nodes.Clear();
+            commands.treeViewCommandList.Nodes.Clear();
             comboBoxInterface.Enabled = textBoxAddress.Enabled = true;
             comboBoxInterface_SelectedIndexChanged(null, EventArgs.Empty);
         }
@@ -346,9 +356,74 @@ namespace IxreRix
             tree.ExpandAll();
         }
 
+        /// <summary>While a command runs, the connection and the menu stay as they are.</summary>
+        private void EnableMainControls(bool enabled)
+        {
+            buttonConnect.Enabled = enabled;
+            menuStrip.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// A command has changed the reader's link settings: the window takes them (the fields
+        /// a panel leaves null stay), so the next connection uses them. Raised from worker threads.
+        /// </summary>
+        private void commands_AfterCfg(object sender, AfterCfgEventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new AfterCfgEventHandler(commands_AfterCfg), sender, e);
+                return;
+            }
+            EnableMainControls(true);
+            int serial = Math.Max(SerialIndex, 0);
+            textBoxAddress.Text = e.Address ?? textBoxAddress.Text;
+            _BaudRate[serial] = e.BaudRate != null ? Convert.ToInt32(e.BaudRate) : _BaudRate[serial];
+            _DataBits[serial] = e.DataBits != null ? Convert.ToInt32(e.DataBits) : _DataBits[serial];
+            _StopBits[serial] = e.StopBits != null ? Convert.ToInt32(e.StopBits) : _StopBits[serial];
+            _Parity[serial] = e.Parity ?? _Parity[serial];
+            _TcpIp = e.IP ?? _TcpIp;
+            _TcpPort = e.Port != null ? Convert.ToInt32(e.Port) : _TcpPort;
+            _Interface = null;
+            comboBoxInterface_SelectedIndexChanged(null, EventArgs.Empty);
+        }
+
         #endregion Commands
 
         #region Menu
+
+        /// <summary>
+        /// Converter monitor on the connection shown in the window. It opens the channel itself
+        /// on the library handle, so it is offered only while the window is disconnected.
+        /// </summary>
+        private void converterToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            StoreSettings();
+            int serial = Math.Max(SerialIndex, 0);
+            ConverterForm converter = new ConverterForm();
+            converter.Interface = SerialIndex < 0 ? "TCP" : (string)comboBoxInterface.SelectedItem;
+            converter.PortName = _PortName[serial];
+            converter.BaudRate = _BaudRate[serial].ToString();
+            converter.DataBits = _DataBits[serial].ToString();
+            converter.StopBits = _StopBits[serial].ToString();
+            converter.Parity = _Parity[serial].Substring(0, 1).ToLower();
+            converter.IP = _TcpIp;
+            converter.Port = _TcpPort.ToString();
+            converter.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Save reads the connected reader into a configuration file; Open writes one into it,
+        /// all but what would change the link (page 0x80 and the general parameters).
+        /// </summary>
+        private void OpenSaveConfiguration(bool open)
+        {
+            FileDialog dialog = open ? (FileDialog)new OpenFileDialog() : new SaveFileDialog();
+            dialog.Filter = "BLUEBOX configuration (*.xml)|*.xml|All files (*.*)|*.*";
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                new formOpenSaveBBConfig(dialog.FileName, open, false).ShowDialog(this);
+            }
+        }
 
         #endregion Menu
     }

@@ -414,15 +414,15 @@ namespace IxreRix {
         #endregion
 
         private void EnableControls() {
-            Module1.SetControlEnabled(this.buttonDump, true);
-            Module1.SetControlEnabled(this.buttonExport, true);
-            Module1.SetControlEnabled(this.groupBoxDump, true);
+            Module1.SetControlEnabledThreadSafe(this.buttonDump, true);
+            Module1.SetControlEnabledThreadSafe(this.buttonExport, true);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxDump, true);
         }
 
         private void DisableControls() {
-            Module1.SetControlEnabled(this.buttonDump, false);
-            Module1.SetControlEnabled(this.buttonExport, false);
-            Module1.SetControlEnabled(this.groupBoxDump, false);
+            Module1.SetControlEnabledThreadSafe(this.buttonDump, false);
+            Module1.SetControlEnabledThreadSafe(this.buttonExport, false);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxDump, false);
         }
 
         public void AddControlToTableLayoutPanel(Control control, int column, int row, int columnSpan) {

@@ -474,18 +474,18 @@ namespace IxreRix
 
         private void EnableControls()
         {
-            Module1.SetControlEnabled(buttonRead, true);
-            Module1.SetControlEnabled(buttonWrite, true);
-            Module1.SetControlEnabled(buttonDefault, true);
-            Module1.SetControlEnabled(groupBoxConfig, true);
+            Module1.SetControlEnabledThreadSafe(buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, true);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, true);
         }
 
         private void DisableControls()
         {
-            Module1.SetControlEnabled(buttonRead, false);
-            Module1.SetControlEnabled(buttonWrite, false);
-            Module1.SetControlEnabled(buttonDefault, false);
-            Module1.SetControlEnabled(groupBoxConfig, false);
+            Module1.SetControlEnabledThreadSafe(buttonRead, false);
+            Module1.SetControlEnabledThreadSafe(buttonWrite, false);
+            Module1.SetControlEnabledThreadSafe(buttonDefault, false);
+            Module1.SetControlEnabledThreadSafe(groupBoxConfig, false);
         }
 
         /// <summary>

@@ -465,18 +465,18 @@ namespace IxreRix
 
         private void EnableControls()
         {
-            Module1.SetControlEnabled(this.buttonRead, true);
-            Module1.SetControlEnabled(this.buttonWrite, true);
-            Module1.SetControlEnabled(this.buttonDefault, true);
-            Module1.SetControlEnabled(this.groupBoxConfig, true);
+            Module1.SetControlEnabledThreadSafe(this.buttonRead, true);
+            Module1.SetControlEnabledThreadSafe(this.buttonWrite, true);
+            Module1.SetControlEnabledThreadSafe(this.buttonDefault, true);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, true);
         }
 
         private void DisableControls()
         {
-            Module1.SetControlEnabled(this.buttonRead, false);
-            Module1.SetControlEnabled(this.buttonWrite, false);
-            Module1.SetControlEnabled(this.buttonDefault, false);
-            Module1.SetControlEnabled(this.groupBoxConfig, false);
+            Module1.SetControlEnabledThreadSafe(this.buttonRead, false);
+            Module1.SetControlEnabledThreadSafe(this.buttonWrite, false);
+            Module1.SetControlEnabledThreadSafe(this.buttonDefault, false);
+            Module1.SetControlEnabledThreadSafe(this.groupBoxConfig, false);
         }
 
         private unsafe void ThreadDefault()
