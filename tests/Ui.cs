@@ -28,17 +28,29 @@ namespace BLUEBOX.Tests
         }
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 
+        static readonly HashSet<Form> Closing = new HashSet<Form>();
+
+        /// <summary>
+        /// Finds the modal forms from the timer's thread; reads and closes each on its own thread
+        /// (the UI may be touched from no other).
+        /// </summary>
         static void CloseMessageBoxes()
         {
             Form[] forms;
             try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return; }
             foreach (Form form in forms.Where(f => f.Modal && f.IsHandleCreated && f.Visible))
             {
-                FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                string text = message != null ? (string)message.GetValue(form) : form.Text + ": " + Texts(form);
-                lock (Messages) { if (!Messages.Contains(text)) Messages.Add(text); }
-                try { form.BeginInvoke(new Action(form.Close)); } catch (InvalidOperationException) { }
+                lock (Closing) { if (!Closing.Add(form)) continue; }
+                try { form.BeginInvoke(new Action(() => Close(form))); } catch (InvalidOperationException) { }
             }
+        }
+
+        static void Close(Form form)
+        {
+            FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            string text = message != null ? (string)message.GetValue(form) : form.Text + ": " + Texts(form);
+            lock (Messages) { if (!Messages.Contains(text)) Messages.Add(text); }
+            form.Close();
         }
 
         static string Texts(Control control)
