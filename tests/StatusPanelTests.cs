@@ -117,6 +117,38 @@ namespace BLUEBOX.Tests
         }
 
         [Fact]
+        public void RfTestsShowThePowerAndSensitivityOfTheTunedAntennaOnAChannelOfTheRegion()
+        {
+            byte[] rf = new byte[16];
+            rf[0] = 2; // Europe: 10 channels from 865.7 MHz
+            fixed (byte* p = rf) Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, p));
+            PrivotecRfPowerTestConfigurationUserControl power = Show(new PrivotecRfPowerTestConfigurationUserControl(Node("privotec_uhf_rf_power_test_q")));
+            ComboBox channels = Get<ComboBox>(power, "myComboBoxRfChannel");
+            Assert.True(Ui.WaitFor(() => channels.Items.Count == 10 && Get<Button>(power, "button1").Enabled));
+            Assert.Equal("10 - 867.5 MHz", channels.GetItemText(channels.Items[9]));
+            channels.SelectedValue = 10;
+            Get<ComboBox>(power, "myComboBoxAntenna").SelectedValue = 2;
+            Click(power);
+            Assert.Equal("RF power: 27 dBm", Text(power, "myLabelRfPower"));
+            Module1.BLUEBOX_HardwareTest(Privotec.Handle, 0, 15, 15);
+            Get<ComboBox>(power, "myComboBoxAntenna").SelectedValue = 1;
+            Click(power);
+            Assert.Equal("RF power: 24 dBm", Text(power, "myLabelRfPower")); // 2.9 dB lost to the mismatch
+
+            Module1.BLUEBOX_HardwareTest(Privotec.Handle, 15, 15, 15);
+            PrivotecRfPowerTestConfigurationUserControl sensitivity = Show(new PrivotecRfPowerTestConfigurationUserControl(Node("privotec_uhf_rf_sensitivity_test")));
+            Assert.True(Ui.WaitFor(() => Get<Button>(sensitivity, "button1").Enabled));
+            Click(sensitivity);
+            Assert.Equal("RF sensitivity: -80 dBm", Text(sensitivity, "myLabelRfPower"));
+            Assert.Empty(Ui.TakeMessages());
+
+            Close();
+            power = Show(new PrivotecRfPowerTestConfigurationUserControl(Node("privotec_uhf_rf_power_test")));
+            Assert.Equal(new[] { "Connection error!" }, Messages());
+            Assert.True(Get<Button>(power, "button1").Enabled && Get<ComboBox>(power, "myComboBoxAntenna").Enabled);
+        }
+
+        [Fact]
         public void HardwareTestSendsTheTunerWhoseFaultsTheHardwareStatusShows()
         {
             PrivotecHardwareTestUserControl test = Show(new PrivotecHardwareTestUserControl(Node("privotec_cx_uhf_hardware_test")));
@@ -144,15 +176,15 @@ namespace BLUEBOX.Tests
         }
 
         [Fact]
-        public void TemperatureRisesWithRfTestsAndALibraryErrorStopsIt()
+        public void TemperatureRisesWhileTheRfIsOnAndALibraryErrorStopsIt()
         {
             Label label = Get<Label>(Show(new PrivotecTemperatureUserControl("privotec_get_temperature")), "labelTemperature");
+            Func<double> shown = () => double.Parse(label.Text.Split(' ')[0]);
             Assert.True(Ui.WaitFor(() => label.Text.EndsWith(" °C") && label.Text != "-- °C"));
-            double before = double.Parse(label.Text.Split(' ')[0]);
-            int dbm;
-            Module1.BLUEBOX_RfPowerTest(Privotec.Handle, 1, 1, &dbm);
-            Module1.BLUEBOX_RfSensitivityTest(Privotec.Handle, 1, 1, &dbm);
-            Assert.True(Ui.WaitFor(() => double.Parse(label.Text.Split(' ')[0]) > before + 1.5));
+            double before = shown();
+            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 1);
+            Assert.True(Ui.WaitFor(() => shown() > before + 0.2));
+            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 0);
             Close();
             Assert.True(Ui.WaitFor(() => Privotec.EventCmdThreadStopped.WaitOne(0)));
             Assert.Equal(new[] { "Connection error!" }, Messages());

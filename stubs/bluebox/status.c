@@ -193,7 +193,7 @@ int BLUEBOX_ReadReflectedPower(int *handle, int antenna, int frequency, int mode
 }
 
 /* RF power test: the power the antenna radiates on a channel (1-50), in dBm: 27 less its mismatch
-   loss at the band centre and 0.05 dB a degree above ambient; sensitivity test: the weakest tag
+   loss at the band centre and 0.02 dB a degree above ambient; sensitivity test: the weakest tag
    signal read, -80 dBm worsened by the same. Each test warms the reader by a degree. */
 static int rf_test(int *handle, int antenna, int channel, int *dbm, int sensitivity)
 {
@@ -204,7 +204,7 @@ static int rf_test(int *handle, int antenna, int channel, int *dbm, int sensitiv
         return result;
     if (antenna < 1 || antenna > 4 || channel < 1 || channel > 50 || !dbm)
         return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
-    loss = mismatch(r, antenna) + 0.05 * (temperature(r) - AMBIENT);
+    loss = mismatch(r, antenna) + 0.02 * (temperature(r) - AMBIENT);
     *dbm = (int)lround(sensitivity ? -80 + loss : FORWARD - loss);
     celsius[r->index] += 1.0;
     return bluebox_leave(BLUEBOX_ERROR_NONE);
