@@ -257,13 +257,10 @@ namespace BLUEBOX.Tests
             Assert.True(Ui.WaitFor(() => Get<MyOnOffUserControl>(again, "myOnOffUserControl").myRadioButtonOn.Checked));
         }, "12 1 0 " + Sli + " " + Memory(8));
 
-        [System.Runtime.InteropServices.DllImport("BLUEBOXLib.dll")]
-        static extern unsafe int bluebox_status_word(int* handle, ushort* status);
-
         static unsafe int Status()
         {
             ushort status = 0;
-            Assert.Equal(0, bluebox_status_word(Privotec.Handle, &status));
+            Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_GetReaderStatus(Privotec.Handle, &status));
             return status;
         }
     }

@@ -113,6 +113,12 @@ namespace BLUEBOX.Tests
     {
         public static void Connect(byte address = 255)
         {
+            // A live panel a failed test left polling is stopped first, as the router stops it.
+            if (IxreRix.Privotec.CmdThread != null && IxreRix.Privotec.CmdThread.IsAlive)
+            {
+                IxreRix.Privotec.EventStopCmdThread.Set();
+                Ui.WaitFor(() => !IxreRix.Privotec.CmdThread.IsAlive, 5000);
+            }
             if (IxreRix.Privotec.Handle == null)
             {
                 IxreRix.Privotec.Handle = (int*)Marshal.AllocHGlobal(4);

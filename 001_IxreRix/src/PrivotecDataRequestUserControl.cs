@@ -545,6 +545,11 @@ namespace IxreRix
 					}
 
 					this.Invoke(new MethodInvoker(UpdateUserControl));
+					// The application setting "Beep on tag read".
+					if (Settings.BeepBuzzer && rows.Length > 0)
+					{
+						System.Media.SystemSounds.Beep.Play();
+					}
 					Thread.Sleep(10);
 				} while (_IsRunning);
 				return errorCode;

@@ -624,18 +624,6 @@ static int set_state(int *handle, unsigned char *flag, int antenna, int value, i
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-/* Test hook until BLUEBOX_GetReaderStatus (another file) joins: the reader's status word. */
-int bluebox_status_word(int *handle, unsigned short *status)
-{
-    connection *c;
-    reader *r;
-    int result = bluebox_enter(handle, &c, &r);
-    if (result)
-        return result;
-    *status = r->status;
-    return bluebox_leave(BLUEBOX_ERROR_NONE);
-}
-
 int BLUEBOX_RfOnOff(int *handle, short on)
 {
     return set_state(handle, NULL, 0, on, 1);
