@@ -118,7 +118,7 @@ namespace IxreRix
             Controls.Add(groupBoxConnection);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
-            ClientSize = new Size(1000, 620);
+            ClientSize = new Size(1100, 720);
             StartPosition = FormStartPosition.CenterScreen;
             Text = "BLUEBOX Show";
             FormClosing += MainForm_FormClosing;
@@ -354,6 +354,10 @@ namespace IxreRix
                 nodes.Add((string)command["Name"], (string)command["Caption"]).Tag = level > 0;
             }
             tree.ExpandAll();
+            if (tree.Nodes.Count > 0)
+            {
+                tree.Nodes[0].EnsureVisible();
+            }
         }
 
         /// <summary>While a command runs, the connection and the menu stay as they are.</summary>

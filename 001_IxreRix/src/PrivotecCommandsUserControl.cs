@@ -846,9 +846,12 @@ namespace IxreRix
 				bounds.Offset(18, 0);
 			}
 			bool selected = (e.State & TreeNodeStates.Selected) != 0;
+			using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : this.treeViewCommandList.BackColor))
+			{
+				e.Graphics.FillRectangle(back, bounds);
+			}
 			TextRenderer.DrawText(e.Graphics, e.Node.Text, this.treeViewCommandList.Font, bounds,
-				selected ? SystemColors.HighlightText : this.treeViewCommandList.ForeColor,
-				selected ? SystemColors.Highlight : this.treeViewCommandList.BackColor, TextFormatFlags.VerticalCenter);
+				selected ? SystemColors.HighlightText : this.treeViewCommandList.ForeColor, TextFormatFlags.VerticalCenter);
 		}
 
 		private void PrivotecCommandsUserControl_BeforeBegin(object sender, System.EventArgs e)
