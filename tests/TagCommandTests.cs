@@ -113,6 +113,18 @@ namespace BLUEBOX.Tests
         }, "25 1 0 " + Sli + " " + Memory(80));
 
         [Fact]
+        public void Iso15693LockedPageRefusesAWriteFromThePagePanel() => Session(() =>
+        {
+            Assert.Empty(Press(Cmd("privotec_lock_page_ISO15693", Sli, "myComboBoxPageNo", 2)));
+            var write = Open("privotec_write_page_ISO15693", n => new PrivotecWritePagexxUserControl(n));
+            Get<TagIDSearchUserControl>(write, "ucIDSearch").hexTextBoxID.Text = Sli;
+            Set(write, "myComboBoxPageNo", 2, "hexTextBoxData", "01 02 03 04");
+            Assert.Equal(new[] { "Tag error!" }, Press(write));
+            Set(write, "myComboBoxPageNo", 3);
+            Assert.Empty(Press(write));
+        }, "12 1 0 " + Sli + " " + Memory(80));
+
+        [Fact]
         public void TitanWritesItsPasswordOnlyWithTheOldOneAndResets() => Session(() =>
         {
             var write = Open("privotec_write_password_TITAN", n => new PrivotecTagCmdxxUserControl(n));

@@ -105,7 +105,8 @@ int bluebox_enter_tag(int *handle, int family, int antenna, const void *id, fiel
     if (result)
         return result;
     for (i = 0; i < field_count; i++) {
-        if (accept(&field[i], &s) && (!id || memcmp(field[i].id, id, field[i].id_length) == 0)) {
+        if (accept(&field[i], &s) && (!id || memcmp(field[i].id, id, field[i].id_length) == 0)
+            && ((unsigned)field[i].antenna > 4 || !r->rf_off[field[i].antenna])) {
             *tag = &field[i];
             return BLUEBOX_ERROR_NONE;
         }
@@ -156,13 +157,26 @@ int BLUEBOX_Write_Q5(int *h, int antenna, const void *code, int type) { return w
 int BLUEBOX_Write_HITAG2(int *h, int antenna, const void *code, int type) { return write_code(h, FAMILY_LF, antenna, code, type); }
 int BLUEBOX_Write_HITAGS(int *h, int antenna, const void *code, int type) { return write_code(h, FAMILY_LF, antenna, code, type); }
 
+/* Whether the tag commands (tagcmds.c) locked the byte at offset against writes: its ISO 15693
+   block (4 bytes) by its lock bit (bit 0); for ISO 18000-6C, the permission of its kill password
+   (Reserved bytes 0-3), access password (4-7) or bank (EPC, TID, User) is 3, forbidden. Permission
+   2 (secured) lets the write pass, as tag_bytes always asks the access password. */
+static int locked(const field_tag *t, int family, long offset)
+{
+    if (family == FAMILY_ISO15693)
+        return offset < 1024 && t->state.block[offset / 4] & 1;
+    return family == FAMILY_ISO18K6C && (offset < 8 || offset >= BANK_SIZE)
+           && t->state.permission[offset < 8 ? offset / 4 : offset / BANK_SIZE + 1] == 3;
+}
+
 /* A tag memory command: the tag of the family with that ID (NULL: the first) on the antenna; its
    secret_length bytes at secret_at must equal secret; then length bytes at offset are read into
-   data, or written from it. */
+   data, or written from it unless one is locked. A TITAN password given logs the tag in. */
 static int tag_bytes(int *handle, int family, int antenna, const void *id, const void *secret, long secret_at,
                      int secret_length, long offset, long length, void *data, int write)
 {
     field_tag *t;
+    long i;
     int result = bluebox_enter_tag(handle, family, antenna, id, &t);
     if (result)
         return result;
@@ -171,6 +185,10 @@ static int tag_bytes(int *handle, int family, int antenna, const void *id, const
     if (offset + length > t->memory_length || secret_at + secret_length > t->memory_length
         || (secret_length && memcmp(t->memory + secret_at, secret, secret_length) != 0))
         return bluebox_leave(BLUEBOX_ERROR_TAG);
+    for (i = offset; write && i < offset + length; i++)
+        if (locked(t, family, i))
+            return bluebox_leave(BLUEBOX_ERROR_TAG);
+    t->state.logged_in |= family == FAMILY_LF_CODED && secret_length;
     if (write)
         memcpy(t->memory + offset, data, length);
     else
@@ -256,6 +274,8 @@ int BLUEBOX_Write_AFI_ISO15693(int *handle, int antenna, const void *id, unsigne
     int result = bluebox_enter_tag(handle, FAMILY_ISO15693, antenna, id, &t);
     if (result)
         return result;
+    if (t->state.afi_locked)
+        return bluebox_leave(BLUEBOX_ERROR_TAG);
     t->afi = afi;
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
