@@ -32,9 +32,15 @@ namespace BLUEBOX.Tests
 
         public void Dispose()
         {
-            Stop();
-            form.Close();
-            Reader.Disconnect();
+            try
+            {
+                Stop();
+            }
+            finally
+            {
+                form.Close();
+                Reader.Disconnect();
+            }
         }
 
         /// <summary>Shows the panel in place of the one before, as the router does.</summary>

@@ -113,12 +113,7 @@ namespace BLUEBOX.Tests
     {
         public static void Connect(byte address = 255)
         {
-            // A live panel a failed test left polling is stopped first, as the router stops it.
-            if (IxreRix.Privotec.CmdThread != null && IxreRix.Privotec.CmdThread.IsAlive)
-            {
-                IxreRix.Privotec.EventStopCmdThread.Set();
-                Ui.WaitFor(() => !IxreRix.Privotec.CmdThread.IsAlive, 5000);
-            }
+            StopPolling();
             if (IxreRix.Privotec.Handle == null)
             {
                 IxreRix.Privotec.Handle = (int*)Marshal.AllocHGlobal(4);
@@ -133,8 +128,23 @@ namespace BLUEBOX.Tests
             Module1.FreeIntPtrSBytePointer(settings);
         }
 
+        /// <summary>
+        /// Stops a live panel that a failed test left polling (or suspended), as the router stops
+        /// it: its thread would keep the test host from ending.
+        /// </summary>
+        static void StopPolling()
+        {
+            if (IxreRix.Privotec.CmdThread != null && IxreRix.Privotec.CmdThread.IsAlive)
+            {
+                IxreRix.Privotec.EventStopCmdThread.Set();
+                IxreRix.Privotec.EventResumeCmdThread.Set();
+                Ui.WaitFor(() => !IxreRix.Privotec.CmdThread.IsAlive, 5000);
+            }
+        }
+
         public static void Disconnect()
         {
+            StopPolling();
             Module1.BLUEBOX_Close(IxreRix.Privotec.Handle);
             Module1.BLUEBOX_End(IxreRix.Privotec.Handle);
         }
