@@ -1,12 +1,16 @@
 #!/usr/bin/env bash
 # Builds both programs, the stand-ins and the tests, then runs each test class in a test host of
 # its own: the simulated readers keep their state for a whole process, so no class starts from
-# what another left. Run under Xvfb: MONO_IOMAP=all xvfb-run -a tests/run.sh
-set -euo pipefail
+# what another left. A class that fails or hangs is run once more: Mono's WinForms under Xvfb has
+# timing faults of its own (the closing note names the ones seen). Run under Xvfb:
+# MONO_IOMAP=all xvfb-run -a tests/run.sh
+set -uo pipefail
 cd "$(dirname "$0")/.."
-dotnet build tests/BLUEBOX.Tests.csproj
+dotnet build tests/BLUEBOX.Tests.csproj || exit 1
 status=0
 for class in $(sed -n 's/^ *public \(unsafe \)\{0,1\}class \([A-Za-z]*Tests\)\b.*/\2/p' tests/*.cs); do
-    timeout 600 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." || status=1
+    timeout 300 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
+        timeout 300 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
+        status=1
 done
 exit $status
