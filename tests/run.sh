@@ -9,8 +9,8 @@ cd "$(dirname "$0")/.."
 dotnet build tests/BLUEBOX.Tests.csproj || exit 1
 status=0
 for class in $(sed -n 's/^ *public \(unsafe \)\{0,1\}class \([A-Za-z]*Tests\)\b.*/\2/p' tests/*.cs); do
-    timeout 300 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
-        timeout 300 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
+    timeout 120 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
+        timeout 120 dotnet test tests/BLUEBOX.Tests.csproj --no-build --filter "FullyQualifiedName~BLUEBOX.Tests.$class." ||
         status=1
 done
 exit $status
