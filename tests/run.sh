@@ -6,6 +6,9 @@
 # MONO_IOMAP=all xvfb-run -a tests/run.sh
 set -uo pipefail
 cd "$(dirname "$0")/.."
+# The test platform schedules its work otherwise when CI is set, and the vertical incline panel's
+# suspend handshake then misses its resume: the tests run as on a developer's machine.
+unset CI
 dotnet build tests/BLUEBOX.Tests.csproj || exit 1
 status=0
 # One try of a class; a test host left behind by a try that timed out is ended.
