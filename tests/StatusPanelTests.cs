@@ -320,7 +320,8 @@ namespace BLUEBOX.Tests
             Assert.Empty(Ui.TakeMessages());
             Close();
             Click(panel, "buttonCalibrateAccessoryVerticalInclineOffset");
-            Assert.Contains("Connection error!", Messages());
+            Assert.True(Ui.WaitFor(() => !Privotec.CmdThread.IsAlive));
+            Assert.Equal(new[] { "Connection error!" }, Messages());
             Assert.True(Ui.WaitFor(() => Get<GroupBox>(panel, "groupBoxGet").Enabled));
         }
 

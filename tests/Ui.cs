@@ -29,10 +29,11 @@ namespace BLUEBOX.Tests
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 
         static readonly HashSet<Form> Closing = new HashSet<Form>();
+        static readonly HashSet<Form> Read = new HashSet<Form>();
 
         /// <summary>
-        /// Finds the modal forms from the timer's thread; reads and closes each on its own thread
-        /// (the UI may be touched from no other).
+        /// Finds the modal forms from the timer's thread; reads each once and closes it on its own
+        /// thread (the UI may be touched from no other), again at the next tick while it stays up.
         /// </summary>
         static void CloseMessageBoxes()
         {
@@ -49,8 +50,9 @@ namespace BLUEBOX.Tests
         {
             FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             string text = message != null ? (string)message.GetValue(form) : form.Text + ": " + Texts(form);
-            lock (Messages) { if (!Messages.Contains(text)) Messages.Add(text); }
+            lock (Messages) { if (Read.Add(form)) Messages.Add(text); }
             form.Close();
+            lock (Closing) Closing.Remove(form);
         }
 
         static string Texts(Control control)
@@ -58,7 +60,7 @@ namespace BLUEBOX.Tests
             return string.Join(" ", control.Controls.Cast<Control>().Select(c => c.Text + " " + Texts(c)));
         }
 
-        /// <summary>Texts of the message boxes and dialogs shown (and closed) since the last call.</summary>
+        /// <summary>Texts of the message boxes and dialogs shown (and closed) since the last call, one a box.</summary>
         public static string[] TakeMessages()
         {
             lock (Messages) { string[] all = Messages.ToArray(); Messages.Clear(); return all; }

@@ -456,7 +456,7 @@ namespace IxreRix
 
 		/// <summary>
 		/// Sets bits in one register of inclinometers 1 and 2 (read, OR, write), then lets the
-		/// suspended polling resume.
+		/// suspended polling resume, or ends it when the action failed.
 		/// </summary>
 		private unsafe void ThreadSetRegisterBits(byte bAddress, ushort usBits)
 		{
@@ -494,7 +494,12 @@ namespace IxreRix
 			}
 			finally
 			{
-				// The suspend request is withdrawn before the resume, or polling would park again.
+				// The suspend request is withdrawn before the resume, or polling would park again. A
+				// failed action ends the polling too, so its error is shown once.
+				if (eErrorCode != PRIVOTEC_ErrorCodes.Success)
+				{
+					Privotec.EventStopCmdThread.Set();
+				}
 				Privotec.EventSuspendCmdThread.Reset();
 				Privotec.EventCmdThreadSuspended.Reset();
 				Privotec.EventResumeCmdThread.Set();
