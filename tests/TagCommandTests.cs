@@ -68,7 +68,10 @@ namespace BLUEBOX.Tests
             Ui.TakeMessages();
             b.PerformClick();
             Assert.True(Ui.WaitFor(() => b.Enabled));
-            Ui.WaitFor(() => Ui.Messages.Count > 0, 300);
+            // The worker shows a library error's box after it gives the controls back: wait for it.
+            string method = Get<string>(panel, "_MethodName");
+            if (!string.IsNullOrEmpty(method) && Privotec.GetLibraryError(method, Get<BLUEBOX_ErrorCodes>(panel, "_ErrorCode")) != "")
+                Assert.True(Ui.WaitFor(() => Ui.Messages.Count > 0));
             return Ui.TakeMessages();
         }
 
