@@ -66,12 +66,7 @@ namespace BLUEBOX.Tests
         {
             Button b = Get<Button>(panel, button);
             Ui.TakeMessages();
-            b.PerformClick();
-            Assert.True(Ui.WaitFor(() => b.Enabled));
-            // The worker shows a library error's box after it gives the controls back: wait for it.
-            string method = Get<string>(panel, "_MethodName");
-            if (!string.IsNullOrEmpty(method) && Privotec.GetLibraryError(method, Get<BLUEBOX_ErrorCodes>(panel, "_ErrorCode")) != "")
-                Assert.True(Ui.WaitFor(() => Ui.Messages.Count > 0));
+            Ui.Press(b);
             return Ui.TakeMessages();
         }
 

@@ -50,8 +50,7 @@ namespace BLUEBOX.Tests
         static void Press(Button button)
         {
             Assert.True(button.Enabled);
-            button.PerformClick();
-            Assert.True(Ui.WaitFor(() => button.Enabled));
+            Ui.Press(button);
         }
 
         /// <summary>The message boxes shown, once closed (a modal box turns the panel's buttons off).</summary>

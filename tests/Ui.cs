@@ -81,6 +81,23 @@ namespace BLUEBOX.Tests
             }
         }
 
+        /// <summary>
+        /// Clicks a panel's button and waits for the end of the worker it starts (the thread that
+        /// raises the panel's AfterEnd): its controls are given back and its boxes closed. The
+        /// button alone tells nothing: a field the worker writes turns it on before the worker ends.
+        /// </summary>
+        public static void Press(Button button)
+        {
+            Control panel = button;
+            while (!(panel is IxreRix.MyBaseUserControl)) panel = panel.Parent;
+            Thread worker = null;
+            IxreRix.AfterEndEventHandler ended = (sender, e) => worker = Thread.CurrentThread;
+            ((IxreRix.MyBaseUserControl)panel).AfterEnd += ended;
+            button.PerformClick();
+            Assert.True(WaitFor(() => worker != null && !worker.IsAlive));
+            ((IxreRix.MyBaseUserControl)panel).AfterEnd -= ended;
+        }
+
         public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
