@@ -84,8 +84,14 @@ namespace BLUEBOX.Tests
                 Assert.DoesNotContain(nodes, n => n.Name.StartsWith("klext_"));
                 // Protected and private commands show only where the settings enable them.
                 Assert.DoesNotContain(nodes, n => n.Name == "privotec_generic_command");
+                // A live panel polls the reader until Disconnect, which stops it and closes the panel.
+                main.commands.treeViewCommandList.SelectedNode = nodes.Single(n => n.Name == "privotec_get_temperature");
+                Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
+                Assert.True(Privotec.CmdThread.IsAlive);
                 main.buttonConnect.PerformClick();
                 Assert.Empty(main.commands.treeViewCommandList.Nodes);
+                Assert.Empty(view.Controls);
+                Assert.False(Privotec.CmdThread.IsAlive);
 
                 // A reader that is not on this machine: the library's connection error.
                 main.textBoxIP.Text = "10.0.0.1";

@@ -289,14 +289,10 @@ namespace IxreRix
             return errorCode;
         }
 
-        /// <summary>Stops the running command, then closes the channel and releases the library.</summary>
+        /// <summary>Stops the running command and closes its panel, then closes the channel and releases the library.</summary>
         private unsafe void Disconnect()
         {
-            if (Privotec.CmdThread != null && Privotec.CmdThread.IsAlive)
-            {
-                Privotec.EventStopCmdThread.Set();
-                Privotec.CmdThread.Join(5000);
-            }
+            commands.CloseCommandView();
             Module1.BLUEBOX_Close(Privotec.Handle);
             Module1.BLUEBOX_End(Privotec.Handle);
             Privotec.Clear();

@@ -225,6 +225,16 @@ namespace IxreRix
 			}
 		}
 
+		/// <summary>
+		/// Stops the running command as a new selection does and closes its panel, so that the
+		/// host's Disconnect leaves no panel on a closed handle.
+		/// </summary>
+		public void CloseCommandView()
+		{
+			this.treeViewCommandList_AfterSelect(this, new TreeViewEventArgs(new TreeNode()));
+			this.panelCommandView.Controls.Clear();
+		}
+
 		// A tree node has been selected, show the matching user control in the display area.
 		private void treeViewCommandList_AfterSelect(object sender, TreeViewEventArgs e)
 		{			
