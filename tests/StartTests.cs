@@ -92,6 +92,7 @@ namespace BLUEBOX.Tests
                 Assert.Empty(main.commands.treeViewCommandList.Nodes);
                 Assert.Empty(view.Controls);
                 Assert.False(Privotec.CmdThread.IsAlive);
+                Assert.All(main.groupBoxConnection.Controls[0].Controls.OfType<Label>(), label => Assert.True(label.Enabled));
 
                 // A reader that is not on this machine: the library's connection error.
                 main.textBoxIP.Text = "10.0.0.1";
@@ -120,6 +121,9 @@ namespace BLUEBOX.Tests
                 Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
                 Assert.IsType<BlueboxUHFRFRegionUserControl>(view.Controls.Cast<Control>().Single());
                 Assert.True(Ui.WaitFor(() => tree.Enabled));
+                // Default gives the link its defaults: the window takes them, its fields stay off while connected.
+                ((Button)view.Controls.Find("buttonDefault", true).Single()).PerformClick();
+                Assert.True(Ui.WaitFor(() => main.textBoxIP.Text == "192.168.4.200") && !main.textBoxIP.Enabled);
                 Assert.Empty(Ui.TakeMessages());
                 main.buttonConnect.PerformClick();
             });

@@ -132,7 +132,10 @@ namespace IxreRix
             get { return (string)comboBoxInterface.SelectedItem == "RS485" ? 1 : (string)comboBoxInterface.SelectedItem == "TCP" ? -1 : 0; }
         }
 
-        /// <summary>Keeps the fields of the interface shown until now, then shows the chosen one's.</summary>
+        /// <summary>
+        /// Keeps the fields of the interface shown until now, then shows the chosen one's; while
+        /// connected, every field but the button and the reader label stays off.
+        /// </summary>
         private void comboBoxInterface_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_Interface != null)
@@ -141,11 +144,12 @@ namespace IxreRix
             }
             _Interface = (string)comboBoxInterface.SelectedItem;
             int serial = SerialIndex;
+            groupBoxConnection.Controls[0].Controls.Cast<Control>().Where(c => c != buttonConnect && c != labelReader).ToList().ForEach(c => c.Enabled = !_Connected);
             foreach (Control c in new Control[] { comboBoxPortName, comboBoxBaudRate, comboBoxDataBits, comboBoxStopBits, comboBoxParity })
             {
-                c.Enabled = serial >= 0;
+                c.Enabled = serial >= 0 && !_Connected;
             }
-            textBoxIP.Enabled = textBoxPort.Enabled = serial < 0;
+            textBoxIP.Enabled = textBoxPort.Enabled = serial < 0 && !_Connected;
             textBoxIP.Text = _TcpIp;
             textBoxPort.Text = _TcpPort.ToString();
             if (serial >= 0)
@@ -215,7 +219,7 @@ namespace IxreRix
             buttonConnect.Text = "Disconnect";
             converterToolStripMenuItem.Enabled = false;
             openConfigurationToolStripMenuItem.Enabled = saveConfigurationToolStripMenuItem.Enabled = true;
-            groupBoxConnection.Controls[0].Controls.Cast<Control>().Where(c => c != buttonConnect && c != labelReader).ToList().ForEach(c => c.Enabled = false);
+            comboBoxInterface_SelectedIndexChanged(null, EventArgs.Empty);
             labelReader.Text = Privotec.Caption + "\r\nFirmware " + Privotec.get_FwRelease(1);
             FillCommandTree(commands.treeViewCommandList);
         }
@@ -302,7 +306,6 @@ namespace IxreRix
             openConfigurationToolStripMenuItem.Enabled = saveConfigurationToolStripMenuItem.Enabled = false;
             labelReader.Text = "";
             commands.treeViewCommandList.Nodes.Clear();
-            comboBoxInterface.Enabled = textBoxAddress.Enabled = true;
             comboBoxInterface_SelectedIndexChanged(null, EventArgs.Empty);
         }
 
