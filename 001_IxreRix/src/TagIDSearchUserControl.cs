@@ -62,7 +62,8 @@ namespace IxreRix
         /// <summary>
         /// The search of the tag panels: finds the first tag of the command's family on the
         /// antenna (none: any) and keeps its ID in Privotec.Id. HITAG and TITAN tags answer
-        /// ReadID; the others an inventory of their standard (ISO 15693, also for ICODE SLI-S;
+        /// ReadID; the others an inventory of their standard, of which the first tag of the
+        /// family's type is taken (ISO 15693, also for ICODE SLI-S;
         /// ISO 14443B for SR176; ISO 18000-6B/6C for ISO18K62/63 and the Monza, Magnus and CYCLON
         /// chips; ISO 14443A for MIFARE, NTAG and the rest).
         /// </summary>
@@ -88,11 +89,23 @@ namespace IxreRix
             else if (command.Contains("ISO18K63") || command.Contains("_MONZA_") || command.Contains("_MAGNUS_") || command.Contains("_CYCLON")) { methodName = "Inventory_ISO18K6C"; eErrorCode = Module1.BLUEBOX_Inventory_ISO18K6C(Privotec.Handle, &pTags, &count); }
             else { methodName = "Inventory_ISO14443A"; eErrorCode = Module1.BLUEBOX_Inventory_ISO14443A(Privotec.Handle, antenna, &pTags, &count); }
 
+            // The type the inventory reports for the command's family, where its standard holds several (0: any)
+            PRIVOTEC_TagType eFamily = command.Contains("_MIFARE_1k") ? PRIVOTEC_TagType.MIFARE_1K : command.Contains("_MIFARE_4k") ? PRIVOTEC_TagType.MIFARE_4K
+                : command.Contains("_MIFARE_7BUID_1k") ? PRIVOTEC_TagType.MIFARE_1K_7BUID : command.Contains("_MIFARE_7BUID_4k") ? PRIVOTEC_TagType.MIFARE_4K_7BUID
+                : command.Contains("_MIFARE_Ultralight") || command.Contains("_NTAG") ? PRIVOTEC_TagType.MIFARE_ULTRALIGHT
+                : command.Contains("_SR176") ? PRIVOTEC_TagType.SR176 : command.Contains("_ICODE_SLI_S") ? PRIVOTEC_TagType.ICODE_SLI_S : 0;
             if (eErrorCode == PRIVOTEC_ErrorCodes.Success)
             {
-                // The first tag found; the library's block is freed at once.
-                Privotec.Id = new byte[pTags[0].Length];
-                Marshal.Copy(pTags[0].Id, Privotec.Id, 0, pTags[0].Length);
+                // The first tag of the family found, else none; the library's block is freed at once.
+                int i = 0;
+                while (i < count && eFamily != 0 && pTags[i].TagType != (int)eFamily) i++;
+                if (i < count)
+                {
+                    Privotec.Id = new byte[pTags[i].Length];
+                    Marshal.Copy(pTags[i].Id, Privotec.Id, 0, pTags[i].Length);
+                }
+                else
+                    eErrorCode = PRIVOTEC_ErrorCodes.PRIVOTEC_ERROR_TAGNOTFOUND;
                 Module1.BLUEBOX_FreeTagsMemory(Privotec.Handle, &pTags, count);
             }
             return eErrorCode;
