@@ -125,7 +125,8 @@ namespace BLUEBOX.Tests
         [Fact]
         public void BlockWrittenIsReadBackWithTheSectorKey()
         {
-            Ui.Field("9 1 0 04A1B2C3 " + new string('0', 96) + "FFFFFFFFFFFFFF078069FFFFFFFFFFFF");
+            // NTAG213 tags (ISO 14443A too) on both antennas, first in the field: Search takes the MIFARE 1k tag only
+            Ui.Field("11 1 0 04D1E2F3A4B5C6", "11 2 0 04D1E2F3A4B5C7", "9 1 0 04A1B2C3 " + new string('0', 96) + "FFFFFFFFFFFFFF078069FFFFFFFFFFFF");
             Reader.Connect();
             PrivotecWritePagexxUserControl write = Show<PrivotecWritePagexxUserControl>("privotec_write_block_MIFARE_1k");
             Assert.False(Action(write).Enabled);
