@@ -131,28 +131,29 @@ namespace BLUEBOX.Tests
         [Fact]
         public void KlExtShowsAndWritesItsOwnLayout()
         {
-            // Over TCP the reader answers whatever its serial bytes say, so the KL EXT layout
-            // (19200 8 N 1 is 0x00 there) can be stored as it is.
-            Channel("TCP", "127.0.0.1:3000");
-            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Call(Module1.BLUEBOX_WriteParameters, new byte[] { 0xFF, 0x00, 5, 6, 7, 1, 0, 0x44 }));
+            // The KL EXT reader as it leaves the factory: 19200 8 N 1 (0x00 in its layout).
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_SetAddress(Privotec.Handle, 3));
             var panel = Open<KlExtConfigurationUserControl>("klext_lf_configuration");
             string[] combos = { "Address", "BaudRate", "DataBits", "StopBits", "Parity", "HoldTime", "WaitTime", "SignalTime", "Coding" };
-            Assert.Equal(new[] { "255", "19200", "8", "1", "None", "5 seconds", "6 seconds", "7 seconds", "Kronotech" },
+            Assert.Equal(new[] { "3", "19200", "8", "1", "None", "0 seconds", "0 seconds", "0 seconds", "None" },
                 combos.Select(n => Get<ComboBox>(panel, "myComboBox" + n).Text));
             Assert.True(Get<MyCheckBox[]>(panel, "myCheckBoxFlags")[0].Checked);
 
             Select(Get<ComboBox>(panel, "myComboBoxBaudRate"), "9600");
             Select(Get<ComboBox>(panel, "myComboBoxParity"), "Even");
             Select(Get<ComboBox>(panel, "myComboBoxHoldTime"), "9 seconds");
+            Select(Get<ComboBox>(panel, "myComboBoxSignalTime"), "7 seconds");
             Select(Get<ComboBox>(panel, "myComboBoxCoding"), "TMC");
             Get<MyCheckBox[]>(panel, "myCheckBoxFlags")[0].Checked = false;
             Click(panel, "buttonWrite");
-            Assert.Equal(new[] { "255", "9600", "8", "1", "Even" }, Link(_cfg));
-            Assert.Equal(new byte[] { 0xFF, 0x24, 9, 6, 7, 3, 1, 0x44 }, Read(Module1.BLUEBOX_ReadParameters, 8));
+            Assert.Equal(new[] { "3", "9600", "8", "1", "Even" }, Link(_cfg));
+            // The reader now answers at the new link only.
+            Assert.Equal(BLUEBOX_ErrorCodes.PRIVOTEC_ERROR_COMMSTOP, Call(Module1.BLUEBOX_ReadParameters, new byte[8]));
+            Serial("9600,8,e,1");
+            Assert.Equal(new byte[] { 3, 0x24, 9, 0, 7, 3, 1, 0 }, Read(Module1.BLUEBOX_ReadParameters, 8));
 
             Click(panel, "buttonDefault");
             Assert.Equal(DefaultLink, Link(_cfg));
-            Assert.Equal(DefaultGeneral, Read(Module1.BLUEBOX_ReadParameters, 8));
             Assert.Empty(Ui.TakeMessages());
         }
 

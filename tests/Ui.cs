@@ -22,9 +22,9 @@ namespace BLUEBOX.Tests
 
         static Ui()
         {
-            // The simulated bus of every test: the first reader answers address 255, a second sits
-            // at address 2 (read once, at the library's first call).
-            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255,2:CONVERTER");
+            // The simulated bus of every test: the first reader answers address 255, a converter
+            // sits at address 2, a KL EXT reader at 3 (read once, at the library's first call).
+            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255,2:CONVERTER,3:KLEXT/LF/SHORT/SINGLE");
         }
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 

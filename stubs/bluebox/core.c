@@ -17,12 +17,23 @@ static connection connections[MAX_CONNECTIONS];
 static reader readers[MAX_READERS];
 static int reader_count;
 static const unsigned char default_parameters[GENERAL_PARAMETERS] = {0xFF, 0x48, 0x10, 0, 0, 0, 0, 0};
+/* A KL EXT reader's layout (KlExtConfigurationUserControl): byte 1 the link (bits 0-2 the baud
+   code of klext_bauds, bit 3 seven data bits, bit 4 two stop bits, bits 5-6 the parity: 1 even,
+   2 odd), 2-4 hold, wait and signal time in seconds, 5 the nibble coding, 6 flags (bit 0:
+   continuous mode off). */
+static const unsigned char klext_parameters[GENERAL_PARAMETERS] = {0xFF, 0x00, 0, 0, 0, 0, 0, 0};
 
 static const int baud_codes[] = {1200, 2400, 4800, 9600, 19200, 38400};
+static const int klext_bauds[8] = {19200, 1200, 2400, 4800, 9600, 38400};
+
+static int klext(const reader *r)
+{
+    return strncmp(r->model, "KLEXT", 5) == 0 && (r->model[5] == '/' || !r->model[5]);
+}
 
 void bluebox_default_parameters(reader *r)
 {
-    memcpy(r->parameters, default_parameters, GENERAL_PARAMETERS);
+    memcpy(r->parameters, klext(r) ? klext_parameters : default_parameters, GENERAL_PARAMETERS);
     bluebox_default_rf(r);
 }
 
@@ -37,10 +48,10 @@ static void load_bus(void)
     for (item = strtok_r(list, ",", &save); item && reader_count < MAX_READERS; item = strtok_r(NULL, ",", &save)) {
         reader *r = &readers[reader_count];
         r->index = reader_count++;
-        bluebox_default_parameters(r);
-        r->parameters[0] = (unsigned char)atoi(item);
         colon = strchr(item, ':');
         snprintf(r->model, sizeof r->model, "%s", colon ? colon + 1 : "");
+        bluebox_default_parameters(r);
+        r->parameters[0] = (unsigned char)atoi(item);
     }
 }
 
@@ -72,16 +83,18 @@ static connection *connection_of(const int *handle)
 }
 
 /* A serial link only talks when its settings are the reader's own (general parameters bytes 1
-   and 2: baud code and data bits, stop bits code and parity). */
+   and 2: baud code and data bits, stop bits code and parity; a KL EXT reader's byte 1). */
 static int link_matches(const connection *c, const reader *r)
 {
-    int baud_code = -1, i;
+    int baud_code = -1, parity = c->parity == 'e' ? 1 : c->parity == 'o' ? 2 : 0, link = r->parameters[1], i;
     for (i = 0; i < (int)(sizeof baud_codes / sizeof *baud_codes); i++)
         if (baud_codes[i] == c->baud)
             baud_code = i << 4;
-    return c->tcp || ((r->parameters[1] & 0xF0) == baud_code && (r->parameters[1] & 0x0F) == c->data_bits
-                      && (r->parameters[2] & 0xF0) == c->stop_bits << 4
-                      && (r->parameters[2] & 0x0F) == (c->parity == 'e' ? 1 : c->parity == 'o' ? 2 : 0));
+    if (klext(r))
+        return c->tcp || (klext_bauds[link & 7] == c->baud && (link & 8 ? 7 : 8) == c->data_bits
+                          && (link & 16 ? 2 : 1) == c->stop_bits && (link >> 5 & 3) == parity);
+    return c->tcp || ((link & 0xF0) == baud_code && (link & 0x0F) == c->data_bits
+                      && (r->parameters[2] & 0xF0) == c->stop_bits << 4 && (r->parameters[2] & 0x0F) == parity);
 }
 
 int bluebox_enter(const int *handle, connection **c, reader **r)
