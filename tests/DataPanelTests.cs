@@ -94,11 +94,10 @@ namespace BLUEBOX.Tests
             panel.GetType().GetMethod("saveFileDialogExport_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, null });
             Assert.Equal(new[] { "Tag ID;Tag Type;Antenna;Input;Read Count", Epc + ";ISO18K6C;1;0;2", Iso + ";ISO15693;2;1;2" }, File.ReadAllLines(csv));
 
-            // An empty field is an empty read, no error: the rows stay, in red.
-            Reader.Disconnect();
-            Ui.Field();
-            Reader.Connect();
+            // With the RF off no tag answers: an empty read, no error; the rows stay, in red.
+            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 0);
             Click(panel, "buttonRequest");
+            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 1);
             Assert.Equal(new[] { "0", "0" }, Rows(panel, "dataGridViewTagCode").Select(r => r[0]));
             Assert.All(Get<DataGridView>(panel, "dataGridViewTagCode").Rows.Cast<DataGridViewRow>(), r => Assert.Equal(Color.IndianRed, r.DefaultCellStyle.BackColor));
             Assert.Empty(Ui.TakeMessages());

@@ -110,7 +110,7 @@ namespace BLUEBOX.Tests
         {
             bluebox_status_set(Privotec.Handle, 0);
             LedComponent[] leds = Get<LedComponent[]>(Show(new PrivotecReaderStatusUserControl("telvitia_ms_reader_status")), "ledStatus");
-            Assert.True(Ui.WaitFor(() => leds[15].Enabled && !leds[15].Active && !leds[14].Active));
+            Assert.True(Ui.WaitFor(() => leds[15].Enabled && !leds[15].Active && !leds[14].Active && leds[2].Active));
             Assert.False(leds[0].Enabled);
             bluebox_status_set(Privotec.Handle, 1);
             Assert.True(Ui.WaitFor(() => leds[15].Active && !leds[14].Active));
@@ -186,11 +186,11 @@ namespace BLUEBOX.Tests
         {
             Label label = Get<Label>(Show(new PrivotecTemperatureUserControl("privotec_get_temperature")), "labelTemperature");
             Func<double> shown = () => double.Parse(label.Text.Split(' ')[0]);
+            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 0);
             Assert.True(Ui.WaitFor(() => label.Text.EndsWith(" °C") && label.Text != "-- °C"));
             double before = shown();
             Module1.BLUEBOX_RfOnOff(Privotec.Handle, 1);
             Assert.True(Ui.WaitFor(() => shown() > before + 0.2));
-            Module1.BLUEBOX_RfOnOff(Privotec.Handle, 0);
             Close();
             Assert.True(Ui.WaitFor(() => Privotec.EventCmdThreadStopped.WaitOne(0)));
             Assert.Equal(new[] { "Connection error!" }, Messages());

@@ -257,6 +257,7 @@ namespace BLUEBOX.Tests
             Press(rf);
             var info = Cmd("privotec_get_system_info_ISO15693", Sli);
             Assert.Equal(new[] { "Tag not found!" }, Press(info));
+            Assert.Equal(new[] { "Tag not found!" }, Press(Open("privotec_inventory_ISO15693", n => new PrivotecInventoryCmdxxUserControl(n)), "buttonRequest"));
             Get<MyOnOffUserControl>(rf, "myOnOffUserControl").myRadioButtonOn.Checked = true;
             Assert.Empty(Press(rf));
             Assert.Empty(Press(info));

@@ -81,7 +81,7 @@ typedef struct {
 #define STATUS_RELAY_1 0x0100
 #define STATUS_RELAY_2 0x0200
 /* The RF field is on (the reader status panels' "RF status" light): some antenna's RF on
-   (RfOnOff, SelectiveRfOnOff). */
+   (RfOnOff, SelectiveRfOnOff); every antenna's is on at power-up. */
 #define STATUS_RF 0x2000
 
 #define MAX_READERS 16
@@ -124,9 +124,12 @@ field_tag *bluebox_find_tag(const unsigned char *id, int id_length, int antenna)
 /* Counts one of the reader's work cycles (a command served) or write cycles (write 1: a write
    of its configuration ROM); status.c keeps the counters. */
 void bluebox_count_cycle(int index, int write);
-/* Inside bluebox_enter: the field's tags that accept takes (accept NULL: all of them) as a block
-   the caller frees with BLUEBOX_FreeTagsMemory; none is BLUEBOX_ERROR_TAGNOTFOUND. */
-int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
+/* Whether the tag answers the reader: it is not on an antenna 1-4 whose RF is off. */
+int bluebox_answers(const reader *r, const field_tag *t);
+/* Inside bluebox_enter: the field's tags that answer the reader and that accept takes (accept
+   NULL: all of them) as a block the caller frees with BLUEBOX_FreeTagsMemory; none is
+   BLUEBOX_ERROR_TAGNOTFOUND. */
+int bluebox_list_tags(const reader *r, int (*accept)(const field_tag *tag, const void *filter), const void *filter,
                       BLUEBOX_Tag **tags, int *count);
 
 /* The families of tag commands, each acting on some tag type codes (tags.c). */

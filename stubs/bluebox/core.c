@@ -48,6 +48,7 @@ static void load_bus(void)
     for (item = strtok_r(list, ",", &save); item && reader_count < MAX_READERS; item = strtok_r(NULL, ",", &save)) {
         reader *r = &readers[reader_count];
         r->index = reader_count++;
+        r->status = STATUS_RF;
         colon = strchr(item, ':');
         snprintf(r->model, sizeof r->model, "%s", colon ? colon + 1 : "");
         bluebox_default_parameters(r);
@@ -295,7 +296,12 @@ int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
-int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), const void *filter,
+int bluebox_answers(const reader *r, const field_tag *t)
+{
+    return (unsigned)t->antenna > 4 || !r->rf_off[t->antenna];
+}
+
+int bluebox_list_tags(const reader *r, int (*accept)(const field_tag *tag, const void *filter), const void *filter,
                       BLUEBOX_Tag **tags, int *count)
 {
     int i, n = 0;
@@ -305,7 +311,7 @@ int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), c
     if (!(*tags = calloc(field_count ? field_count : 1, sizeof(BLUEBOX_Tag))))
         return BLUEBOX_ERROR_MEMORY;
     for (i = 0; i < field_count; i++) {
-        if (accept && !accept(&field[i], filter))
+        if ((accept && !accept(&field[i], filter)) || !bluebox_answers(r, &field[i]))
             continue;
         (*tags)[n].TagType = field[i].type;
         (*tags)[n].Antenna = field[i].antenna;
@@ -323,8 +329,8 @@ int bluebox_list_tags(int (*accept)(const field_tag *tag, const void *filter), c
     return BLUEBOX_ERROR_NONE;
 }
 
-/* Returns the tags in the field; none is BLUEBOX_ERROR_TAGNOTFOUND. The caller frees the block
-   with BLUEBOX_FreeTagsMemory. */
+/* Returns the tags in the field that answer; none is BLUEBOX_ERROR_TAGNOTFOUND. The caller frees
+   the block with BLUEBOX_FreeTagsMemory. */
 int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
 {
     connection *c;
@@ -332,9 +338,10 @@ int BLUEBOX_DataRequest(int *handle, BLUEBOX_Tag **tags, int *count)
     int result = bluebox_enter(handle, &c, &r), i;
     if (result)
         return result;
-    result = bluebox_list_tags(NULL, NULL, tags, count);
+    result = bluebox_list_tags(r, NULL, NULL, tags, count);
     for (i = 0; result == BLUEBOX_ERROR_NONE && i < field_count; i++)
-        bluebox_record_read(r, &field[i]);
+        if (bluebox_answers(r, &field[i]))
+            bluebox_record_read(r, &field[i]);
     return bluebox_leave(result);
 }
 

@@ -55,7 +55,7 @@ static int inventory(int *handle, int family, int antenna, int afi, BLUEBOX_Tag 
     int result = bluebox_enter(handle, &c, &r);
     if (result)
         return result;
-    return bluebox_leave(bluebox_list_tags(accept, &s, tags, count));
+    return bluebox_leave(bluebox_list_tags(r, accept, &s, tags, count));
 }
 
 /* With afi_used, only the tags whose AFI is afi answer. */
@@ -79,7 +79,7 @@ int BLUEBOX_Inventory_PICOPASS(int *handle, int antenna, BLUEBOX_Tag **tags, int
     return inventory(handle, FAMILY_PICOPASS, antenna, -1, tags, count);
 }
 
-/* The UHF inventories have no antenna: every antenna answers. */
+/* The UHF inventories have no antenna: the tags of every antenna answer (where the RF is on). */
 int BLUEBOX_Inventory_ISO18K6B(int *handle, BLUEBOX_Tag **tags, int *count)
 {
     return inventory(handle, FAMILY_ISO18K6B, 0, -1, tags, count);
@@ -106,7 +106,7 @@ int bluebox_enter_tag(int *handle, int family, int antenna, const void *id, fiel
         return result;
     for (i = 0; i < field_count; i++) {
         if (accept(&field[i], &s) && (!id || memcmp(field[i].id, id, field[i].id_length) == 0)
-            && ((unsigned)field[i].antenna > 4 || !r->rf_off[field[i].antenna])) {
+            && bluebox_answers(r, &field[i])) {
             *tag = &field[i];
             return BLUEBOX_ERROR_NONE;
         }
