@@ -7,7 +7,7 @@ CREATE TABLE ReaderCommand (ReaderID INTEGER, CommandID INTEGER);
 INSERT INTO Reader VALUES (1, 'INDUSTRIAL', 'UHF', 'LONG', 'QUAD');
 INSERT INTO Reader VALUES (2, 'CX', 'UHF', 'LONG', 'DUAL');
 INSERT INTO Reader VALUES (3, 'INDUSTRIAL', 'HF', 'LONG', 'QUAD');
-INSERT INTO Reader VALUES (4, 'INDUSTRIAL', 'LF', 'MID', 'SINGLE');
+INSERT INTO Reader VALUES (4, 'INDUSTRIAL', 'LF', 'SHORT', 'SINGLE');
 INSERT INTO Reader VALUES (5, 'KLEXT', 'LF', 'SHORT', 'SINGLE');
 INSERT INTO Reader VALUES (6, 'CONVERTER', 'HF', 'SHORT', 'SINGLE');
 INSERT INTO Reader VALUES (7, 'ACCESSORY', 'HF', 'SHORT', 'SINGLE');
@@ -107,7 +107,7 @@ INSERT INTO Command VALUES (93, 'privotec_industrial_hf_long_quad_inventory_ISO1
 INSERT INTO Command VALUES (94, 'privotec_industrial_hf_long_quad_read_block_SR176', 'Read block', 'Tags\SR176', 0);
 INSERT INTO Command VALUES (95, 'privotec_industrial_hf_long_quad_write_block_SR176', 'Write block', 'Tags\SR176', 0);
 INSERT INTO Command VALUES (96, 'privotec_industrial_hf_long_quad_inventory_PICOPASS', 'Inventory', 'Tags\PICOPASS', 0);
-INSERT INTO Command VALUES (97, 'privotec_industrial_lf_mid_single_configuration', 'General parameters', 'Configuration', 0);
+INSERT INTO Command VALUES (97, 'privotec_industrial_lf_short_single_configuration', 'General parameters', 'Configuration', 0);
 INSERT INTO Command VALUES (98, 'privotec_industrial_lf_mid_single_read_id_EM4305', 'Read ID', 'Tags\EM4305', 0);
 INSERT INTO Command VALUES (99, 'privotec_industrial_lf_mid_single_write_EM4305', 'Write', 'Tags\EM4305', 0);
 INSERT INTO Command VALUES (100, 'privotec_industrial_lf_mid_single_read_id_T5557', 'Read ID', 'Tags\T5557', 0);

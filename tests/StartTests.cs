@@ -145,6 +145,9 @@ namespace BLUEBOX.Tests
                     router.treeViewCommandList.SelectedNode = folder.Nodes.Add(name, (string)command["Caption"]);
                     Assert.True(view.Controls.Count == 1, name + " opens no panel");
                     opened.Add(view.Controls[0].GetType());
+                    // The panel has its command's fields: general parameters past the link.
+                    Control panel = view.Controls[0];
+                    Assert.False(panel is PrivotecConfigurationUserControl && panel.Controls.Find("myLabelFlags", true).Length == 0, name + " shows only the link");
                     Ui.WaitFor(() => router.treeViewCommandList.Enabled, 3000);
                 }
             }
