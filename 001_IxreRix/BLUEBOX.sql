@@ -52,7 +52,6 @@ INSERT INTO Command VALUES (38, 'privotec_block_write_ISO18K63_n', 'Block write'
 INSERT INTO Command VALUES (39, 'privotec_program_epc_ISO18K63_n', 'Program EPC', 'Tags\ISO 18000-6C', 0);
 INSERT INTO Command VALUES (40, 'privotec_lock_ISO18K63_n', 'Lock', 'Tags\ISO 18000-6C', 0);
 INSERT INTO Command VALUES (41, 'privotec_kill_ISO18K63_n', 'Kill', 'Tags\ISO 18000-6C', 0);
-INSERT INTO Command VALUES (42, 'privotec_dump_ISO18K63_n', 'Dump', 'Tags\ISO 18000-6C', 0);
 INSERT INTO Command VALUES (43, 'privotec_qt_command_MONZA_4QT_n', 'QT command', 'Tags\Monza 4QT', 0);
 INSERT INTO Command VALUES (44, 'privotec_read_onchip_rssi_MAGNUS_S2_n', 'On-chip RSSI', 'Tags\Magnus S2', 0);
 INSERT INTO Command VALUES (45, 'privotec_read_sensor_code_MAGNUS_S2_n', 'Sensor code', 'Tags\Magnus S2', 0);
@@ -115,7 +114,7 @@ INSERT INTO Command VALUES (101, 'privotec_industrial_lf_mid_single_write_T5557'
 INSERT INTO Command VALUES (102, 'privotec_industrial_lf_mid_single_read_id_Q5', 'Read ID', 'Tags\Q5', 0);
 INSERT INTO Command VALUES (103, 'privotec_industrial_lf_mid_single_write_Q5', 'Write', 'Tags\Q5', 0);
 INSERT INTO Command VALUES (104, 'privotec_industrial_lf_mid_single_read_id_HITAG_2', 'Read ID', 'Tags\HITAG 2', 0);
-INSERT INTO Command VALUES (105, 'privotec_industrial_lf_mid_single_write_HITAG_2', 'Write', 'Tags\HITAG 2', 0);
+INSERT INTO Command VALUES (105, 'privotec_industrial_lf_mid_single_write_HITAG_S', 'Write', 'Tags\HITAG S', 0);
 INSERT INTO Command VALUES (106, 'privotec_industrial_lf_mid_single_login_HITAG_2', 'Login', 'Tags\HITAG 2', 0);
 INSERT INTO Command VALUES (107, 'privotec_industrial_lf_mid_single_read_page_HITAG_2', 'Read page', 'Tags\HITAG 2', 0);
 INSERT INTO Command VALUES (108, 'privotec_industrial_lf_mid_single_write_page_HITAG_2', 'Write page', 'Tags\HITAG 2', 0);
@@ -135,7 +134,7 @@ INSERT INTO Command VALUES (121, 'telvitia_rf_accessory_vertical_incline', 'Vert
 INSERT INTO Command VALUES (122, 'privotec_accessory_peripheral_register', 'Peripheral register', 'Accessory', 0);
 INSERT INTO Command VALUES (123, 'cyleren_hf_work_cycles', 'Work cycles', 'Counters', 0);
 INSERT INTO Command VALUES (124, 'cyleren_hf_write_cycles', 'Write cycles', 'Counters', 0);
-INSERT INTO ReaderCommand VALUES (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (1, 7), (1, 8), (1, 9), (1, 10), (1, 11), (1, 12), (1, 13), (1, 14), (1, 15), (1, 16), (1, 17), (1, 18), (1, 19), (1, 20), (1, 21), (1, 22), (1, 23), (1, 24), (1, 25), (1, 26), (1, 27), (1, 28), (1, 29), (1, 30), (1, 31), (1, 32), (1, 33), (1, 34), (1, 35), (1, 36), (1, 37), (1, 38), (1, 39), (1, 40), (1, 41), (1, 42), (1, 43), (1, 44), (1, 45), (1, 46), (1, 47), (1, 48), (1, 49), (1, 50), (1, 51), (1, 52), (1, 53);
+INSERT INTO ReaderCommand VALUES (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (1, 7), (1, 8), (1, 9), (1, 10), (1, 11), (1, 12), (1, 13), (1, 14), (1, 15), (1, 16), (1, 17), (1, 18), (1, 19), (1, 20), (1, 21), (1, 22), (1, 23), (1, 24), (1, 25), (1, 26), (1, 27), (1, 28), (1, 29), (1, 30), (1, 31), (1, 32), (1, 33), (1, 34), (1, 35), (1, 36), (1, 37), (1, 38), (1, 39), (1, 40), (1, 41), (1, 43), (1, 44), (1, 45), (1, 46), (1, 47), (1, 48), (1, 49), (1, 50), (1, 51), (1, 52), (1, 53);
 INSERT INTO ReaderCommand VALUES (2, 54), (2, 55), (2, 56), (2, 57), (2, 58), (2, 59), (2, 60), (2, 61), (2, 62), (2, 63), (2, 64), (2, 65), (2, 66), (2, 67), (2, 68), (2, 69), (2, 70), (2, 24), (2, 34);
 INSERT INTO ReaderCommand VALUES (3, 71), (3, 72), (3, 73), (3, 24), (3, 74), (3, 75), (3, 76), (3, 77), (3, 78), (3, 79), (3, 80), (3, 81), (3, 82), (3, 83), (3, 84), (3, 85), (3, 86), (3, 87), (3, 88), (3, 89), (3, 90), (3, 91), (3, 92), (3, 93), (3, 94), (3, 95), (3, 96);
 INSERT INTO ReaderCommand VALUES (4, 97), (4, 98), (4, 99), (4, 100), (4, 101), (4, 102), (4, 103), (4, 104), (4, 105), (4, 106), (4, 107), (4, 108), (4, 109), (4, 110), (4, 111), (4, 112), (4, 113), (4, 114), (4, 115);

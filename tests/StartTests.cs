@@ -145,9 +145,11 @@ namespace BLUEBOX.Tests
                     router.treeViewCommandList.SelectedNode = folder.Nodes.Add(name, (string)command["Caption"]);
                     Assert.True(view.Controls.Count == 1, name + " opens no panel");
                     opened.Add(view.Controls[0].GetType());
-                    // The panel has its command's fields: general parameters past the link.
+                    // The panel has its command's fields: general parameters past the link, formats to write, a dump's columns.
                     Control panel = view.Controls[0];
                     Assert.False(panel is PrivotecConfigurationUserControl && panel.Controls.Find("myLabelFlags", true).Length == 0, name + " shows only the link");
+                    Assert.False(panel.Controls.Find("myComboBoxTagType", true).Any(c => ((ComboBox)c).Items.Count == 0), name + " offers no format");
+                    Assert.False(panel.Controls.Find("dataGridViewTagData", true).Any(g => ((DataGridView)g).ColumnCount == 0), name + " has no columns");
                     Ui.WaitFor(() => router.treeViewCommandList.Enabled, 3000);
                 }
             }
