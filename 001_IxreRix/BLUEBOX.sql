@@ -40,7 +40,7 @@ INSERT INTO Command VALUES (26, 'privotec_records', 'Registrations', 'Data', 0);
 INSERT INTO Command VALUES (27, 'privotec_generic_command', 'Generic command', 'Data', 2);
 INSERT INTO Command VALUES (28, 'privotec_set_output_1', 'Output 1', 'Set', 0);
 INSERT INTO Command VALUES (29, 'privotec_set_output_2', 'Output 2', 'Set', 0);
-INSERT INTO Command VALUES (30, 'privotec_industrial_uhf_long_quad_set_rf_on_off', 'RF on/off', 'Set', 0);
+INSERT INTO Command VALUES (30, 'privotec_industrial_uhf_long_quad_set_rf_on_off_q', 'RF on/off', 'Set', 0);
 INSERT INTO Command VALUES (31, 'privotec_set_date_time', 'Set date and time', 'Set', 0);
 INSERT INTO Command VALUES (32, 'privotec_set_rf_reading_test', 'RF reading test', 'Set', 1);
 INSERT INTO Command VALUES (33, 'privotec_set_tag_coding', 'Tag coding', 'Set', 0);

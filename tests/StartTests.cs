@@ -114,6 +114,9 @@ namespace BLUEBOX.Tests
                 Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
                 Assert.IsType<BlueboxUHFRFRegionUserControl>(view.Controls.Cast<Control>().Single());
                 Assert.True(Ui.WaitFor(() => tree.Enabled));
+                // The quad reader switches the RF of each of its four antennas.
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Set").Nodes.Cast<TreeNode>().Single(n => n.Text == "RF on/off");
+                Assert.Equal(new[] { 4 }, view.Controls[0].Controls.Find("myComboBoxAntenna", true).Select(c => ((ComboBox)c).Items.Count));
                 Assert.Empty(Ui.TakeMessages());
                 main.buttonConnect.PerformClick();
             });
