@@ -124,6 +124,10 @@ namespace BLUEBOX.Tests
                 // Default gives the link its defaults: the window takes them, its fields stay off while connected.
                 ((Button)view.Controls.Find("buttonDefault", true).Single()).PerformClick();
                 Assert.True(Ui.WaitFor(() => main.textBoxIP.Text == "192.168.4.200") && !main.textBoxIP.Enabled);
+                Assert.True(Ui.WaitFor(() => tree.Enabled));
+                // The quad reader switches the RF of each of its four antennas.
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Set").Nodes.Cast<TreeNode>().Single(n => n.Text == "RF on/off");
+                Assert.Equal(new[] { 4 }, view.Controls[0].Controls.Find("myComboBoxAntenna", true).Select(c => ((ComboBox)c).Items.Count));
                 Assert.Empty(Ui.TakeMessages());
                 main.buttonConnect.PerformClick();
             });
@@ -155,6 +159,11 @@ namespace BLUEBOX.Tests
                     router.treeViewCommandList.SelectedNode = folder.Nodes.Add(name, (string)command["Caption"]);
                     Assert.True(view.Controls.Count == 1, name + " opens no panel");
                     opened.Add(view.Controls[0].GetType());
+                    // The panel has its command's fields: general parameters past the link, formats to write, a dump's columns.
+                    Control panel = view.Controls[0];
+                    Assert.False(panel is PrivotecConfigurationUserControl && panel.Controls.Find("myLabelFlags", true).Length == 0, name + " shows only the link");
+                    Assert.False(panel.Controls.Find("myComboBoxTagType", true).Any(c => ((ComboBox)c).Items.Count == 0), name + " offers no format");
+                    Assert.False(panel.Controls.Find("dataGridViewTagData", true).Any(g => ((DataGridView)g).ColumnCount == 0), name + " has no columns");
                     Ui.WaitFor(() => router.treeViewCommandList.Enabled, 3000);
                 }
             }
