@@ -13,7 +13,6 @@ INSERT INTO Reader VALUES (6, 'CONVERTER', 'HF', 'SHORT', 'SINGLE');
 INSERT INTO Reader VALUES (7, 'ACCESSORY', 'HF', 'SHORT', 'SINGLE');
 INSERT INTO Command VALUES (1, 'privotec_industrial_uhf_long_quad_configuration', 'General parameters', 'Configuration', 0);
 INSERT INTO Command VALUES (2, 'privotec_industrial_uhf_long_quad_rf_configuration', 'UHF RF parameters', 'Configuration', 0);
-INSERT INTO Command VALUES (3, 'privotec_industrial_uhf_long_quad_rf_configuration_from_3.00', 'RF parameters', 'Configuration', 0);
 INSERT INTO Command VALUES (4, 'privotec_uhf_rf_region', 'UHF RF region', 'Configuration', 0);
 INSERT INTO Command VALUES (5, 'privotec_industrial_uhf_long_quad_serial_number', 'Serial number', 'Configuration', 1);
 INSERT INTO Command VALUES (6, 'privotec_industrial_uhf_long_quad_ip_configuration_with_mac', 'Ethernet', 'Configuration', 0);
@@ -135,7 +134,7 @@ INSERT INTO Command VALUES (121, 'telvitia_rf_accessory_vertical_incline', 'Vert
 INSERT INTO Command VALUES (122, 'privotec_accessory_peripheral_register', 'Peripheral register', 'Accessory', 0);
 INSERT INTO Command VALUES (123, 'cyleren_hf_work_cycles', 'Work cycles', 'Counters', 0);
 INSERT INTO Command VALUES (124, 'cyleren_hf_write_cycles', 'Write cycles', 'Counters', 0);
-INSERT INTO ReaderCommand VALUES (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (1, 7), (1, 8), (1, 9), (1, 10), (1, 11), (1, 12), (1, 13), (1, 14), (1, 15), (1, 16), (1, 17), (1, 18), (1, 19), (1, 20), (1, 21), (1, 22), (1, 23), (1, 24), (1, 25), (1, 26), (1, 27), (1, 28), (1, 29), (1, 30), (1, 31), (1, 32), (1, 33), (1, 34), (1, 35), (1, 36), (1, 37), (1, 38), (1, 39), (1, 40), (1, 41), (1, 42), (1, 43), (1, 44), (1, 45), (1, 46), (1, 47), (1, 48), (1, 49), (1, 50), (1, 51), (1, 52), (1, 53);
+INSERT INTO ReaderCommand VALUES (1, 1), (1, 2), (1, 4), (1, 5), (1, 6), (1, 7), (1, 8), (1, 9), (1, 10), (1, 11), (1, 12), (1, 13), (1, 14), (1, 15), (1, 16), (1, 17), (1, 18), (1, 19), (1, 20), (1, 21), (1, 22), (1, 23), (1, 24), (1, 25), (1, 26), (1, 27), (1, 28), (1, 29), (1, 30), (1, 31), (1, 32), (1, 33), (1, 34), (1, 35), (1, 36), (1, 37), (1, 38), (1, 39), (1, 40), (1, 41), (1, 42), (1, 43), (1, 44), (1, 45), (1, 46), (1, 47), (1, 48), (1, 49), (1, 50), (1, 51), (1, 52), (1, 53);
 INSERT INTO ReaderCommand VALUES (2, 54), (2, 55), (2, 56), (2, 57), (2, 58), (2, 59), (2, 60), (2, 61), (2, 62), (2, 63), (2, 64), (2, 65), (2, 66), (2, 67), (2, 68), (2, 69), (2, 70), (2, 24), (2, 34);
 INSERT INTO ReaderCommand VALUES (3, 71), (3, 72), (3, 73), (3, 24), (3, 74), (3, 75), (3, 76), (3, 77), (3, 78), (3, 79), (3, 80), (3, 81), (3, 82), (3, 83), (3, 84), (3, 85), (3, 86), (3, 87), (3, 88), (3, 89), (3, 90), (3, 91), (3, 92), (3, 93), (3, 94), (3, 95), (3, 96);
 INSERT INTO ReaderCommand VALUES (4, 97), (4, 98), (4, 99), (4, 100), (4, 101), (4, 102), (4, 103), (4, 104), (4, 105), (4, 106), (4, 107), (4, 108), (4, 109), (4, 110), (4, 111), (4, 112), (4, 113), (4, 114), (4, 115);

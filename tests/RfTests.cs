@@ -17,7 +17,7 @@ namespace BLUEBOX.Tests
     {
         unsafe delegate BLUEBOX_ErrorCodes BlockCall(int* handle, byte* data);
 
-        // The reader at address 255 keeps the per-antenna RF defaults (INDUSTRIAL UHF, firmware 1).
+        // The reader at address 255 keeps the per-antenna RF defaults (INDUSTRIAL UHF, of any firmware).
         static readonly byte[] ReaderDefaults = { 0x01, 0x2C, 0x03, 0xE8, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 
         /// <summary>A panel shown in a form; Ends counts its workers that ended.</summary>

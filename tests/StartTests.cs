@@ -110,6 +110,13 @@ namespace BLUEBOX.Tests
                 main.openConfigurationToolStripMenuItem.PerformClick();
                 Assert.Equal(new[] { "Save As: ", "Open: " }, Ui.TakeMessages().Select(m => m.Substring(0, m.IndexOf(": ") + 2)));
                 TreeView tree = main.commands.treeViewCommandList;
+                // Each configuration command of the model reads the reader's own blocks in their layout.
+                foreach (TreeNode node in tree.Nodes["Configuration"].Nodes)
+                {
+                    tree.SelectedNode = node;
+                    Assert.True(Ui.WaitFor(() => tree.Enabled));
+                }
+                Assert.Empty(Ui.TakeMessages());
                 tree.SelectedNode = tree.Nodes.Find("privotec_uhf_rf_region", true).Single();
                 Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
                 Assert.IsType<BlueboxUHFRFRegionUserControl>(view.Controls.Cast<Control>().Single());

@@ -22,9 +22,10 @@ namespace BLUEBOX.Tests
 
         static Ui()
         {
-            // The simulated bus of every test: the first reader answers address 255, a second sits
-            // at address 2 (read once, at the library's first call).
-            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255,2:CONVERTER");
+            // The simulated bus of every test: the first reader (an INDUSTRIAL UHF reader of
+            // firmware 3) answers address 255, a second sits at address 2 (read once, at the
+            // library's first call).
+            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255:INDUSTRIAL/UHF/LONG/QUAD/3,2:CONVERTER");
         }
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 

@@ -11,8 +11,9 @@
  *   mask (bit 0 = antenna 1); 4 Q << 4 | session << 2 | target; 5 allocation and 6 pause time
  *   (below 100: that many 100 ms, from 100: seconds + 100);
  * - the per-antenna block of PrivotecUhfRfConfigurationUserControl (INDUSTRIAL UHF short and long
- *   range readers before firmware 2.00, PORTAL UHF readers): bytes 4k..4k+3 for antenna k+1, the
- *   power in 1/10 dBm then the dwell time in ms, high bytes first; power 0 = antenna off.
+ *   range readers and PORTAL UHF readers, of any release, as the tree offers a model the same
+ *   commands whatever its release): bytes 4k..4k+3 for antenna k+1, the power in 1/10 dBm then
+ *   the dwell time in ms, high bytes first; power 0 = antenna off.
  * The RF 2 block (BLUEBOX_ReadRf2Parameters/WriteRf2Parameters, PrivotecRf2ConfigurationUserControl):
  * 7 bytes, byte 0 the UHF receiver sensitivity in -dBm, the others reserved.
  * The blocks take their defaults at the first use and again whenever the general parameters do
@@ -46,13 +47,13 @@ void bluebox_default_rf(reader *r)
 static int rf_state(reader *r)
 {
     char type[32] = "INDUSTRIAL", frequency[32] = "UHF", range[32] = "LONG";
-    int major = 1, i = r->index;
+    int i = r->index;
     const unsigned char *defaults;
     if (!rf_set[i]) {
-        sscanf(r->model, "%31[^/]/%31[^/]/%31[^/]/%*[^/]/%d", type, frequency, range, &major);
+        sscanf(r->model, "%31[^/]/%31[^/]/%31[^/]", type, frequency, range);
         if (strcmp(frequency, "UHF") == 0)
             defaults = strcmp(type, "PORTAL") == 0
-                               || (strcmp(type, "INDUSTRIAL") == 0 && major < 2 && strcmp(range, "MID") != 0)
+                               || (strcmp(type, "INDUSTRIAL") == 0 && strcmp(range, "MID") != 0)
                            ? antenna_defaults
                            : uhf_defaults;
         else
