@@ -189,20 +189,25 @@ namespace BLUEBOX.Tests
         }
 
         [Fact]
-        public void UhfRegionPanelShowsWritesAndDefaultsByteZeroOfTheRfBlock()
+        public void UhfRegionPanelShowsWritesAndDefaultsByteZeroOfTheRfConfigurationPage()
         {
             Run(() =>
             {
-                byte[] block = { 3, 20, 1, 1, 0x40, 104, 1, 9, 9, 9, 9, 9, 9, 9, 9, 9 };
+                byte[] page = Enumerable.Repeat((byte)9, 240).ToArray(), block = { 0x01, 0x2C, 0x03, 0xE8, 0, 0, 0, 0, 0x00, 0x96, 0x01, 0xF4, 0, 0, 0, 0 };
+                page[0] = 3;
+                Call((h, d) => Module1.BLUEBOX_WriteConfiguration(h, 2, d), page);
                 Call(Module1.BLUEBOX_WriteRfParameters, block);
                 Panel p = new Panel(new BlueboxUHFRFRegionUserControl("privotec_uhf_rf_region"));
                 MyComboBox region = p.Get<MyComboBox>("myComboBoxRFRegion");
                 Assert.Equal("Brazil (FCC subset compliant region)", region.Text);
-                region.SelectedIndex = 1;
+                region.SelectedIndex = 2;
                 p.Click("buttonWrite");
-                block[0] = 2;
+                page[0] = 1;
+                Assert.Equal(page, Call((h, d) => Module1.BLUEBOX_ReadConfiguration(h, 2, d), new byte[240]));
+                // The antennas' power and dwell times stay as they were.
                 Assert.Equal(block, Call(Module1.BLUEBOX_ReadRfParameters, new byte[16]));
                 p.Click("buttonDefault");
+                Assert.Equal(new byte[] { 2, 20, 1, 0 }, Call((h, d) => Module1.BLUEBOX_ReadConfiguration(h, 2, d), new byte[240]).Take(4));
                 Assert.Equal(ReaderDefaults, Call(Module1.BLUEBOX_ReadRfParameters, new byte[16]));
                 Assert.Empty(p.Messages);
                 p.Close();

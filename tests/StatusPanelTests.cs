@@ -125,9 +125,9 @@ namespace BLUEBOX.Tests
         [Fact]
         public void RfTestsShowThePowerAndSensitivityOfTheTunedAntennaOnAChannelOfTheRegion()
         {
-            byte[] rf = new byte[16];
-            rf[0] = 2; // Europe: 10 channels from 865.7 MHz
-            fixed (byte* p = rf) Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, p));
+            byte[] rf = new byte[240];
+            rf[0] = 2; // Europe: 10 channels from 865.7 MHz (the RF configuration page's region)
+            fixed (byte* p = rf) Assert.Equal(BLUEBOX_ErrorCodes.Success, Module1.BLUEBOX_WriteConfiguration(Privotec.Handle, 2, p));
             PrivotecRfPowerTestConfigurationUserControl power = Show(new PrivotecRfPowerTestConfigurationUserControl(Node("privotec_uhf_rf_power_test_q")));
             ComboBox channels = Get<ComboBox>(power, "myComboBoxRfChannel");
             Assert.True(Ui.WaitFor(() => channels.Items.Count == 10 && Get<Button>(power, "button1").Enabled));

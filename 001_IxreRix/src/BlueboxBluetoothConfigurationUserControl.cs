@@ -546,25 +546,26 @@ namespace IxreRix
     }
 
     /// <summary>
-    /// The region is byte 0 of the reader's RF block: the block is read whole (16 bytes hold it),
-    /// and a write sends it back with only that byte changed.
+    /// The region is byte 0 of configuration page 2, the RF configuration page (the region of the
+    /// RF settings panel and of the RF power test's channels): the page is read whole, and a write
+    /// sends it back with only that byte changed.
     /// </summary>
     private unsafe void ThreadRFRegion(bool write)
     {
       BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes = BLUEBOX_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
-      string function = "BLUEBOX_ReadRfParameters";
-      byte[] rfParameters = new byte[16];
+      string function = "BLUEBOX_ReadConfiguration";
+      byte[] rfParameters = new byte[240];
       MessageBoxManager.Register();
       try
       {
         fixed (byte* p = rfParameters)
         {
-          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, p);
+          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, 2, p);
           if (write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)
           {
-            function = "BLUEBOX_WriteRfParameters";
+            function = "BLUEBOX_WriteConfiguration";
             p[0] = _bRFRegionInPrivateParameters;
-            bLUEBOX_ErrorCodes = Module1.BLUEBOX_WriteRfParameters(Privotec.Handle, p);
+            bLUEBOX_ErrorCodes = Module1.BLUEBOX_WriteConfiguration(Privotec.Handle, 2, p);
           }
         }
         if (!write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)

@@ -212,8 +212,8 @@ namespace IxreRix
         }
 
         /// <summary>
-        /// Reads the RF parameters on the panel's Load, for the channel list of their region, then
-        /// gives the controls back.
+        /// Reads the RF configuration page (page 2) on the panel's Load, for the channel list of
+        /// its region, then gives the controls back.
         /// </summary>
         private unsafe void ThreadRead()
         {
@@ -225,13 +225,13 @@ namespace IxreRix
             {
             }
 
-            // The reader's RF block is 16 bytes long; the panel keeps its first 7.
-            byte[] abParameters = new byte[16];
-            this.MethodName = "ReadRfParameters";
+            // A configuration page is 240 bytes long; the panel keeps its first 7.
+            byte[] abParameters = new byte[240];
+            this.MethodName = "ReadConfiguration";
             try
             {
                 fixed (byte* pParameters = abParameters)
-                    this.ErrorCode = Module1.BLUEBOX_ReadRfParameters(Privotec.Handle, pParameters);
+                    this.ErrorCode = Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, 2, pParameters);
                 if (this.ErrorCode == PRIVOTEC_ErrorCodes.Success)
                 {
                     Array.Copy(abParameters, this._abNewRfParameters, 7);

@@ -6,10 +6,10 @@
  * reader's model picks the one its defaults follow, as the command tree gives each reader the
  * panel of its layout:
  * - the RF block of PrivotecRfConfigurationUserControl in bytes 0-6 (7-15 unused): byte 0 the HF
- *   modulation (32 ASK, 48 FSK), the UHF region (2 Europe, 1 North America, 3 Brazil; also
- *   BlueboxUHFRFRegionUserControl's byte) or the ACT attenuation; 1 power; 2 channel; 3 antenna
- *   mask (bit 0 = antenna 1); 4 Q << 4 | session << 2 | target; 5 allocation and 6 pause time
- *   (below 100: that many 100 ms, from 100: seconds + 100);
+ *   modulation (32 ASK, 48 FSK), the UHF region (2 Europe, 1 North America, 3 Brazil) or the
+ *   ACT attenuation; 1 power; 2 channel; 3 antenna mask (bit 0 = antenna 1); 4 Q << 4 |
+ *   session << 2 | target; 5 allocation and 6 pause time (below 100: that many 100 ms, from 100:
+ *   seconds + 100);
  * - the per-antenna block of PrivotecUhfRfConfigurationUserControl (INDUSTRIAL UHF short and long
  *   range readers and PORTAL UHF readers, of any release, as the tree offers a model the same
  *   commands whatever its release): bytes 4k..4k+3 for antenna k+1, the power in 1/10 dBm then
