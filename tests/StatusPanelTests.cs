@@ -81,14 +81,12 @@ namespace BLUEBOX.Tests
         }
 
         /// <summary>Clicks once the button is on (a worker gives its buttons back one by one) and
-        /// waits until the panel gives it back.</summary>
+        /// waits for the end of the worker it starts.</summary>
         static void Click(object panel, string button = "button1")
         {
             Button b = Get<Button>(panel, button);
             Assert.True(Ui.WaitFor(() => b.Enabled));
-            b.PerformClick();
-            Assert.False(b.Enabled);
-            Assert.True(Ui.WaitFor(() => b.Enabled));
+            Ui.Press(b);
         }
 
         /// <summary>The message boxes shown, once one has come (a worker shows its error last) and
