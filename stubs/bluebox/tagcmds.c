@@ -65,7 +65,7 @@ static int enter_tag(int *handle, int antenna, const unsigned char *id, int leng
     for (i = 0; i < field_count; i++) {
         field_tag *t = &field[i];
         if (in_family(t->type, types) && (!antenna || t->antenna == antenna) && t->antenna >= 1
-            && t->antenna <= 4 && !r->rf_off[t->antenna] && (!id || id_is(t, id, length))
+            && t->antenna <= 4 && bluebox_answers(r, t) && (!id || id_is(t, id, length))
             && (private_ok || !t->state.privacy)) {
             *found = t;
             return BLUEBOX_ERROR_NONE;
