@@ -136,7 +136,20 @@ namespace BLUEBOX.Tests
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Set").Nodes.Cast<TreeNode>().Single(n => n.Text == "RF on/off");
                 Assert.Equal(new[] { 4 }, view.Controls[0].Controls.Find("myComboBoxAntenna", true).Select(c => ((ComboBox)c).Items.Count));
                 Assert.Empty(Ui.TakeMessages());
-                main.buttonConnect.PerformClick();
+                // The window stays while an infinite data request runs; after Stop it closes.
+                tree.SelectedNode = tree.Nodes.Find("privotec_data_request", true).Single();
+                ((CheckBox)view.Controls.Find("checkBoxInfiniteReq", true).Single()).Checked = true;
+                Button request = (Button)view.Controls.Find("buttonRequest", true).Single();
+                request.PerformClick();
+                Assert.True(Ui.WaitFor(() => !main.buttonConnect.Enabled));
+                main.Close();
+                bool stayed = main.Visible;
+                request.PerformClick();
+                Assert.True(stayed);
+                Assert.Equal(new[] { "A command is running.\r\rStop the command before closing the application" }, Ui.TakeMessages());
+                Assert.True(Ui.WaitFor(() => main.buttonConnect.Enabled));
+                main.Close();
+                Assert.True(main.IsDisposed);
             });
         }
 

@@ -309,8 +309,18 @@ namespace IxreRix
             comboBoxInterface_SelectedIndexChanged(null, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// While a command runs (Connect/Disconnect off) closing is refused, as BLUEBOX Test
+        /// refuses it while acquisition runs: the command's worker still reports to the window.
+        /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (!buttonConnect.Enabled)
+            {
+                MessageBox.Show("A command is running." + "\r" + "\r" + "Stop the command before closing the application", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                e.Cancel = true;
+                return;
+            }
             if (_Connected)
             {
                 Disconnect();
