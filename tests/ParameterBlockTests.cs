@@ -126,6 +126,14 @@ namespace BLUEBOX.Tests
             Serial("19200,8,n,1");
             Assert.Equal(DefaultGeneral, Read(Module1.BLUEBOX_ReadParameters, 8));
             Assert.Empty(Ui.TakeMessages());
+
+            // An LF reader leaves the factory with a gain its panel offers: a changed field can be written.
+            _form.Controls.Clear();
+            Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_SetAddress(Privotec.Handle, 4));
+            var lf = Open<PrivotecConfigurationUserControl>("privotec_industrial_lf_short_single_configuration");
+            Assert.Equal("x1", Get<ComboBox>(lf, "myComboBoxLFGain").Text);
+            Select(Get<ComboBox>(lf, "myComboBoxAddress"), "21");
+            Assert.True(Get<Button>(lf, "buttonWrite").Enabled);
         }
 
         [Fact]

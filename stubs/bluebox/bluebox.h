@@ -111,8 +111,8 @@ extern int field_count;
 int bluebox_enter(const int *handle, connection **c, reader **r);
 int bluebox_leave(int result);
 
-/* The general parameters back to their defaults (address 255, 19200 8 N 1; a KLEXT reader's in
-   the KL EXT layout), and the RF blocks (bluebox_default_rf). */
+/* The general parameters back to their defaults (address 255, 19200 8 N 1; an LF reader's gain
+   x1; a KLEXT reader's in the KL EXT layout), and the RF blocks (bluebox_default_rf). */
 void bluebox_default_parameters(reader *r);
 /* The RF blocks (rf.c) back to the defaults of the reader's model. */
 void bluebox_default_rf(reader *r);

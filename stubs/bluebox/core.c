@@ -17,6 +17,8 @@ static connection connections[MAX_CONNECTIONS];
 static reader readers[MAX_READERS];
 static int reader_count;
 static const unsigned char default_parameters[GENERAL_PARAMETERS] = {0xFF, 0x48, 0x10, 0, 0, 0, 0, 0};
+/* An LF reader's: byte 4's low nibble is the LF panels' gain, whose values start at 1 (x1). */
+static const unsigned char lf_parameters[GENERAL_PARAMETERS] = {0xFF, 0x48, 0x10, 0, 1, 0, 0, 0};
 /* A KL EXT reader's layout (KlExtConfigurationUserControl): byte 1 the link (bits 0-2 the baud
    code of klext_bauds, bit 3 seven data bits, bit 4 two stop bits, bits 5-6 the parity: 1 even,
    2 odd), 2-4 hold, wait and signal time in seconds, 5 the nibble coding, 6 flags (bit 0:
@@ -31,9 +33,16 @@ static int klext(const reader *r)
     return strncmp(r->model, "KLEXT", 5) == 0 && (r->model[5] == '/' || !r->model[5]);
 }
 
+/* The model's frequency (its second part) is LF. */
+static int lf(const reader *r)
+{
+    char frequency[32] = "";
+    return sscanf(r->model, "%*[^/]/%31[^/]", frequency) == 1 && strcmp(frequency, "LF") == 0;
+}
+
 void bluebox_default_parameters(reader *r)
 {
-    memcpy(r->parameters, klext(r) ? klext_parameters : default_parameters, GENERAL_PARAMETERS);
+    memcpy(r->parameters, klext(r) ? klext_parameters : lf(r) ? lf_parameters : default_parameters, GENERAL_PARAMETERS);
     bluebox_default_rf(r);
 }
 
