@@ -17,9 +17,9 @@ INSERT INTO Command VALUES (4, 'privotec_uhf_rf_region', 'UHF RF region', 'Confi
 INSERT INTO Command VALUES (5, 'privotec_industrial_uhf_long_quad_serial_number', 'Serial number', 'Configuration', 1);
 INSERT INTO Command VALUES (6, 'privotec_industrial_uhf_long_quad_ip_configuration_with_mac', 'Ethernet', 'Configuration', 0);
 INSERT INTO Command VALUES (7, 'privotec_industrial_uhf_long_quad_remote_configuration_2_with_http', 'Server', 'Configuration', 0);
-INSERT INTO Command VALUES (8, 'privotec_industrial_uhf_long_quad_single_io_configuration_with_debounce_with_extend_with_gate_with_relay1', 'Inputs and outputs', 'Configuration', 0);
+INSERT INTO Command VALUES (8, 'privotec_industrial_uhf_long_quad_io_configuration_with_debounce_with_extend_with_gate_with_relay1', 'Inputs and outputs', 'Configuration', 0);
 INSERT INTO Command VALUES (9, 'privotec_industrial_uhf_long_quad_spontaneous_configuration_with_mode2_ser_eth_with_fmt6_with_enc.d10_with_manipulation', 'Spontaneous mode', 'Configuration', 0);
-INSERT INTO Command VALUES (10, 'privotec_oem_uhf_mid_dual_new_rf_configuration_with_brazil_with_standby_with_rssi_maxrssi_with_rdcount', 'RF settings', 'Configuration', 0);
+INSERT INTO Command VALUES (10, 'privotec_oem_uhf_mid_quad_new_rf_configuration_with_brazil_with_standby_with_rssi_maxrssi_with_rdcount', 'RF settings', 'Configuration', 0);
 INSERT INTO Command VALUES (11, 'privotec_industrial_uhf_long_quad_new_epc_c1g2_configuration_with_640kHz_with_search_mode_with_epc_filter_with_afi', 'EPC C1G2 settings', 'Configuration', 0);
 INSERT INTO Command VALUES (12, 'privotec_industrial_uhf_long_quad_dyn_power_configuration', 'Dynamic power', 'Configuration', 0);
 INSERT INTO Command VALUES (13, 'privotec_industrial_uhf_long_quad_tuning_configuration_ramrom', 'Tuning', 'Configuration', 2);
@@ -28,11 +28,11 @@ INSERT INTO Command VALUES (15, 'privotec_industrial_uhf_long_quad_reader_status
 INSERT INTO Command VALUES (16, 'privotec_cx_uhf_2w_hardware_status', 'Hardware status', 'Status', 0);
 INSERT INTO Command VALUES (17, 'privotec_cx_uhf_hardware_test', 'Hardware test', 'Status', 2);
 INSERT INTO Command VALUES (18, 'privotec_get_temperature', 'Temperature', 'Status', 0);
-INSERT INTO Command VALUES (19, 'privotec_uhf_tuning_info_d', 'Tuning info', 'Status', 0);
+INSERT INTO Command VALUES (19, 'privotec_uhf_tuning_info_q', 'Tuning info', 'Status', 0);
 INSERT INTO Command VALUES (20, 'privotec_uhf_reflected_power_rssi_q', 'Reflected power', 'Status', 0);
 INSERT INTO Command VALUES (21, 'privotec_uhf_benchmarks', 'Benchmarks', 'Status', 0);
-INSERT INTO Command VALUES (22, 'privotec_uhf_rf_power_test', 'RF power test', 'Status', 1);
-INSERT INTO Command VALUES (23, 'privotec_uhf_rf_sensitivity_test', 'RF sensitivity test', 'Status', 1);
+INSERT INTO Command VALUES (22, 'privotec_uhf_rf_power_test_q', 'RF power test', 'Status', 1);
+INSERT INTO Command VALUES (23, 'privotec_uhf_rf_sensitivity_test_q', 'RF sensitivity test', 'Status', 1);
 INSERT INTO Command VALUES (24, 'privotec_data_request', 'Data request', 'Data', 0);
 INSERT INTO Command VALUES (25, 'privotec_queue_request', 'Queue request', 'Data', 0);
 INSERT INTO Command VALUES (26, 'privotec_records', 'Registrations', 'Data', 0);

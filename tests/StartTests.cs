@@ -106,7 +106,8 @@ namespace BLUEBOX.Tests
         public void ASelectedCommandOpensItsPanelAndTheMenusOpenTheirWindows()
         {
             Ui.TakeMessages();
-            RunMain("[General]\r\nInterface=TCP\r\n[TCP]\r\nAddress=127.0.0.1\r\n", main =>
+            // Protected commands (the RF tests) show.
+            RunMain("[General]\r\nInterface=TCP\r\n[TCP]\r\nAddress=127.0.0.1\r\n[Login]\r\nProtected=1\r\n", main =>
             {
                 main.settingsToolStripMenuItem.PerformClick();
                 main.converterToolStripMenuItem.PerformClick();
@@ -132,9 +133,21 @@ namespace BLUEBOX.Tests
                 ((Button)view.Controls.Find("buttonDefault", true).Single()).PerformClick();
                 Assert.True(Ui.WaitFor(() => main.textBoxIP.Text == "192.168.4.200") && !main.textBoxIP.Enabled);
                 Assert.True(Ui.WaitFor(() => tree.Enabled));
-                // The quad reader switches the RF of each of its four antennas.
-                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Set").Nodes.Cast<TreeNode>().Single(n => n.Text == "RF on/off");
-                Assert.Equal(new[] { 4 }, view.Controls[0].Controls.Find("myComboBoxAntenna", true).Select(c => ((ComboBox)c).Items.Count));
+                // The quad reader's panels offer its four antennas: RF on/off and the RF tests, the tuning sets, the RF settings, the input modes.
+                Func<string, Control> panel = path =>
+                {
+                    tree.SelectedNode = tree.Nodes[path.Split('\\')[0]].Nodes.Cast<TreeNode>().Single(n => n.FullPath == path);
+                    Assert.True(Ui.WaitFor(() => tree.Enabled));
+                    return view.Controls[0];
+                };
+                Assert.Equal(new[] { 4, 4, 4 }, new[] { "Set\\RF on/off", "Status\\RF power test", "Status\\RF sensitivity test" }
+                    .Select(path => ((ComboBox)panel(path).Controls.Find("myComboBoxAntenna", true).Single()).Items.Count));
+                Assert.Equal(1 + 4 * 4, ((DataGridView)panel("Status\\Tuning info").Controls.Find("dataGridViewTuning", true).Single()).ColumnCount);
+                Control rf = panel("Configuration\\RF settings");
+                Assert.Equal(4, Enumerable.Range(0, 8).Count(i => rf.Controls.Find("myCheckBoxAntennas_" + i, true).Length > 0));
+                ComboBox modes = (ComboBox)panel("Configuration\\Inputs and outputs").Controls.Find("myComboBoxInput1Mode", true).Single();
+                Assert.Equal(new[] { "Disabled", "ON -> Activate antenna 1 - 4 - OFF -> Deactivate antenna 1 - 4", "OFF -> Activate antenna 1 - 4 - ON -> Deactivate antenna 1 - 4" },
+                    modes.Items.Cast<object>().Select(modes.GetItemText));
                 Assert.Empty(Ui.TakeMessages());
                 // The window stays while an infinite data request runs; after Stop it closes.
                 tree.SelectedNode = tree.Nodes.Find("privotec_data_request", true).Single();
