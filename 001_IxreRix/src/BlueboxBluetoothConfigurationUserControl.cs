@@ -526,7 +526,7 @@ namespace IxreRix
         EnableControls();
         // Here the error code is still BLUEBOX_OK if an exception was caught, because the call
         // never returned a code.
-        Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, Text);
+        Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, this);
       }
     }
 
@@ -582,7 +582,7 @@ namespace IxreRix
       {
         OnAfterEnd();
         EnableControls();
-        Privotec.ShowLibraryError(function, bLUEBOX_ErrorCodes, Text);
+        Privotec.ShowLibraryError(function, bLUEBOX_ErrorCodes, this);
       }
     }
 

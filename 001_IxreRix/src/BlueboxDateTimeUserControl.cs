@@ -238,7 +238,7 @@ namespace IxreRix
                 OnAfterEnd();
                 EnableControls();
                 // ErrorCode stays BLUEBOX_ERROR_Undef if the call threw before returning.
-                Privotec.ShowLibraryError("BLUEBOX_SetDateTime", ErrorCode, this.Text);
+                Privotec.ShowLibraryError("BLUEBOX_SetDateTime", ErrorCode, this);
 
                 if ((Privotec.CmdThread != null) && (Privotec.CmdThread.IsAlive == true))
                 {
@@ -291,7 +291,7 @@ namespace IxreRix
                     if (ErrorCode != BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE)
                     {
                         Privotec.EventStopCmdThread.Set();
-                        Privotec.ShowLibraryError("BLUEBOX_GetDateTime", ErrorCode, this.Text);
+                        Privotec.ShowLibraryError("BLUEBOX_GetDateTime", ErrorCode, this);
                         break;
                     }
 

@@ -1104,7 +1104,7 @@ namespace IxreRix
                     Module1.BLUEBOX_Close(Privotec.Handle);
                     Module1.BLUEBOX_End(Privotec.Handle);
                     }
-                Privotec.ShowLibraryError(function, errorcode, this.Text);
+                Privotec.ShowLibraryError(function, errorcode, this);
                 this.EventThreadStopped.Set();
                 try
                     {

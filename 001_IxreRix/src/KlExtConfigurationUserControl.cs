@@ -826,7 +826,7 @@ namespace IxreRix
 				}
 
 				this.EnableControls();
-				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", rc, this.Text);
+				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", rc, this);
 			}
 		}
 
@@ -868,7 +868,7 @@ namespace IxreRix
 				this.EnableControls();
 				// The library error is reported after the controls are re-enabled. It also runs
 				// when an exception left rc at its initial not-defined value.
-				Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", rc, this.Text);
+				Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", rc, this);
 			}
 		}
 

@@ -212,7 +212,7 @@ namespace IxreRix
             BLUEBOX_ErrorCodes errorCode = Connect(address, ref function);
             if (errorCode != BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE)
             {
-                Privotec.ShowLibraryError(function, errorCode, Text);
+                Privotec.ShowLibraryError(function, errorCode, this);
                 return;
             }
             _Connected = true;

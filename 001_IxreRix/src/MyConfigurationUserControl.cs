@@ -401,7 +401,7 @@ namespace IxreRix
                 EnableControls();
 
                 // This also runs when the call threw, with the code still set to unknown.
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", _eErrorCode, this.Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", _eErrorCode, this);
             }
         }
 
@@ -480,7 +480,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError("PRIVOTEC_" + function, _eErrorCode, this.Text);
+                Privotec.ShowLibraryError("PRIVOTEC_" + function, _eErrorCode, this);
             }
         }
 

@@ -294,7 +294,7 @@ namespace IxreRix
 				this.EnableControls();
 
 				if (!String.IsNullOrEmpty(this._MethodName))
-					Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this.Text);
+					Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this);
 			}
 		}
 

@@ -310,7 +310,7 @@ namespace IxreRix
 				this.EnableControls();
 
 				// Unlike the one-button panel, this is called even when MethodName is empty.
-				Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this.Text);
+				Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this);
 			}
 		}
 		protected virtual void ThreadButton2()
@@ -347,7 +347,7 @@ namespace IxreRix
 				this.EnableControls();
 
 				// This is always called, so an empty MethodName is passed through as well.
-				Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this.Text);
+				Privotec.ShowLibraryError(this._MethodName, this._ErrorCode, this);
 			}
 		}
 		#endregion

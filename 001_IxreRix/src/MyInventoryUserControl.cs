@@ -181,7 +181,7 @@ namespace IxreRix
 				// exception.
 				this.Invoke(new MethodInvoker(EnableControls));
 
-				Privotec.ShowLibraryError(_MethodName, _ErrorCode, this.Text);
+				Privotec.ShowLibraryError(_MethodName, _ErrorCode, this);
 			}
 		} //ThreadRequest
 

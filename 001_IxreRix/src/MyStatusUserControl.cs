@@ -317,7 +317,7 @@ namespace IxreRix
                     {
                         Privotec.EventStopCmdThread.Set();
 
-                        Privotec.ShowLibraryError(_MethodName, _ErrorCode, this.Text);
+                        Privotec.ShowLibraryError(_MethodName, _ErrorCode, this);
                     }
                 }
             }

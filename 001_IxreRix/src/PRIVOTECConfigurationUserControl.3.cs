@@ -401,7 +401,7 @@ namespace IxreRix
                 }
 
                 EnableControls();
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", errorCode, Text);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteParameters" : "PRIVOTEC_ReadParameters", errorCode, this);
             }
         }
 
@@ -430,7 +430,7 @@ namespace IxreRix
             {
                 OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
                 EnableControls();
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }
         }
 

@@ -179,13 +179,31 @@ namespace IxreRix
             return (("PRIVOTECLib.dll Error.\n\nPRIVOTECLib::" + cmd) + ": Undefined error!");
         }
 
-        public static void ShowLibraryError(string cmd, PRIVOTEC_ErrorCodes eErrorCode, string text)
+        public static void ShowLibraryError(string cmd, PRIVOTEC_ErrorCodes eErrorCode, Control owner)
         {
             string str = GetLibraryError(cmd, eErrorCode);
             // An empty message means success, so no box is shown.
             if (!string.IsNullOrEmpty(str))
             {
-                MessageBox.Show(str, text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                ShowMessage(owner, str, MessageBoxIcon.Hand);
+            }
+        }
+
+        /// <summary>
+        /// Shows a box titled with the owner's Text on the owner's UI thread, also when a worker
+        /// asks (Invoke waits until it is closed): under Mono a box shown on a worker disables,
+        /// repaints and enables every open form from that worker, racing the forms' own thread.
+        /// </summary>
+        private static void ShowMessage(Control owner, string text, MessageBoxIcon icon)
+        {
+            MethodInvoker show = () => MessageBox.Show(text, owner.Text, MessageBoxButtons.OK, icon);
+            if (owner.InvokeRequired)
+            {
+                owner.Invoke(show);
+            }
+            else
+            {
+                show();
             }
         }
 
@@ -225,13 +243,13 @@ namespace IxreRix
                     if (!string.IsNullOrEmpty(str))
                     {
                         EventStopCmdThread.Set();
-                        MessageBox.Show(str, owner.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        ShowMessage(owner, str, MessageBoxIcon.Hand);
                     }
                 }
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message + "\n\n" + e.ToString(), owner.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ShowMessage(owner, e.Message + "\n\n" + e.ToString(), MessageBoxIcon.Error);
             }
             finally
             {

@@ -511,7 +511,7 @@ namespace IxreRix
 			finally
 			{
 				end();
-				Privotec.ShowLibraryError(function, errorCode, panel.Text);
+				Privotec.ShowLibraryError(function, errorCode, panel);
 			}
 		}
 

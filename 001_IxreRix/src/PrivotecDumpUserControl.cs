@@ -531,7 +531,7 @@ namespace IxreRix {
                 this.OnAfterEnd();
                 this.Invoke(new MethodInvoker(EnableControls));
                 if (!string.IsNullOrEmpty(methodName)) {
-                    Privotec.ShowLibraryError(methodName, errorCode, this.Text);
+                    Privotec.ShowLibraryError(methodName, errorCode, this);
                 }
             }
         }

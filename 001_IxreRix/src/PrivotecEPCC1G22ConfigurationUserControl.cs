@@ -544,7 +544,7 @@ namespace IxreRix
                 // values and the controls are always re-enabled, so the panel never stays locked.
                 OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
                 EnableControls();
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }
         }
 
@@ -592,7 +592,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G22Parameters" : "PRIVOTEC_ReadEPCC1G22Parameters", errorCode, Text);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G22Parameters" : "PRIVOTEC_ReadEPCC1G22Parameters", errorCode, this);
             }
         }
 

@@ -253,7 +253,7 @@ namespace IxreRix
 				this.EnableControls();
 				// lastError starts as a general error, so if the library call throws, the error is
 				// still reported here.
-				Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", lastError, base.Text);
+				Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", lastError, this);
 			}
 		}
 
@@ -300,7 +300,7 @@ namespace IxreRix
 			{
 				this.OnAfterEnd();
 				this.EnableControls();
-				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G2Parameters" : "PRIVOTEC_ReadEPCC1G2Parameters", lastError, base.Text);
+				Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteEPCC1G2Parameters" : "PRIVOTEC_ReadEPCC1G2Parameters", lastError, this);
 			}
 		}
 

@@ -258,7 +258,7 @@ namespace IxreRix
                     eErrorCode = Module1.BLUEBOX_ReadMACAddress(Privotec.Handle, pMac);
                 }
                 Module1.SetTextBoxTextThreadSafe(myTextBoxMACAddress, eErrorCode == PRIVOTEC_ErrorCodes.Success ? BitConverter.ToString(Mac).Replace('-', ':') : "");
-                Privotec.ShowLibraryError("PRIVOTEC_ReadMACAddress", eErrorCode, this.Text);
+                Privotec.ShowLibraryError("PRIVOTEC_ReadMACAddress", eErrorCode, this);
             }
             base.ThreadRead();
         }

@@ -522,7 +522,7 @@ namespace IxreRix
                 EnableControls();
                 // Shows the library result for the code. When an exception is caught this is still
                 // GenericError.
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", num, Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", num, this);
             }
         }
 
@@ -566,7 +566,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRf2Parameters" : "PRIVOTEC_ReadRf2Parameters", num, Text);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRf2Parameters" : "PRIVOTEC_ReadRf2Parameters", num, this);
             }
         }
 

@@ -508,7 +508,7 @@ namespace IxreRix
                 // Runs in finally so the panel is usable again whether or not the reset succeeded.
                 EnableControls();
 
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", Error, this.Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", Error, this);
             }
         }
 
@@ -556,7 +556,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError(Write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", Error, this.Text);
+                Privotec.ShowLibraryError(Write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", Error, this);
             }
         }
 

@@ -246,7 +246,7 @@ namespace IxreRix
             {
                 this.OnAfterEnd();
                 this.EnableControls();
-                Privotec.ShowLibraryError(this.MethodName, this.ErrorCode, this.Text);
+                Privotec.ShowLibraryError(this.MethodName, this.ErrorCode, this);
             }
         }
 

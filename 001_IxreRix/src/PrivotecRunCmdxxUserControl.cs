@@ -684,7 +684,7 @@ namespace IxreRix
          {
             this.OnAfterEnd();
             this.EnableControls();
-            Privotec.ShowLibraryError(szMethodName, eErrorCode, this.Text);
+            Privotec.ShowLibraryError(szMethodName, eErrorCode, this);
          }
       }
 

@@ -294,7 +294,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 Invoke(new MethodInvoker(EnableControls));
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteSerialNumber" : "PRIVOTEC_ReadSerialNumber", errorCode, Text);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteSerialNumber" : "PRIVOTEC_ReadSerialNumber", errorCode, this);
             }
         }
 
@@ -323,7 +323,7 @@ namespace IxreRix
             {
                 OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
                 Invoke(new MethodInvoker(EnableControls));
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }
         }
 

@@ -114,7 +114,7 @@ namespace IxreRix
             {
                 this.OnAfterEnd();
                 this.EnableControls();
-                Privotec.ShowLibraryError("GetRfReadingTest", ErrorCode, this.Text);
+                Privotec.ShowLibraryError("GetRfReadingTest", ErrorCode, this);
             }
         }
     }

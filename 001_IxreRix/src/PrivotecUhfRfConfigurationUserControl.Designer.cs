@@ -327,7 +327,7 @@ namespace IxreRix
             {
                 OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
                 EnableControls();
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", err, this.Text);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", err, this);
             }
         }
 
@@ -364,7 +364,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", err, this.Text);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRfParameters" : "PRIVOTEC_ReadRfParameters", err, this);
             }
         }
 

@@ -505,7 +505,7 @@ namespace IxreRix
 				Privotec.EventResumeCmdThread.Set();
 				EnableControls();
 				OnAfterEnd();
-				Privotec.ShowLibraryError(szMethodName, eErrorCode, this.Text);
+				Privotec.ShowLibraryError(szMethodName, eErrorCode, this);
 			}
 		}
 

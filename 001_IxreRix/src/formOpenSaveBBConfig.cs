@@ -146,7 +146,7 @@ namespace IxreRix
 			}
 			finally
 			{
-				Privotec.ShowLibraryError(function, errorCode, this.Text);
+				Privotec.ShowLibraryError(function, errorCode, this);
 				try
 				{
 					base.Invoke(new MethodInvoker(base.Close));
