@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using IxreRix;
 using Xunit;
@@ -20,20 +21,21 @@ namespace BLUEBOX.Tests
         // The reader at address 255 keeps the per-antenna RF defaults (INDUSTRIAL UHF, of any firmware).
         static readonly byte[] ReaderDefaults = { 0x01, 0x2C, 0x03, 0xE8, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 
-        /// <summary>A panel shown in a form; Ends counts its workers that ended.</summary>
+        /// <summary>A panel shown in a form; Ends counts its workers that ended, Worker the last.</summary>
         class Panel
         {
             public Control Control;
             public Form Form = new Form();
             public int Ends;
+            public Thread Worker;
             public AfterCfgEventArgs Cfg;
             public List<string> Messages = new List<string>();
 
             public Panel(Control control)
             {
                 Control = control;
-                control.GetType().GetEvent("AfterEnd").AddEventHandler(control, new AfterEndEventHandler((o, e) => Ends++));
-                control.GetType().GetEvent("AfterCfg").AddEventHandler(control, new AfterCfgEventHandler((o, e) => { Cfg = e; Ends++; }));
+                control.GetType().GetEvent("AfterEnd").AddEventHandler(control, new AfterEndEventHandler((o, e) => { Worker = Thread.CurrentThread; Ends++; }));
+                control.GetType().GetEvent("AfterCfg").AddEventHandler(control, new AfterCfgEventHandler((o, e) => { Cfg = e; Worker = Thread.CurrentThread; Ends++; }));
                 Form.Controls.Add(control);
                 Form.Show();
                 Wait(0);
@@ -49,11 +51,13 @@ namespace BLUEBOX.Tests
                 throw new MissingFieldException(name);
             }
 
-            /// <summary>Waits for the next worker's end and for its message boxes to close.</summary>
+            /// <summary>
+            /// Waits for the end of the next worker, which gives the controls back and then shows
+            /// its error box, if any, until the box is closed.
+            /// </summary>
             void Wait(int ends)
             {
-                Assert.True(Ui.WaitFor(() => Ends > ends && Get<Button>("buttonRead").Enabled));
-                Ui.WaitFor(() => false, 300);
+                Assert.True(Ui.WaitFor(() => Ends > ends && !Worker.IsAlive));
                 Messages.AddRange(Ui.TakeMessages());
             }
 

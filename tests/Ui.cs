@@ -45,19 +45,26 @@ namespace BLUEBOX.Tests
 
         static readonly HashSet<Form> Closing = new HashSet<Form>();
         static readonly HashSet<Form> Read = new HashSet<Form>();
+        static readonly HashSet<Form> Closed = new HashSet<Form>();
 
         /// <summary>
         /// Finds the modal forms from the timer's thread; reads each once and closes it on its own
         /// thread (the UI may be touched from no other), again at the next tick while it stays up.
+        /// A form is asked only until its FormClosed, under the lock that its FormClosed handler
+        /// takes: its handle, destroyed after FormClosed, still stands when BeginInvoke posts to it
+        /// (BeginInvoke on a form without one would create it on the timer's thread).
         /// </summary>
         static void CloseMessageBoxes()
         {
             Form[] forms;
-            try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return; }
+            lock (Application.OpenForms) forms = Application.OpenForms.Cast<Form>().ToArray();
             foreach (Form form in forms.Where(f => f.Modal && f.IsHandleCreated && f.Visible))
             {
-                lock (Closing) { if (!Closing.Add(form)) continue; }
-                try { form.BeginInvoke(new Action(() => Close(form))); } catch (InvalidOperationException) { }
+                lock (Closing)
+                {
+                    if (Closed.Contains(form) || !Closing.Add(form)) continue;
+                    try { form.BeginInvoke(new Action(() => Close(form))); } catch (InvalidOperationException) { }
+                }
             }
         }
 
@@ -65,7 +72,7 @@ namespace BLUEBOX.Tests
         {
             FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             string text = message != null ? (string)message.GetValue(form) : form.Text + ": " + Texts(form);
-            lock (Messages) { if (Read.Add(form)) Messages.Add(text); }
+            lock (Messages) { if (Read.Add(form)) { Messages.Add(text); form.FormClosed += (s, e) => { lock (Closing) Closed.Add(form); }; } }
             form.Close();
             lock (Closing) Closing.Remove(form);
         }
