@@ -178,7 +178,7 @@ namespace BLUEBOX.Tests
                 Click(sendForm, "buttonSend");
                 return Get<Label>(sendForm, "labelReply").Text;
             }
-            Assert.Equal("1.00", Send("version"));
+            Assert.Equal("3.02", Send("version"));
             Assert.Equal("255", Send("ADDRESS"));
             Assert.Equal("PRIVOTECLib.dll Error.\n\nPRIVOTECLib::GenericCommand: Invalid parameters error!", Send(""));
             Assert.Equal("PRIVOTECLib.dll Error.\n\nPRIVOTECLib::GenericCommand: Command not supported by the reader!", Send("REBOOT"));

@@ -79,6 +79,7 @@ namespace BLUEBOX.Tests
                 main.buttonConnect.PerformClick();
                 Assert.Empty(Ui.TakeMessages());
                 Assert.Equal("Disconnect", main.buttonConnect.Text);
+                Assert.Equal("INDUSTRIAL UHF LONG QUAD\r\nFirmware 3.02", main.labelReader.Text);
                 TreeNode[] nodes = main.commands.treeViewCommandList.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
                 Assert.Contains(nodes, n => n.Name == "privotec_industrial_uhf_long_quad_configuration" && n.FullPath == "Configuration\\General parameters");
                 Assert.DoesNotContain(nodes, n => n.Name.StartsWith("klext_"));

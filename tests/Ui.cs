@@ -23,9 +23,9 @@ namespace BLUEBOX.Tests
         static Ui()
         {
             // The simulated bus of every test: the first reader (an INDUSTRIAL UHF reader of
-            // firmware 3) answers address 255, a converter sits at address 2, a KL EXT reader at 3,
+            // firmware 3.02) answers address 255, a converter sits at address 2, a KL EXT reader at 3,
             // an LF reader at 4 (read once, at the library's first call).
-            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255:INDUSTRIAL/UHF/LONG/QUAD/3,2:CONVERTER,3:KLEXT/LF/SHORT/SINGLE,4:INDUSTRIAL/LF/SHORT/SINGLE");
+            Environment.SetEnvironmentVariable("BLUEBOX_BUS", "255:INDUSTRIAL/UHF/LONG/QUAD/3/2,2:CONVERTER,3:KLEXT/LF/SHORT/SINGLE,4:INDUSTRIAL/LF/SHORT/SINGLE");
             // The pointer goes to the screen's far corner, where no window of the tests comes:
             // Mono's X11 driver starts and stops one hover timer for all threads on the pointer's
             // enter, leave and motion events, without a lock, so a box that a worker thread shows

@@ -279,17 +279,21 @@ int BLUEBOX_Close(int *handle)
     return bluebox_leave(BLUEBOX_ERROR_NONE);
 }
 
+int BLUEBOX_GetDevice(int *handle, char *type, char *frequency, char *range, char *channels, int *major,
+                      int *minor, char *variant);
+
+/* The reader's firmware release: its model's MAJOR and MINOR as BLUEBOX_GetDevice reads them,
+   written as the database's command names write releases (3 and 2: "3.02"). */
 int BLUEBOX_GetFwRelease(int *handle, int sub_reader, char *release)
 {
-    connection *c;
-    reader *r;
-    int result = bluebox_enter(handle, &c, &r);
+    char type[32], frequency[32], range[32], channels[32], variant[32];
+    int major, minor, result = BLUEBOX_GetDevice(handle, type, frequency, range, channels, &major, &minor, variant);
     if (result)
         return result;
     if (!release || sub_reader != 0)
-        return bluebox_leave(BLUEBOX_ERROR_PARAMETER);
-    strcpy(release, "1.00");
-    return bluebox_leave(BLUEBOX_ERROR_NONE);
+        return BLUEBOX_ERROR_PARAMETER;
+    sprintf(release, "%d.%02d", major, minor);
+    return BLUEBOX_ERROR_NONE;
 }
 
 int BLUEBOX_ReadParameters(int *handle, unsigned char *parameters)

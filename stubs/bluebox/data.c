@@ -14,7 +14,7 @@
 
    BLUEBOX_GenericCommand(handle, command, reply): the command is an ASCII command name, in any
    case, answered from the reader's state in ASCII (the reply buffer holds at least 64 bytes):
-     VERSION        the firmware release, as BLUEBOX_GetFwRelease gives it ("1.00")
+     VERSION        the firmware release, as BLUEBOX_GetFwRelease gives it (MAJOR.MINOR: "3.02")
      ADDRESS        the reader's address (general parameters byte 0), in decimal ("255")
      PARAMETERS     the 8 general parameter bytes in hex ("FF48100000000000")
      STATUS         the status word, 4 hex digits ("0000")
