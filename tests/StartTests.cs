@@ -88,7 +88,7 @@ namespace BLUEBOX.Tests
                 // A live panel polls the reader until Disconnect, which stops it and closes the panel.
                 main.commands.treeViewCommandList.SelectedNode = nodes.Single(n => n.Name == "privotec_get_temperature");
                 Control view = main.commands.Controls[0].Controls.Cast<Control>().Single(c => c.Name == "panelCommandView");
-                Assert.True(Privotec.CmdThread.IsAlive);
+                Assert.True(Ui.WaitFor(() => Privotec.CmdThread.IsAlive));
                 main.buttonConnect.PerformClick();
                 Assert.Empty(main.commands.treeViewCommandList.Nodes);
                 Assert.Empty(view.Controls);

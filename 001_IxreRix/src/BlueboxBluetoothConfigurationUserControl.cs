@@ -604,7 +604,8 @@ namespace IxreRix
       // user's locale.
       thread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
       thread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-      thread.Start();
+      // Started after Load: under Mono, InvokeRequired holds once the window is made.
+      BeginInvoke(new MethodInvoker(thread.Start));
     }
 
     private void buttonRead_Click(object sender, EventArgs e)

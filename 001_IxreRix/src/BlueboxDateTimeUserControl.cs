@@ -389,7 +389,8 @@ namespace IxreRix
             Privotec.CmdThread = new Thread(ThreadGet);
             Privotec.CmdThread.CurrentCulture = new CultureInfo("en-GB");
             Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
-            Privotec.CmdThread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(Privotec.CmdThread.Start));
         }
     }    
 }

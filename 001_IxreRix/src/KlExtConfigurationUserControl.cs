@@ -896,7 +896,8 @@ namespace IxreRix
 			System.Globalization.CultureInfo culture = new CultureInfo("en-GB");
 			t.CurrentCulture = culture;
 			t.CurrentUICulture = culture;
-			t.Start();
+			// Started after Load: under Mono, InvokeRequired holds once the window is made.
+			BeginInvoke(new MethodInvoker(t.Start));
 		}
 
 		private void buttonRead_Click(object sender, EventArgs e)

@@ -349,7 +349,8 @@ namespace IxreRix
             // user's locale.
             Privotec.CmdThread.CurrentCulture = new CultureInfo("en-GB");
             Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
-            Privotec.CmdThread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(Privotec.CmdThread.Start));
         }
     }
 }

@@ -819,7 +819,8 @@ namespace IxreRix
                 CurrentCulture = new System.Globalization.CultureInfo("en-GB"),
                 CurrentUICulture = new System.Globalization.CultureInfo("en-GB")
             };
-            threadRead.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(threadRead.Start));
         }
 
         /// <summary>

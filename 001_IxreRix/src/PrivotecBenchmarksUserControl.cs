@@ -280,7 +280,8 @@ namespace IxreRix
 			// the user's regional settings.
 			Privotec.CmdThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             Privotec.CmdThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-            Privotec.CmdThread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(Privotec.CmdThread.Start));
         }
 
         /// <summary> 

@@ -495,7 +495,8 @@ namespace IxreRix
                 // on them does not depend on the user's regional settings.
                 threadRead.CurrentCulture = new CultureInfo("en-GB");
                 threadRead.CurrentUICulture = new CultureInfo("en-GB");
-                threadRead.Start();
+                // Started after Load: under Mono, InvokeRequired holds once the window is made.
+                BeginInvoke(new MethodInvoker(threadRead.Start));
             }
             catch (Exception ex)
             {

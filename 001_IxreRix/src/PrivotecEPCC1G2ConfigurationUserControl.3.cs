@@ -203,7 +203,8 @@ namespace IxreRix
 				// it do not depend on the machine's regional settings.
 				thread.CurrentCulture = new CultureInfo("en-GB");
 				thread.CurrentUICulture = new CultureInfo("en-GB");
-				thread.Start();
+				// Started after Load: under Mono, InvokeRequired holds once the window is made.
+				BeginInvoke(new MethodInvoker(thread.Start));
 			}
 			catch (Exception ex)
 			{

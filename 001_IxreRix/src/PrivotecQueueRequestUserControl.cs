@@ -110,7 +110,8 @@ namespace IxreRix
             Thread workerThread = new Thread(ThreadRequest);
             workerThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             workerThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-            workerThread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(workerThread.Start));
         }
         #endregion
 

@@ -463,7 +463,8 @@ namespace IxreRix
 
                 thread.CurrentCulture = cultureInfo;
                 thread.CurrentUICulture = cultureInfo;
-                thread.Start();
+                // Started after Load: under Mono, InvokeRequired holds once the window is made.
+                BeginInvoke(new MethodInvoker(thread.Start));
 
             }
             catch (Exception ex)

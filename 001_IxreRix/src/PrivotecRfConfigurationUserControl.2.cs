@@ -454,7 +454,8 @@ namespace IxreRix
                 // not depend on the user's locale.
                 ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
                 ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-                ReadThread.Start();
+                // Started after Load: under Mono, InvokeRequired holds once the window is made.
+                BeginInvoke(new MethodInvoker(ReadThread.Start));
             }
 
             catch (Exception Exc)

@@ -208,7 +208,8 @@ namespace IxreRix
             // machine.
             t.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             t.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-            t.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(t.Start));
         }
 
         /// <summary>

@@ -344,7 +344,8 @@ namespace IxreRix
             // follow the user's regional settings.
             thread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
             thread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-            thread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(thread.Start));
         }
 
         private void buttonRead_Click(object sender, EventArgs e)

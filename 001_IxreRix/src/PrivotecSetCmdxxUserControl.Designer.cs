@@ -331,7 +331,8 @@ namespace IxreRix
 				_thread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
 				_thread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
 
-				_thread.Start();
+				// Started after Load: under Mono, InvokeRequired holds once the window is made.
+				BeginInvoke(new MethodInvoker(_thread.Start));
 			}
 		}
 

@@ -28,7 +28,8 @@ namespace IxreRix
             // dot as decimal separator whatever the machine's culture is.
             Privotec.CmdThread.CurrentCulture = new CultureInfo("en-GB");
             Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
-            Privotec.CmdThread.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new System.Windows.Forms.MethodInvoker(Privotec.CmdThread.Start));
         }
 
         private unsafe void ThreadGet()

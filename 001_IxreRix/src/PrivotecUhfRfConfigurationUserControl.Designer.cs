@@ -381,7 +381,8 @@ namespace IxreRix
             System.Threading.Thread t1 = new System.Threading.Thread(this.ThreadRead);
             t1.CurrentCulture = new System.Globalization.CultureInfo("en-GB"); ;
             t1.CurrentUICulture = new System.Globalization.CultureInfo("en-GB"); ;
-            t1.Start();
+            // Started after Load: under Mono, InvokeRequired holds once the window is made.
+            BeginInvoke(new MethodInvoker(t1.Start));
         }
 
         private void buttonRead_Click(object sender, EventArgs e)

@@ -409,7 +409,8 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
         Privotec.CmdThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
         Privotec.CmdThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
         // Started last, so it runs with the events already reset and the cultures already applied.
-        Privotec.CmdThread.Start();
+        // Started after Load: under Mono, InvokeRequired holds once the window is made.
+        BeginInvoke(new MethodInvoker(Privotec.CmdThread.Start));
     }
 
     /// <summary>

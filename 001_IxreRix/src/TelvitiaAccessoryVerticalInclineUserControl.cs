@@ -336,7 +336,8 @@ namespace IxreRix
 			// depend on the machine's regional settings.
 			Privotec.CmdThread.CurrentCulture   = new CultureInfo("en-GB");
 			Privotec.CmdThread.CurrentUICulture = new CultureInfo("en-GB");
-			Privotec.CmdThread.Start();
+			// Started after Load: under Mono, InvokeRequired holds once the window is made.
+			BeginInvoke(new MethodInvoker(Privotec.CmdThread.Start));
 		}
 
 		private void buttonCalibrateAccessoryVerticalInclineOffset_Click(object sender, EventArgs e)
