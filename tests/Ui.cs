@@ -29,18 +29,12 @@ namespace BLUEBOX.Tests
             // The pointer goes to the screen's far corner, where no window of the tests comes:
             // Mono's X11 driver starts and stops one hover timer for all threads on the pointer's
             // enter, leave and motion events, without a lock, so a box that a worker thread shows
-            // under the pointer races the test thread's message loop (KillTimer: key null).
-            IntPtr display = XOpenDisplay(null);
-            XWarpPointer(display, IntPtr.Zero, XDefaultRootWindow(display), 0, 0, 0, 0, XDisplayWidth(display, 0) - 1, XDisplayHeight(display, 0) - 1);
-            XCloseDisplay(display);
+            // under the pointer races the test thread's message loop (KillTimer: key null). It is
+            // moved through Mono's own display connection: a connection of the tests' own, closed
+            // as the last client, had Xvfb reset while Mono connected ("Could not open display").
+            Cursor.Position = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
         }
 
-        [DllImport("libX11")] static extern IntPtr XOpenDisplay(string name);
-        [DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
-        [DllImport("libX11")] static extern int XDisplayWidth(IntPtr display, int screen);
-        [DllImport("libX11")] static extern int XDisplayHeight(IntPtr display, int screen);
-        [DllImport("libX11")] static extern int XWarpPointer(IntPtr display, IntPtr source, IntPtr destination, int sourceX, int sourceY, uint sourceWidth, uint sourceHeight, int x, int y);
-        [DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
         static readonly System.Threading.Timer Closer = new System.Threading.Timer(_ => CloseMessageBoxes(), null, 100, 100);
 
         static readonly HashSet<Form> Closing = new HashSet<Form>();
