@@ -232,9 +232,9 @@ namespace IxreRix
       // panel itself.
       if ( this.tableLayoutPanelConfig.Controls.Contains( this.myTextBoxStationName ) )
         {
-        // The whole page is decoded as ASCII, so any byte above 127 becomes '?'. Padding bytes
-        // stay in the text, which can then fail the 240-character check.
-        this.myTextBoxStationName.Text = System.Text.Encoding.ASCII.GetString(Configuration[1]);
+        // The whole page is decoded as ASCII, so any byte above 127 becomes '?'. The text ends at
+        // the first zero byte, so padding after the name is not shown.
+        this.myTextBoxStationName.Text = System.Text.Encoding.ASCII.GetString(Configuration[1]).Split('\0')[0];
         }
       }
 
