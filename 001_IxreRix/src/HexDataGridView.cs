@@ -253,14 +253,14 @@ namespace IxreRix
         {
             int RowByteCount = this._MaxBytes;
             Byte[] Data = new Byte[RowByteCount];
-            // Bytes must be a whole number of rows. Row x is copied from offset x*MaxBytes,
-            // counted from row 0 and not from StartRow.
+            // Bytes must be a whole number of rows. Row x is copied from offset
+            // (x-StartRow)*MaxBytes, counted from StartRow.
             if ((Bytes.Length % RowByteCount) != 0)
                 throw new Exception("Not valid hex values!");
             for (int x = StartRow; x <= EndRow; x++)
             {
                 RowByteCount = this._MaxBytes;
-                Array.Copy(Bytes, RowByteCount * x, Data, 0, RowByteCount);
+                Array.Copy(Bytes, RowByteCount * (x - StartRow), Data, 0, RowByteCount);
                 WriteBytes(Data, Column, x);
 
             }
