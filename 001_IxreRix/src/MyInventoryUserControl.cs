@@ -200,6 +200,7 @@ namespace IxreRix
 			if (_IsRunning)
 			{
 				_IsRunning = false;
+				buttonRequest.Enabled = false;
 			}
 			else
 			{
