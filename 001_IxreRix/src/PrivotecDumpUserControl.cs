@@ -550,12 +550,12 @@ namespace IxreRix {
             System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(saveFileDialogExport.FileName);
             try {
                 // Each grid row becomes one line with every cell followed by ';', so a 4-column
-                // row ends in a trailing separator. A cell with no value makes Value.ToString()
-                // throw.
+                // row ends in a trailing separator. A cell with no value is written as an empty
+                // field.
                 for (int i = 0, loopTo = dataGridViewTagData.Rows.Count - 1; i <= loopTo; i++) {
                     string line = null;
                     for (int j = 0, loopTo1 = dataGridViewTagData.Columns.Count - 1; j <= loopTo1; j++)
-                        line += dataGridViewTagData[j, i].Value.ToString() + ";";
+                        line += Convert.ToString(dataGridViewTagData[j, i].Value) + ";";
                     streamWriter.WriteLine(line);
                 }
             } finally {
