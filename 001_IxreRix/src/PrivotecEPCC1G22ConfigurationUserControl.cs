@@ -640,16 +640,17 @@ namespace IxreRix
                 // The bank Id is looked up from the combo text, so each Value in dataTableBank
                 // must be unique and must match the displayed text exactly.
                 byte currentBankCode = Convert.ToByte(dataTableBank.Select(String.Format("Value = '{0}'", comboBoxBank.Text))[0]["Id"]);
+                uint start;
                 switch ((PRIVOTEC_EPC_C1G2_2_BankTypes)currentBankCode)
                 {
                     case PRIVOTEC_EPC_C1G2_2_BankTypes.RESERVED:
-                        if (comboBoxBlocks.SelectedIndex > 1)
+                        if (comboBoxBlocks.SelectedIndex > 1 && uint.TryParse(textBoxAddress.Text, out start))
                         {
                             // The last address shown in the preview is address + blocks * 2 - 1.
                             // For example, address 4 with 3 blocks shows 4...9. The range form is
                             // used only for more than one block. With 0 or 1 block, only the start
                             // address is shown.
-                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + Convert.ToUInt32(textBoxAddress.Text) - 1;
+                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + start - 1;
                             reqId += "<Reserved:" + textBoxAddress.Text + ">...<Reserved:" + end + ">";
                         }
                         else
@@ -665,9 +666,9 @@ namespace IxreRix
                         {
                             reqId += "<TID:Auto>";
                         }
-                        else if (comboBoxBlocks.SelectedIndex > 1)
+                        else if (comboBoxBlocks.SelectedIndex > 1 && uint.TryParse(textBoxAddress.Text, out start))
                         {
-                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + Convert.ToUInt32(textBoxAddress.Text) - 1;
+                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + start - 1;
                             reqId += "<TID:" + textBoxAddress.Text + ">...<TID:" + end + ">";
                         }
                         else
@@ -677,9 +678,9 @@ namespace IxreRix
                         break;
 
                     case PRIVOTEC_EPC_C1G2_2_BankTypes.USR:
-                        if (comboBoxBlocks.SelectedIndex > 1)
+                        if (comboBoxBlocks.SelectedIndex > 1 && uint.TryParse(textBoxAddress.Text, out start))
                         {
-                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + Convert.ToUInt32(textBoxAddress.Text) - 1;
+                            uint end = Convert.ToUInt32(comboBoxBlocks.SelectedIndex * 2) + start - 1;
                             reqId += "<User:" + textBoxAddress.Text + ">...<User:" + end + ">";
                         }
                         else
