@@ -465,12 +465,16 @@ namespace IxreRix
 		/// </summary>
 		protected override void UpdateUserControl()
 		{
+			// This.Sample is the counter kept by the base class. It advances once per update, so
+			// every chart block below plots at the same X.
+			this.Sample++;
+			bool resetSamples = this.Sample > 100;
+			if (resetSamples)
+				this.Sample = 0;
+
 			if (this.tableLayoutPanelRun.Controls.Contains(this.zedGraphControlMagnusSxSensorCode))
 			{
-				// This.Sample is the counter kept by the base class, and every chart block below
-				// advances it.
-				this.Sample++;
-				if (this.Sample > 100)
+				if (resetSamples)
 				{
 					this._MagnusSxSensorCodeList.Clear();
 					this.Sample = 0;
@@ -487,8 +491,7 @@ namespace IxreRix
 
 			if (this.tableLayoutPanelRun.Controls.Contains(this.zedGraphControlMagnusSxTemperature))
 			{
-				this.Sample++;
-				if (this.Sample > 100)
+				if (resetSamples)
 				{
                this._MagnusSxTemperatureCodeList.Clear();
                this._MagnusSxTemperatureList.Clear();
@@ -510,8 +513,7 @@ namespace IxreRix
 
 			if (this.tableLayoutPanelRun.Controls.Contains(this.zedGraphControlCyclonTemperature))
 			{
-				this.Sample++;
-				if (this.Sample > 100)
+				if (resetSamples)
 				{
 					this._CyclonAmbientTemperatureList.Clear();
 					this._CyclonContactTemperatureList.Clear();
@@ -531,8 +533,7 @@ namespace IxreRix
 
 			if (this.tableLayoutPanelRun.Controls.Contains(this.zedGraphControlCyclonPressure))
 			{
-				this.Sample++;
-				if (this.Sample > 100)
+				if (resetSamples)
 				{
 					this._CyclonPressureList.Clear();
 					this.Sample = 0;
