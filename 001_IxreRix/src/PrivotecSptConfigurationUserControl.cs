@@ -297,6 +297,7 @@ namespace IxreRix
                     {
                         myComboBoxMsgCoding.ItemsCollection.Add(new KeyValuePair<Int32, String>(11, "Solari S-10"));
                     }
+                    myComboBoxMsgCoding.DataSource = new BindingSource(myComboBoxMsgCoding.ItemsCollection, null);
                     AddControlToTableLayoutPanel(myLabelMsgCoding, 0, offset, 3);
                     AddControlToTableLayoutPanel(myComboBoxMsgCoding, 4, offset, 3);
                     offset++;
