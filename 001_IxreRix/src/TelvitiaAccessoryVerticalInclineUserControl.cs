@@ -342,6 +342,7 @@ namespace IxreRix
 
 		private void buttonCalibrateAccessoryVerticalInclineOffset_Click(object sender, EventArgs e)
 		{
+			DisableControls();
 			if (Privotec.CmdThread != null && Privotec.CmdThread.IsAlive)
 			{
 				// Suspend handshake: ask the polling thread to pause, then wait until it reports
@@ -372,6 +373,7 @@ namespace IxreRix
 
 		private void buttonResetAccessoryVerticalInclineOffset_Click(object sender, EventArgs e)
 		{
+			DisableControls();
 			if (Privotec.CmdThread != null && Privotec.CmdThread.IsAlive)
 			{
 				Privotec.EventSuspendCmdThread.Set();
@@ -396,6 +398,7 @@ namespace IxreRix
 
 		private void buttonTestAccessoryInclinometer_Click(object sender, EventArgs e)
 		{
+			DisableControls();
 			if (Privotec.CmdThread != null && Privotec.CmdThread.IsAlive)
 			{
 				Privotec.EventSuspendCmdThread.Set();
