@@ -665,7 +665,7 @@ namespace BLUEBOX_Test
         /// INI file still gets usable values.
         /// </summary>
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileStringA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
-        private static extern long GetPrivateProfileString([MarshalAs(UnmanagedType.VBByRefStr)] ref string section, [MarshalAs(UnmanagedType.VBByRefStr)] ref string key, [MarshalAs(UnmanagedType.VBByRefStr)] ref string def, StringBuilder value, long size, [MarshalAs(UnmanagedType.VBByRefStr)] ref string filename);
+        private static extern long GetPrivateProfileString([MarshalAs(UnmanagedType.VBByRefStr)] ref string section, [MarshalAs(UnmanagedType.VBByRefStr)] ref string key, [MarshalAs(UnmanagedType.VBByRefStr)] ref string def, StringBuilder value, int size, [MarshalAs(UnmanagedType.VBByRefStr)] ref string filename);
 
         // API functions in "BLUEBOXLib.dll" are accessed through an interface
         private BLUEBOXLibInterface BLUEBOXLib;
@@ -1032,6 +1032,7 @@ namespace BLUEBOX_Test
                 {
                     BLUEBOXLib._Close(ref BlueboxHandle);
                     BLUEBOXLib._End(ref BlueboxHandle);
+                    return;
                 }
 
                 // Check the communication with the device: read the parameters of the reader
