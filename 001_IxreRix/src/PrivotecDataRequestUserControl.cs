@@ -593,8 +593,9 @@ namespace IxreRix
 			}
 			else
 			{
-				// A click while running only clears the flag.
+				// A click while running clears the flag, and the button waits for the worker's end.
 				_IsRunning = false;
+				buttonRequest.Enabled = false;
 			}
 		}
 
