@@ -316,6 +316,7 @@ namespace IxreRix
             Thread thr;
             DateTime dt;
 
+            DisableControls();
             if ((Privotec.CmdThread != null) && (Privotec.CmdThread.IsAlive == true))
             {
                 Privotec.EventSuspendCmdThread.Set();
@@ -351,8 +352,8 @@ namespace IxreRix
                 _szDatetime = dt.ToString("yyyyMMddHHmmss");
             }                        
 
-            // Controls are disabled only after the poller is paused and the string is fixed, and
-            // stay disabled until ThreadSet finishes.
+            // Controls are disabled before the poller is paused, so Set cannot run again while it
+            // waits, and stay disabled until ThreadSet finishes.
             DisableControls();
 
             OnBeforeBegin();            
