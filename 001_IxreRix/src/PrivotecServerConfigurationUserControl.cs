@@ -333,9 +333,8 @@ namespace IxreRix
             // Configuration[1] is only touched when the POST page row exists.
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxHTTPPostPage))
             {
-                // Decodes every byte of the page, so any unused tail of the buffer also appears in
-                // the text.
-                myTextBoxHTTPPostPage.Text = System.Text.Encoding.ASCII.GetString(Configuration[1]);
+                // The text ends at the first zero byte, so the padding after the page is not shown.
+                myTextBoxHTTPPostPage.Text = System.Text.Encoding.ASCII.GetString(Configuration[1]).Split('\0')[0];
             }
             #endregion
 
@@ -378,7 +377,7 @@ namespace IxreRix
 
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxAutoConnHTTPPostPage))
             {
-                myTextBoxAutoConnHTTPPostPage.Text = System.Text.Encoding.ASCII.GetString(Configuration[2]);
+                myTextBoxAutoConnHTTPPostPage.Text = System.Text.Encoding.ASCII.GetString(Configuration[2]).Split('\0')[0];
             }
             #endregion
         }
