@@ -113,6 +113,7 @@ namespace BLUEBOX.Tests
             Assert.Equal("Stop", request.Text);
             Assert.True(Ui.WaitFor(() => Rows(panel, "dataGridViewTagCode").Length == 2 && int.Parse(Rows(panel, "dataGridViewTagCode")[1][5]) > 3));
             request.PerformClick();
+            Assert.False(request.Enabled);
             Assert.True(Ui.WaitFor(() => request.Text == "Start" && Get<Button>(panel, "buttonClear").Enabled));
             string count = Rows(panel, "dataGridViewTagCode")[1][5];
             Ui.WaitFor(() => false, 200);

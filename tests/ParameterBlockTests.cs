@@ -203,6 +203,10 @@ namespace BLUEBOX.Tests
 
             Get<HexTextBox>(panel, "hexTextBoxPassword").Text = "00 00 00 01";
             Select(Get<ComboBox>(panel, "comboBoxBank"), "TID");
+            // A cleared address with several blocks shows the bank without a range.
+            Get<TextBox>(panel, "textBoxAddress").Text = "";
+            Get<ComboBox>(panel, "comboBoxBlocks").SelectedIndex = 3;
+            Assert.Equal("==> ID = <PC><CRC><TID:>", Get<Label>(panel, "labelInfo").Text);
             Get<TextBox>(panel, "textBoxAddress").Text = "7";
             Get<ComboBox>(panel, "comboBoxBlocks").SelectedIndex = 0;
             parts[1].Checked = true;

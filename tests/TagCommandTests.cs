@@ -206,6 +206,14 @@ namespace BLUEBOX.Tests
             Assert.Equal("Tag Count: 3", Text(inventory, "labelTagCount"));
             Assert.Equal(new[] { "E0 04 01 00 00 00 00 02" }, grid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells[0].Value == "1").Select(r => r.Cells[3].Value));
             Assert.Equal(new[] { "Tag not found!" }, Press(Open("privotec_inventory_ISO14443A", n => new PrivotecInventoryCmdxxUserControl(n)), "buttonRequest"));
+
+            // Stop in infinite mode: the button waits for the worker's end, so no second worker starts.
+            Get<CheckBox>(inventory, "checkBoxInfiniteReq").Checked = true;
+            Button request = Get<Button>(inventory, "buttonRequest");
+            request.PerformClick();
+            request.PerformClick();
+            Assert.False(request.Enabled);
+            Assert.True(Ui.WaitFor(() => request.Enabled && request.Text == "Start"));
         }, "12 1 0 E004010000000001", "12 2 0 E004010000000002", "25 1 0 " + Sli, "21 1 0 " + Epc);
 
         [Fact]

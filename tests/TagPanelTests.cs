@@ -223,5 +223,18 @@ namespace BLUEBOX.Tests
             Assert.Equal(new[] { "Tag error!" }, Messages());
             Assert.Equal(0, grid.Rows.Count);
         }
+
+        [Fact]
+        public void DumpExportWritesTheEmptyCellsOfAShortLastRow()
+        {
+            Ui.Field("26 1 0 0A0B0C0D 00000000" + Mikr + "0102030405060708090A0B0C");
+            Reader.Connect();
+            PrivotecDumpUserControl dump = Show<PrivotecDumpUserControl>("privotec_dump_HITAG_2");
+            Press(Get<Button>(dump, "buttonDump"));
+            string csv = System.IO.Path.GetTempFileName();
+            Get<SaveFileDialog>(dump, "saveFileDialogExport").FileName = csv;
+            dump.GetType().GetMethod("saveFileDialogExport_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dump, new object[] { null, null });
+            Assert.Equal(new[] { "00 00 00 00;4D 49 4B 52;01 02 03 04;05 06 07 08;", "09 0A 0B 0C;;;;" }, System.IO.File.ReadAllLines(csv));
+        }
     }
 }
