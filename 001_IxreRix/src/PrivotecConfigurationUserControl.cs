@@ -276,9 +276,9 @@ namespace IxreRix
 
         }
 
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {
@@ -466,8 +466,7 @@ namespace IxreRix
             try
             {
                 // Byte 0 is used whole as the address key.
-                KeyValuePair<int, string> keyValue1 = myComboBoxAddress.Match(_abGeneralParameters[0]);
-                myComboBoxAddress.SelectedItem = keyValue1;
+                myComboBoxAddress.SelectedItem = myComboBoxAddress.Match(_abGeneralParameters[0]);
             }
             catch (MyComboBoxKeyNotFoundException)
             {
@@ -483,8 +482,7 @@ namespace IxreRix
                 // Byte 1 holds two fields. The high nibble is the baud-rate key and the low nibble
                 // is the data-bits key. For example, 0x58 gives baud key 0x50 and data-bits key 8.
                 // The baud combo's keys must therefore be multiples of 16.
-                KeyValuePair<int, string> keyValue2 = myComboBoxBaudRate.Match(_abGeneralParameters[1] & 0xF0);
-                myComboBoxBaudRate.SelectedItem = keyValue2;
+                myComboBoxBaudRate.SelectedItem = myComboBoxBaudRate.Match(_abGeneralParameters[1] & 0xF0);
             }
             catch (MyComboBoxKeyNotFoundException)
             {
@@ -497,8 +495,7 @@ namespace IxreRix
 
             try
             {
-                KeyValuePair<int, string> keyValue3 = myComboBoxDataBits.Match(_abGeneralParameters[1] & 0xF);
-                myComboBoxDataBits.SelectedItem = keyValue3;
+                myComboBoxDataBits.SelectedItem = myComboBoxDataBits.Match(_abGeneralParameters[1] & 0xF);
             }
             catch (MyComboBoxKeyNotFoundException)
             {
@@ -513,8 +510,7 @@ namespace IxreRix
             {
                 // Byte 2 is split the same way: stop bits in the high nibble (240 is 0xF0) and
                 // parity in the low nibble.
-                KeyValuePair<int, string> keyValue4 = myComboBoxStopBits.Match(_abGeneralParameters[2] & 240);
-                myComboBoxStopBits.SelectedItem = keyValue4;
+                myComboBoxStopBits.SelectedItem = myComboBoxStopBits.Match(_abGeneralParameters[2] & 240);
             }
             catch (MyComboBoxKeyNotFoundException)
             {
@@ -527,8 +523,7 @@ namespace IxreRix
 
             try
             {
-                KeyValuePair<int, string> keyValue5 = myComboBoxParity.Match(_abGeneralParameters[2] & 0xF);
-                myComboBoxParity.SelectedItem = keyValue5;
+                myComboBoxParity.SelectedItem = myComboBoxParity.Match(_abGeneralParameters[2] & 0xF);
             }
             catch (MyComboBoxKeyNotFoundException)
             {
@@ -546,8 +541,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue6 = myComboBoxInhibitTime.Match(_abGeneralParameters[3]);
-                    myComboBoxInhibitTime.SelectedItem = keyValue6;
+                    myComboBoxInhibitTime.SelectedItem = myComboBoxInhibitTime.Match(_abGeneralParameters[3]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -563,8 +557,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue7 = myComboBoxHoldTime.Match(_abGeneralParameters[3]);
-                    myComboBoxHoldTime.SelectedItem = keyValue7;
+                    myComboBoxHoldTime.SelectedItem = myComboBoxHoldTime.Match(_abGeneralParameters[3]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -580,8 +573,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue8 = myComboBoxTriggerTime.Match(_abGeneralParameters[3]);
-                    myComboBoxTriggerTime.SelectedItem = keyValue8;
+                    myComboBoxTriggerTime.SelectedItem = myComboBoxTriggerTime.Match(_abGeneralParameters[3]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -597,8 +589,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue9 = myComboBoxGateTime.Match(_abGeneralParameters[3]);
-                    myComboBoxGateTime.SelectedItem = keyValue9;
+                    myComboBoxGateTime.SelectedItem = myComboBoxGateTime.Match(_abGeneralParameters[3]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -617,8 +608,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue10 = myComboBoxNibbleCoding.Match(_abGeneralParameters[4] & 240);
-                    myComboBoxNibbleCoding.SelectedItem = keyValue10;
+                    myComboBoxNibbleCoding.SelectedItem = myComboBoxNibbleCoding.Match(_abGeneralParameters[4] & 240);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -634,8 +624,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue11 = myComboBoxLFGain.Match(_abGeneralParameters[4] & 0xF);
-                    myComboBoxLFGain.SelectedItem = keyValue11;
+                    myComboBoxLFGain.SelectedItem = myComboBoxLFGain.Match(_abGeneralParameters[4] & 0xF);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -651,8 +640,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue12 = myComboBoxNewLineCh.Match(_abGeneralParameters[4] & 240);
-                    myComboBoxNewLineCh.SelectedItem = keyValue12;
+                    myComboBoxNewLineCh.SelectedItem = myComboBoxNewLineCh.Match(_abGeneralParameters[4] & 240);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -668,8 +656,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue13 = myComboBoxCodeLength.Match(_abGeneralParameters[4] & 0xF);
-                    myComboBoxCodeLength.SelectedItem = keyValue13;
+                    myComboBoxCodeLength.SelectedItem = myComboBoxCodeLength.Match(_abGeneralParameters[4] & 0xF);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -685,8 +672,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue14 = myComboBoxDebounceTime.Match(_abGeneralParameters[4]);
-                    myComboBoxDebounceTime.SelectedItem = keyValue14;
+                    myComboBoxDebounceTime.SelectedItem = myComboBoxDebounceTime.Match(_abGeneralParameters[4]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {
@@ -737,8 +723,7 @@ namespace IxreRix
             {
                 try
                 {
-                    KeyValuePair<int, string> keyValue15 = myComboBoxFilterTime.Match(_abGeneralParameters[5]);
-                    myComboBoxFilterTime.SelectedItem = keyValue15;
+                    myComboBoxFilterTime.SelectedItem = myComboBoxFilterTime.Match(_abGeneralParameters[5]);
                 }
                 catch (MyComboBoxKeyNotFoundException)
                 {

@@ -336,10 +336,10 @@ namespace IxreRix
                         inventory_mode_data_row2["Id"] = 2;
                         inventory_mode_data_row2["Value"] = "Standard Multi Tag";
                         this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row2);
-                        DataRow inventory_mode_data_row3 = this.InventoryModeDataTable.NewRow();
-                        inventory_mode_data_row3["Id"] = 4;
-                        inventory_mode_data_row3["Value"] = "Standard Single Tag";
-                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row3);
+                        DataRow inventory_mode_data_row4 = this.InventoryModeDataTable.NewRow();
+                        inventory_mode_data_row4["Id"] = 4;
+                        inventory_mode_data_row4["Value"] = "Standard Single Tag";
+                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row4);
 
                         // Link frequency
 
@@ -419,11 +419,11 @@ namespace IxreRix
 
                         // Inventory mode.
 
-                        DataRow inventory_mode_data_row0 = this.InventoryModeDataTable.NewRow();
+                        DataRow inventory_mode_data_row2 = this.InventoryModeDataTable.NewRow();
                         // Ids 2 and 18 only, so index 1 yields Id 18.
-                        inventory_mode_data_row0["Id"] = 2;
-                        inventory_mode_data_row0["Value"] = "Standard Multi Tag";
-                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row0);
+                        inventory_mode_data_row2["Id"] = 2;
+                        inventory_mode_data_row2["Value"] = "Standard Multi Tag";
+                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row2);
                         DataRow inventory_mode_data_row18 = this.InventoryModeDataTable.NewRow();
                         inventory_mode_data_row18["Id"] = 18;
                         inventory_mode_data_row18["Value"] = "Standard Multi Tag with TID info";
@@ -2475,11 +2475,11 @@ namespace IxreRix
 
                         // Inventory mode.
 
-                        DataRow inventory_mode_data_row0 = this.InventoryModeDataTable.NewRow();
+                        DataRow inventory_mode_data_row2 = this.InventoryModeDataTable.NewRow();
                         // Only Id 2 is offered.
-                        inventory_mode_data_row0["Id"] = 2;
-                        inventory_mode_data_row0["Value"] = "Standard Multi Tag";
-                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row0);
+                        inventory_mode_data_row2["Id"] = 2;
+                        inventory_mode_data_row2["Value"] = "Standard Multi Tag";
+                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row2);
 
                         // Link frequency
 
@@ -2578,11 +2578,11 @@ namespace IxreRix
 
                         // Inventory mode.
 
-                        DataRow inventory_mode_data_row0 = this.InventoryModeDataTable.NewRow();
+                        DataRow inventory_mode_data_row2 = this.InventoryModeDataTable.NewRow();
                         // Ids 2 and 18. Index 1 yields Id 18.
-                        inventory_mode_data_row0["Id"] = 2;
-                        inventory_mode_data_row0["Value"] = "Standard Multi Tag";
-                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row0);
+                        inventory_mode_data_row2["Id"] = 2;
+                        inventory_mode_data_row2["Value"] = "Standard Multi Tag";
+                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row2);
                         DataRow inventory_mode_data_row18 = this.InventoryModeDataTable.NewRow();
                         inventory_mode_data_row18["Id"] = 18;
                         inventory_mode_data_row18["Value"] = "Standard Multi Tag with TID info";
@@ -2631,11 +2631,11 @@ namespace IxreRix
 
                         // Inventory mode.
 
-                        DataRow inventory_mode_data_row0 = this.InventoryModeDataTable.NewRow();
+                        DataRow inventory_mode_data_row2 = this.InventoryModeDataTable.NewRow();
                         // Ids 2 and 18.
-                        inventory_mode_data_row0["Id"] = 2;
-                        inventory_mode_data_row0["Value"] = "Standard Multi Tag";
-                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row0);
+                        inventory_mode_data_row2["Id"] = 2;
+                        inventory_mode_data_row2["Value"] = "Standard Multi Tag";
+                        this.InventoryModeDataTable.Rows.Add(inventory_mode_data_row2);
                         DataRow inventory_mode_data_row18 = this.InventoryModeDataTable.NewRow();
                         inventory_mode_data_row18["Id"] = 18;
                         inventory_mode_data_row18["Value"] = "Standard Multi Tag with TID info";

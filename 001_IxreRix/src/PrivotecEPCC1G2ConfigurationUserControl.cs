@@ -14,8 +14,7 @@ namespace IxreRix
 	{
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -137,8 +136,7 @@ namespace IxreRix
 			// The handler is copied to a local first so that a concurrent remove between the null
 			// check and the call cannot cause a null invocation.
 			BeforeBeginEventHandler beforeBeginEvent = this.beforeBeginEventHandler;
-			bool flag = beforeBeginEvent != null;
-			if (flag)
+			if (beforeBeginEvent != null)
 			{
 				beforeBeginEvent(this, new EventArgs());
 			}
@@ -161,8 +159,7 @@ namespace IxreRix
 		protected virtual void OnAfterEnd()
 		{
 			AfterEndEventHandler afterEndEvent = this.afterEndEventHandler;
-			bool flag = afterEndEvent != null;
-			if (flag)
+			if (afterEndEvent != null)
 			{
 				afterEndEvent(this, new EventArgs());
 			}
@@ -185,8 +182,7 @@ namespace IxreRix
 		protected virtual void OnAfterCfg(string Address, string BaudRate, string DataBits, string StopBits, string Parity, string IP, string Port)
 		{
 			AfterCfgEventHandler afterCfgEvent = this.afterCfgEventHandler;
-			bool flag = afterCfgEvent != null;
-			if (flag)
+			if (afterCfgEvent != null)
 			{
 				afterCfgEvent(this, new AfterCfgEventArgs(Address, BaudRate, DataBits, StopBits, Parity, IP, Port));
 			}
@@ -208,8 +204,7 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -243,8 +238,7 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
 			{
@@ -294,8 +288,7 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
 			{
@@ -307,47 +300,40 @@ namespace IxreRix
 
 		private void UpdateEPCC1G2Parameters()
 		{
-			bool flag = this.tableLayoutPanelConfig.Controls.Contains(this.InventoryModeComboBox);
-			if (flag)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.InventoryModeComboBox))
 			{
 				// The table lookup assumes a row whose Id matches this byte; with no match
-				// array[0] throws, and an unmatched text makes FindString return -1, which clears
+				// rows[0] throws, and an unmatched text makes FindString return -1, which clears
 				// the selection.
 				byte index = this.EPCC1G2Parameters[0];
-				DataRow[] array = this.InventoryModeDataTable.Select(string.Format("Id = '{0}'", index.ToString()));
-				this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindString(array[0]["Value"].ToString());
+				DataRow[] rows = this.InventoryModeDataTable.Select(string.Format("Id = '{0}'", index.ToString()));
+				this.InventoryModeComboBox.SelectedIndex = this.InventoryModeComboBox.FindString(rows[0]["Value"].ToString());
 			}
-			bool flag2 = this.tableLayoutPanelConfig.Controls.Contains(this.LinkFrequencyComboBox);
-			if (flag2)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.LinkFrequencyComboBox))
 			{
 				byte index = this.EPCC1G2Parameters[1];
-				DataRow[] array = this.LinkFrequencyDataTable.Select(string.Format("Id = '{0}'", index.ToString()));
-				this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindString(array[0]["Value"].ToString());
+				DataRow[] rows = this.LinkFrequencyDataTable.Select(string.Format("Id = '{0}'", index.ToString()));
+				this.LinkFrequencyComboBox.SelectedIndex = this.LinkFrequencyComboBox.FindString(rows[0]["Value"].ToString());
 			}
-			bool flag3 = this.tableLayoutPanelConfig.Controls.Contains(this.CodingComboBox);
-			if (flag3)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.CodingComboBox))
 			{
 				this.CodingComboBox.SelectedIndex = (int)this.EPCC1G2Parameters[2];
 			}
-			bool flag4 = this.tableLayoutPanelConfig.Controls.Contains(this.ModulationIndexComboBox);
-			if (flag4)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.ModulationIndexComboBox))
 			{
 				this.ModulationIndexComboBox.SelectedIndex = (int)this.EPCC1G2Parameters[3];
 			}
-			bool flag5 = this.tableLayoutPanelConfig.Controls.Contains(this.EPCSizeComboBox);
-			if (flag5)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.EPCSizeComboBox))
 			{
 				// The EPC size index is stored shifted left by one in the parameter byte, so a
 				// stored value of 4 selects item 2; buttonWrite_Click applies the reverse shift.
 				this.EPCSizeComboBox.SelectedIndex = this.EPCC1G2Parameters[4] >> 1;
 			}
-			bool flag6 = this.tableLayoutPanelConfig.Controls.Contains(this.AFICheckBox);
-			if (flag6)
+			if (this.tableLayoutPanelConfig.Controls.Contains(this.AFICheckBox))
 			{
 				// Only bit 0 of byte 5 carries the AFI enable flag; the other bits are ignored
 				// here.
-				bool flag7 = (this.EPCC1G2Parameters[5] & 1) > 0;
-				if (flag7)
+				if ((this.EPCC1G2Parameters[5] & 1) > 0)
 				{
 					this.AFICheckBox.Checked = true;
 				}
@@ -357,9 +343,9 @@ namespace IxreRix
 				}
 				// The AFI value is a single byte, so it is wrapped in a one-element array for the
 				// hex text box.
-				byte[] array2 = new byte[1];
-				array2[0] = this.EPCC1G2Parameters[6];
-				this.AFIHexTextBox.WriteBytes(array2);
+				byte[] afi = new byte[1];
+				afi[0] = this.EPCC1G2Parameters[6];
+				this.AFIHexTextBox.WriteBytes(afi);
 			}
 		}
 
@@ -376,8 +362,7 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -388,50 +373,43 @@ namespace IxreRix
 				// The buffer is cleared first so that any parameter whose control is absent from
 				// the panel is sent as zero, except inventory mode, which falls back to 2.
 				Array.Clear(this.EPCC1G2Parameters, 0, this.EPCC1G2Parameters.Length);
-				bool flag = this.tableLayoutPanelConfig.Controls.Contains(this.InventoryModeComboBox);
-				if (flag)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.InventoryModeComboBox))
 				{
-					// The combo box text must match a Value row exactly; otherwise array[0] throws
+					// The combo box text must match a Value row exactly; otherwise rows[0] throws
 					// and the catch below reports it before any thread starts.
-					DataRow[] array = this.InventoryModeDataTable.Select(string.Format("Value = '{0}'", this.InventoryModeComboBox.Text));
-					this.EPCC1G2Parameters[0] = Convert.ToByte(array[0]["Id"]);
+					DataRow[] rows = this.InventoryModeDataTable.Select(string.Format("Value = '{0}'", this.InventoryModeComboBox.Text));
+					this.EPCC1G2Parameters[0] = Convert.ToByte(rows[0]["Id"]);
 				}
 				else
 				{
 					this.EPCC1G2Parameters[0] = 2;
 				}
-				bool flag2 = this.tableLayoutPanelConfig.Controls.Contains(this.LinkFrequencyComboBox);
-				if (flag2)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.LinkFrequencyComboBox))
 				{
-					DataRow[] array2 = this.LinkFrequencyDataTable.Select(string.Format("Value = '{0}'", this.LinkFrequencyComboBox.Text));
-					this.EPCC1G2Parameters[1] = Convert.ToByte(array2[0]["Id"]);
+					DataRow[] rows = this.LinkFrequencyDataTable.Select(string.Format("Value = '{0}'", this.LinkFrequencyComboBox.Text));
+					this.EPCC1G2Parameters[1] = Convert.ToByte(rows[0]["Id"]);
 				}
-				bool flag3 = this.tableLayoutPanelConfig.Controls.Contains(this.CodingComboBox);
-				if (flag3)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.CodingComboBox))
 				{
 					this.EPCC1G2Parameters[2] = (byte)this.CodingComboBox.SelectedIndex;
 				}
-				bool flag4 = this.tableLayoutPanelConfig.Controls.Contains(this.ModulationIndexComboBox);
-				if (flag4)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.ModulationIndexComboBox))
 				{
 					this.EPCC1G2Parameters[3] = (byte)this.ModulationIndexComboBox.SelectedIndex;
 				}
-				bool flag5 = this.tableLayoutPanelConfig.Controls.Contains(this.EPCSizeComboBox);
-				if (flag5)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.EPCSizeComboBox))
 				{
 					// Stored as index shifted left by one, mirroring the right shift in
 					// UpdateEPCC1G2Parameters; index 3 becomes 6.
 					this.EPCC1G2Parameters[4] = (byte)(this.EPCSizeComboBox.SelectedIndex << 1);
 				}
-				bool flag6 = this.tableLayoutPanelConfig.Controls.Contains(this.AFICheckBox);
-				if (flag6)
+				if (this.tableLayoutPanelConfig.Controls.Contains(this.AFICheckBox))
 				{
-					int num = (!this.AFICheckBox.Checked) ? 0 : 1;
-					this.EPCC1G2Parameters[5] = (byte)num;
-					byte[] array3 = this.AFIHexTextBox.ReadBytes();
+					this.EPCC1G2Parameters[5] = (byte)((!this.AFICheckBox.Checked) ? 0 : 1);
+					byte[] afi = this.AFIHexTextBox.ReadBytes();
 					// Only the first byte returned by the hex box is used, so ReadBytes must
 					// return at least one byte.
-					this.EPCC1G2Parameters[6] = array3[0];
+					this.EPCC1G2Parameters[6] = afi[0];
 				}
 				// The controls are disabled and BeforeBegin is raised only after every value has
 				// been gathered, so a failed lookup leaves the panel usable.
@@ -444,8 +422,7 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -462,15 +439,13 @@ namespace IxreRix
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message + "\n\n" + ex2.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(ex.Message + "\n\n" + ex.ToString(), base.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
 		private void AFICheckBox_CheckedChange(object sender, EventArgs e)
 		{
-			bool @checked = this.AFICheckBox.Checked;
-			if (@checked)
+			if (this.AFICheckBox.Checked)
 			{
 				this.AFIHexTextBox.Enabled = true;
 			}

@@ -434,13 +434,13 @@ namespace IxreRix
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "PrivotecRfConfigurationUserControl";
             this.Size = new System.Drawing.Size(450, 300);
-            this.Load += new System.EventHandler(this.PrivotecLfSrCfgUserControl_Load);
+            this.Load += new System.EventHandler(this.PrivotecRfConfigurationUserControl_Load);
             this.tableLayoutPanelMain.ResumeLayout(false);
             this.groupBoxConfig.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
-        private void PrivotecLfSrCfgUserControl_Load(object sender, EventArgs e)
+        private void PrivotecRfConfigurationUserControl_Load(object sender, EventArgs e)
         {
             try
             {
@@ -662,13 +662,13 @@ namespace IxreRix
             {
                 // The channel table is chosen by the current region index, so the region must
                 // already be set, as done above, before the channel is looked up.
-                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", RfParameters[2]));
+                DataRow[] UhfChannel = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", RfParameters[2]));
 
-                if (UhfPower.Length == 1)
+                if (UhfChannel.Length == 1)
                 {
-                    UhfChannelComboBox.SelectedIndex = (int)UhfPower[0]["Id"];
+                    UhfChannelComboBox.SelectedIndex = (int)UhfChannel[0]["Id"];
 
-                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                    UhfFrequencyLabel.Text = (string)UhfChannel[0]["Label"];
                 }
 
                 else
@@ -939,10 +939,10 @@ namespace IxreRix
                 DisableControls();
                 OnBeforeBegin();
 
-                Thread ReadThread = new Thread(new ThreadStart(ThreadWrite));
-                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-                ReadThread.Start();
+                Thread WriteThread = new Thread(new ThreadStart(ThreadWrite));
+                WriteThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                WriteThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                WriteThread.Start();
             }
 
             catch (Exception Exc)
@@ -958,10 +958,10 @@ namespace IxreRix
                 DisableControls();
                 OnBeforeBegin();
 
-                Thread ReadThread = new Thread(new ThreadStart(ThreadDefault));
-                ReadThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-                ReadThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-                ReadThread.Start();
+                Thread DefaultThread = new Thread(new ThreadStart(ThreadDefault));
+                DefaultThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                DefaultThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+                DefaultThread.Start();
             }
 
             catch (Exception Exc)
@@ -1009,11 +1009,11 @@ namespace IxreRix
             {
                 // Shows the frequency label for the selected channel; the channel text must match
                 // exactly one row in the current region's table.
-                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
+                DataRow[] UhfChannel = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
 
-                if (UhfPower.Length == 1)
+                if (UhfChannel.Length == 1)
                 {
-                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                    UhfFrequencyLabel.Text = (string)UhfChannel[0]["Label"];
                 }
 
                 else
@@ -1048,11 +1048,11 @@ namespace IxreRix
         {
             try
             {
-                DataRow[] UhfPower = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
+                DataRow[] UhfChannel = UhfChannelSet.Tables[UhfRegionComboBox.SelectedIndex].Select(String.Format("Value = '{0}'", UhfChannelComboBox.Text));
 
-                if (UhfPower.Length == 1)
+                if (UhfChannel.Length == 1)
                 {
-                    UhfFrequencyLabel.Text = (string)UhfPower[0]["Label"];
+                    UhfFrequencyLabel.Text = (string)UhfChannel[0]["Label"];
                 }
 
                 else
