@@ -64,7 +64,7 @@ namespace IxreRix
         private string _IP;
         private string _Port;
         private bool BeepIsEnabled;
-        private Thread t;
+        private Thread pollingThread;
         ManualResetEvent EventStopThread;
         ManualResetEvent EventThreadStopped;
         Mutex MutexLibraryAccess;
@@ -898,7 +898,7 @@ namespace IxreRix
         /// </summary>
         private void ThreadStopped()
             {
-            this.t = null;
+            this.pollingThread = null;
             this.StartButton.Text = "Start";
             this.StartButton.Enabled = true;
             this.DeviceDataGridView.Enabled = true;
@@ -912,7 +912,7 @@ namespace IxreRix
         /// </summary>
         private void StartButton_Click(object sender, System.EventArgs e)
             {
-            if(this.t != null)
+            if(this.pollingThread != null)
                 {
                 this.StartButton.Enabled = false;
                 this.EventStopThread.Set();
@@ -931,10 +931,10 @@ namespace IxreRix
             this.DeviceDataGridView.Enabled = false;
             this.StartButton.Text = "Stop";
             this.Cursor = Cursors.WaitCursor;
-            this.t = new Thread(new ParameterizedThreadStart(this.ConverterThread));
-            this.t.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-            this.t.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
-            this.t.Start(Addresses);
+            this.pollingThread = new Thread(new ParameterizedThreadStart(this.ConverterThread));
+            this.pollingThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            this.pollingThread.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+            this.pollingThread.Start(Addresses);
             }
 
         /// <summary>
@@ -1186,7 +1186,6 @@ namespace IxreRix
         private void OnButton_Click(object sender, System.EventArgs e)
             {
             int i;
-            Exception excep = null;
 
             // PRIVOTEC_API calls made from this form are wrapped in MutexLibraryAccess, so they
             // don't interleave with any other holder of the same mutex. The finally block releases
@@ -1259,9 +1258,8 @@ namespace IxreRix
                         }
                     }
                 }
-            catch(Exception e2)
+            catch(Exception excep)
             {
-                excep = e2;
                 MessageBox.Show(excep.Message + "\n\n" + excep.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
@@ -1277,7 +1275,6 @@ namespace IxreRix
         private void OffButton_Click(object sender, System.EventArgs e)
             {
             int i;
-            Exception excep = null;
 
             MutexLibraryAccess.WaitOne();
             try
@@ -1333,9 +1330,8 @@ namespace IxreRix
                         }
                     }
                 }
-            catch(Exception e2)
+            catch(Exception excep)
                 {
-                excep = e2;
                 MessageBox.Show(excep.Message + "\n\n" + excep.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             finally

@@ -942,7 +942,7 @@ internal class Module1
         else
         {
             // On failure return a null pointer
-            return (sbyte*)(void*)null;
+            return (sbyte*)null;
         }
     }
 
@@ -972,7 +972,7 @@ internal class Module1
         else
         {
             // On failure return a null pointer
-            return (sbyte*)(void*)null;
+            return (sbyte*)null;
         }
     }
 
@@ -1023,7 +1023,7 @@ internal class Module1
     {
         byte[] array = new byte[length - 1 + 1];
  
-        System.IntPtr ptr = new System.IntPtr((void*)ch);
+        System.IntPtr ptr = new System.IntPtr(ch);
  
         Marshal.Copy(ptr, array, 0, length);
  
@@ -1097,11 +1097,10 @@ internal class Module1
     internal static unsafe int Main(string[] args)
     {
         CIniFile.CIniFile ini;
-        System.Data.Odbc.OdbcDataAdapter a;
-        System.Data.Odbc.OdbcCommand c;
-        a = null;
-        System.Data.Odbc.OdbcConnection cn;
-        Exception e;
+        System.Data.Odbc.OdbcDataAdapter adapter;
+        System.Data.Odbc.OdbcCommand command;
+        adapter = null;
+        System.Data.Odbc.OdbcConnection connection;
         System.Windows.Forms.Application.EnableVisualStyles();
         System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
         // Fixes the culture to en-GB on both the application and the UI thread, so number and date
@@ -1120,97 +1119,87 @@ internal class Module1
         {
             int port;
             string ip;
-            int sBit;
-            int dBit;
-            int baud;
-            string rsPar;
-            string pName;
-            int sBbit;
-            int dBbit;
-            int baudDef;
-            string rspar;
-            string fname;
-            int offset;
-            string str;
-            byte g;
-            byte f;
-            byte imageR;
-            bool BeepBuzzer;
-            bool ProtectedEn;
-            bool PrivateEn;
-            string ImageFile;
-            int UpgradeReader;
+            int rs485DataBits;
+            int rs485StopBits;
+            int rs485BaudRate;
+            string rs485Parity;
+            string rs232PortName;
+            int rs232DataBits;
+            int rs232StopBits;
+            int rs232BaudRate;
+            string rs232Parity;
+            string rs485PortName;
+            int address;
+            string interfaceName;
+            byte beepFlag;
+            byte protectedFlag;
+            byte privateFlag;
             // Address defaults to 255 when the key is absent. The unsigned result is cast to int,
             // so a stored value above int.MaxValue would wrap to a negative number.
-            offset = (int)ini.ReadInt("General", "Address", 255u);
-            str = ini.ReadString("General", "Interface", "RS232");
+            address = (int)ini.ReadInt("General", "Address", 255u);
+            interfaceName = ini.ReadString("General", "Interface", "RS232");
             // Any non-zero value counts as on and only 0 or a missing key counts as off; the same
             // holds for Protected and Private below.
             if (ini.ReadInt("Settings", "Beep", 0u) == 0)
             {
-                g = 0;
+                beepFlag = 0;
             }
             else
             {
-                g = 1;
+                beepFlag = 1;
             }
-            BeepBuzzer = g != 0;
-            IxreRix.Settings.BeepBuzzer = BeepBuzzer;
+            IxreRix.Settings.BeepBuzzer = beepFlag != 0;
             if (ini.ReadInt("Login", "Protected", 0u) == 0)
             {
-                f = 0;
+                protectedFlag = 0;
             }
             else
             {
-                f = 1;
+                protectedFlag = 1;
             }
-            ProtectedEn = f != 0;
-            IxreRix.Settings.ProtectedEn = ProtectedEn;
+            IxreRix.Settings.ProtectedEn = protectedFlag != 0;
             if (ini.ReadInt("Login", "Private", 0u) == 0)
             {
-                imageR = 0;
+                privateFlag = 0;
             }
             else
             {
-                imageR = 1;
+                privateFlag = 1;
             }
-            PrivateEn = imageR != 0;
-            IxreRix.Settings.PrivateEn = PrivateEn;
-            ImageFile = ini.ReadString("Upgrade", "Image File", "");
-            IxreRix.Settings.ImageFile = ImageFile;
-            UpgradeReader = (int)ini.ReadInt("Upgrade", "Upgrade Reader", 0u);
-            IxreRix.Settings.UpgradeReader = UpgradeReader;
+            IxreRix.Settings.PrivateEn = privateFlag != 0;
+            IxreRix.Settings.ImageFile = ini.ReadString("Upgrade", "Image File", "");
+            IxreRix.Settings.UpgradeReader = (int)ini.ReadInt("Upgrade", "Upgrade Reader", 0u);
             // The RS232 and RS485 sections are read separately, although both default to COM1,
             // 19200 baud, 8 data bits, 1 stop bit and no parity.
-            pName = ini.ReadString("RS232", "Port Name", "COM1");
-            baudDef = (int)ini.ReadInt("RS232", "Baud Rate", 19200u);
-            sBbit = (int)ini.ReadInt("RS232", "Data Bits", 8u);
-            dBbit = (int)ini.ReadInt("RS232", "Stop Bits", 1u);
-            rspar = ini.ReadString("RS232", "Parity", "None");
-            fname = ini.ReadString("RS485", "Port Name", "COM1");
-            baud = (int)ini.ReadInt("RS485", "Baud Rate", 19200u);
-            sBit = (int)ini.ReadInt("RS485", "Data Bits", 8u);
-            dBit = (int)ini.ReadInt("RS485", "Stop Bits", 1u);
-            rsPar = ini.ReadString("RS485", "Parity", "None");
+            rs232PortName = ini.ReadString("RS232", "Port Name", "COM1");
+            rs232BaudRate = (int)ini.ReadInt("RS232", "Baud Rate", 19200u);
+            rs232DataBits = (int)ini.ReadInt("RS232", "Data Bits", 8u);
+            rs232StopBits = (int)ini.ReadInt("RS232", "Stop Bits", 1u);
+            rs232Parity = ini.ReadString("RS232", "Parity", "None");
+            rs485PortName = ini.ReadString("RS485", "Port Name", "COM1");
+            rs485BaudRate = (int)ini.ReadInt("RS485", "Baud Rate", 19200u);
+            rs485DataBits = (int)ini.ReadInt("RS485", "Data Bits", 8u);
+            rs485StopBits = (int)ini.ReadInt("RS485", "Stop Bits", 1u);
+            rs485Parity = ini.ReadString("RS485", "Parity", "None");
             ip = ini.ReadString("TCP", "Address", "192.168.4.200");
             port = (int)ini.ReadInt("TCP", "Port", 3000u);
-            cn = new System.Data.Odbc.OdbcConnection("Driver=SQLite3;Database=" + System.Windows.Forms.Application.StartupPath + "/BLUEBOX.db");
+            connection = new System.Data.Odbc.OdbcConnection("Driver=SQLite3;Database=" + System.Windows.Forms.Application.StartupPath + "/BLUEBOX.db");
             // Opening the database comes after all the settings are read, so a missing or locked
             // file shows in the error box before any window appears.
-            cn.Open();
+            connection.Open();
             try
             {
-                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM Reader", cn);
-                a = new System.Data.Odbc.OdbcDataAdapter(c);
+                command = new System.Data.Odbc.OdbcCommand("SELECT * FROM Reader", connection);
+                adapter = new System.Data.Odbc.OdbcDataAdapter(command);
                 // All three tables are filled into the same DataSet, so the relations below can
                 // join them by column.
-                a.Fill(IxreRix.Privotec.Readers, "Reader");
-                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM Command", cn);
-                a = new System.Data.Odbc.OdbcDataAdapter(c);
-                a.Fill(IxreRix.Privotec.Readers, "Command");
-                c = new System.Data.Odbc.OdbcCommand("SELECT * FROM ReaderCommand", cn);
-                a = new System.Data.Odbc.OdbcDataAdapter(c);
-                a.Fill(IxreRix.Privotec.Readers, "ReaderCommand");
+                adapter.Fill(IxreRix.Privotec.Readers, "Reader");
+                command = new System.Data.Odbc.OdbcCommand("SELECT * FROM Command", connection);
+                adapter = new System.Data.Odbc.OdbcDataAdapter(command);
+                adapter.Fill(IxreRix.Privotec.Readers, "Command");
+                command = new System.Data.Odbc.OdbcCommand("SELECT * FROM ReaderCommand", connection);
+                adapter = new System.Data.Odbc.OdbcDataAdapter(command);
+                adapter.Fill(IxreRix.Privotec.Readers, "ReaderCommand");
                 // Adding a relation also adds a foreign-key constraint, so every
                 // ReaderCommand.ReaderID must match a Reader.ID, or Add throws and the main window
                 // never opens. If the relations are added a second time in the same process, the
@@ -1222,7 +1211,7 @@ internal class Module1
             {
                 // The connection is closed even when a fill or a relation fails. The DataSet keeps
                 // its rows after the close.
-                cn.Close();
+                connection.Close();
             }
             // The reader handle is a 4-byte block taken from the runtime heap, so every BLUEBOX_
             // call can write into it. It must be released with the matching delete from the same
@@ -1233,7 +1222,7 @@ internal class Module1
                 // The connection settings go into the main form in a fixed order: address,
                 // interface, then the RS232, RS485 and TCP groups. The order must match that
                 // constructor's parameter list.
-                System.Windows.Forms.Application.Run(new IxreRix.MainForm(offset, str, pName, baudDef, sBbit, dBbit, rspar, fname, baud, sBit, dBit, rsPar, ip, port));
+                System.Windows.Forms.Application.Run(new IxreRix.MainForm(address, interfaceName, rs232PortName, rs232BaudRate, rs232DataBits, rs232StopBits, rs232Parity, rs485PortName, rs485BaudRate, rs485DataBits, rs485StopBits, rs485Parity, ip, port));
             }
             finally
             {
@@ -1243,9 +1232,8 @@ internal class Module1
                 delete((void*)IxreRix.Privotec.Handle);
             }
         }
-        catch (Exception err)
+        catch (Exception e)
         {
-            e = err;
             System.Windows.Forms.MessageBox.Show(e.Message + "\n\n" + e.ToString(), "Bluebox Show", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
         }
  

@@ -52,8 +52,7 @@ namespace IxreRix
             // AddFwRelease("A") afterwards gives { "???", "A" } unless index 0 is overwritten
             // through set_FwRelease.
             _FwRelease = new string[1];
-            string str = "???";
-            _FwRelease[0] = str;
+            _FwRelease[0] = "???";
             _SerialNumber = null;
             _TagType = null;
             _Id = null;
@@ -87,8 +86,7 @@ namespace IxreRix
             // Resizing to 1 keeps only the first entry, which is then replaced by the placeholder.
             // TagType, Readers, Handle and the events are left untouched.
             Array.Resize<string>(ref _FwRelease, 1);
-            string str = "???";
-            _FwRelease[0] = str;
+            _FwRelease[0] = "???";
             _SerialNumber = null;
             _Id = null;
             _Caption = "???";

@@ -1070,8 +1070,7 @@ namespace IxreRix
                             {
                                 // Match throws when no entry has this key. The catches below then
                                 // leave the current selection as it is.
-                                KeyValuePair<int, string> kvp = myComboBoxQTShortRange.Match(_QTShortRange);
-                                myComboBoxQTShortRange.SelectedItem = kvp;
+                                myComboBoxQTShortRange.SelectedItem = myComboBoxQTShortRange.Match(_QTShortRange);
                             }
                             catch (MyComboBoxKeyNotFoundException) { }
                             catch (MyComboBoxValueNotFoundException) { }
@@ -1080,8 +1079,7 @@ namespace IxreRix
                         if (_QTReadWrite == (int)PRIVOTEC_MonzaX2_QT_subcommandBitMap.QT_READ_BIT)
                             try
                             {
-                                KeyValuePair<int, string> kvp = myComboBoxQTMemoryMap.Match(_QTMemoryMap);
-                                myComboBoxQTMemoryMap.SelectedItem = kvp;
+                                myComboBoxQTMemoryMap.SelectedItem = myComboBoxQTMemoryMap.Match(_QTMemoryMap);
                             }
                             catch (MyComboBoxKeyNotFoundException) { }
                             catch (MyComboBoxValueNotFoundException) { }
@@ -1364,12 +1362,12 @@ namespace IxreRix
         }
 
         /// <summary>
-        /// With b true, the components container is disposed first. The finally block still
+        /// With disposing true, the components container is disposed first. The finally block still
         /// disposes the base control if that step throws.
         /// </summary>
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

@@ -684,7 +684,7 @@ namespace BLUEBOX_Test
         /// A new thread is created on every Start and is never joined. Its end is signalled only
         /// through ClosingConnection.
         /// </summary>
-        private Thread t;
+        private Thread acquisitionThread;
 
     #endregion
 
@@ -717,8 +717,7 @@ namespace BLUEBOX_Test
 
         private void AboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutForm AboutForm = new AboutForm();
-            AboutForm.ShowDialog();
+            new AboutForm().ShowDialog();
         }
 
     #endregion
@@ -1063,12 +1062,12 @@ namespace BLUEBOX_Test
 
                         // The thread is created only when every check returned 0. From then on,
                         // the thread owns the cleanup of the connection.
-                        t = new Thread(PollingThread);
+                        acquisitionThread = new Thread(PollingThread);
                         // The new thread does not take the culture of the thread that creates it,
                         // so the culture is set explicitly.
-                        t.CurrentCulture = new CultureInfo("en-GB");
-                        t.CurrentUICulture = new CultureInfo("en-GB");
-                        t.Start();
+                        acquisitionThread.CurrentCulture = new CultureInfo("en-GB");
+                        acquisitionThread.CurrentUICulture = new CultureInfo("en-GB");
+                        acquisitionThread.Start();
 
                         // This runs on the UI thread, which is still inside this handler. Any row
                         // the new thread sends through Invoke waits until the handler returns, so
@@ -1143,18 +1142,18 @@ namespace BLUEBOX_Test
                             // process the struct is 32 bytes, because the IntPtr is aligned to 8,
                             // so tag 2 starts at offset 64. In a 32-bit process the struct is 20
                             // bytes.
-                            BLUEBOX_Tag DetectedTags = (BLUEBOX_Tag)Marshal.PtrToStructure((IntPtr)((long)Tags + (i * Marshal.SizeOf(typeof(BLUEBOX_Tag)))), typeof(BLUEBOX_Tag));
+                            BLUEBOX_Tag DetectedTag = (BLUEBOX_Tag)Marshal.PtrToStructure((IntPtr)((long)Tags + (i * Marshal.SizeOf(typeof(BLUEBOX_Tag)))), typeof(BLUEBOX_Tag));
 
                             // Detected tags antenna
-                            string Antenna = DetectedTags.Antenna.ToString();
+                            string Antenna = DetectedTag.Antenna.ToString();
 
                             // Detected tags input
-                            string Input = DetectedTags.Input.ToString();
+                            string Input = DetectedTag.Input.ToString();
 
                             // Detected tags type
                             string Type = "-";
                             // Type codes not listed here are shown as "-".
-                            switch (DetectedTags.TagType)
+                            switch (DetectedTag.TagType)
                             {
                                 case 1:
                                     Type = "BLUEBOX SHORT";
@@ -1258,9 +1257,9 @@ namespace BLUEBOX_Test
                             string Id = "";
                             // Each ID byte becomes two upper-case hex digits followed by a space.
                             // For example, bytes 04 and A1 give "04 A1 ".
-                            for (int k = 0; k <= DetectedTags.Length - 1; k++)
+                            for (int k = 0; k <= DetectedTag.Length - 1; k++)
                             {
-                                Id = Id + (Marshal.ReadByte(DetectedTags.Id, k).ToString("X2").ToUpper() + " ");
+                                Id = Id + (Marshal.ReadByte(DetectedTag.Id, k).ToString("X2").ToUpper() + " ");
                             }
                             // Drops the trailing space, so "04 A1 " becomes "04 A1".
                             Id = Id.Remove(Id.Length - 1, 1);
