@@ -45,7 +45,7 @@ namespace IxreRix
     {
       // Set only once layout has finished, so the finally block disposes a half-built control if
       // any step throws.
-      bool flag = false;
+      bool constructed = false;
       try
       {
         InitializeComponent();
@@ -62,12 +62,9 @@ namespace IxreRix
         this.myComboBoxBLEEncryptionPairingMode = new MyComboBox();
         this.myComboBoxBLEEncryptionPairingMode.Name = "myComboBoxBLEEncryptionPairingMode";
         this.myComboBoxBLEEncryptionPairingMode.ItemsCollection = new List<KeyValuePair<int, string>>();
-        KeyValuePair<int, string> item = new KeyValuePair<int, string>(0, "Any");
-        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(item);
-        KeyValuePair<int, string> item2 = new KeyValuePair<int, string>(1, "Secure");
-        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(item2);
-        KeyValuePair<int, string> item3 = new KeyValuePair<int, string>(2, "Off");
-        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(item3);
+        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Any"));
+        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Secure"));
+        this.myComboBoxBLEEncryptionPairingMode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Off"));
         this.myComboBoxBLEEncryptionPairingMode.DataSource = new BindingSource(this.myComboBoxBLEEncryptionPairingMode.ItemsCollection, null);
         // Each validated control registers under its Name, so Name must be set before this call
         // and must be unique on the page.
@@ -97,34 +94,34 @@ namespace IxreRix
         }
         // Current table row; it starts at 1 when the MAC row takes row 0, so later rows shift down
         // by one.
-        int num = 0;
+        int row = 0;
         if (_szCommand.Contains("_with_mac"))
         {
           AddControlToTableLayoutPanel(this.myLabelMACAddress, 0, 0, 3);
           AddControlToTableLayoutPanel(this.myTextBoxMACAddress, 4, 0, 3);
-          num = 1;
+          row = 1;
         }
-        AddControlToTableLayoutPanel(this.myLabelBLEEncryptionPairingMode, 0, num, 3);
-        AddControlToTableLayoutPanel(this.myComboBoxBLEEncryptionPairingMode, 4, num, 3);
-        num++;
-        AddControlToTableLayoutPanel(this.myCheckBoxBLEEncryptionKey, 0, num, 3);
-        AddControlToTableLayoutPanel(this.myTextBoxBLEEncryptionKey, 4, num, 3);
-        num++;
-        // Both branches set flag, so reaching either one means construction succeeded.
+        AddControlToTableLayoutPanel(this.myLabelBLEEncryptionPairingMode, 0, row, 3);
+        AddControlToTableLayoutPanel(this.myComboBoxBLEEncryptionPairingMode, 4, row, 3);
+        row++;
+        AddControlToTableLayoutPanel(this.myCheckBoxBLEEncryptionKey, 0, row, 3);
+        AddControlToTableLayoutPanel(this.myTextBoxBLEEncryptionKey, 4, row, 3);
+        row++;
+        // Both branches set constructed, so reaching either one means construction succeeded.
         if (_szCommand.Contains("_ramrom"))
         {
-          AddControlToTableLayoutPanel(this.myLabelRAMROMWarning, 0, num, 7);
-          flag = true;
+          AddControlToTableLayoutPanel(this.myLabelRAMROMWarning, 0, row, 7);
+          constructed = true;
         }
         else
         {
-          AddControlToTableLayoutPanel(this.myLabelOnlyROMWarning, 0, num, 7);
-          flag = true;
+          AddControlToTableLayoutPanel(this.myLabelOnlyROMWarning, 0, row, 7);
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
+        if (!constructed)
         {
           base.Dispose(disposing: true);
         }
@@ -183,16 +180,16 @@ namespace IxreRix
       }
       // The key counts as set if any of bytes 1 to 6 is nonzero; all six zero means no key.
       this.myCheckBoxBLEEncryptionKey.Checked = false;
-      int num = 1;
+      int i = 1;
       do
       {
-        if (Configuration[0][num] != 0)
+        if (Configuration[0][i] != 0)
         {
           this.myCheckBoxBLEEncryptionKey.Checked = true;
         }
-        num++;
+        i++;
       }
-      while (num <= 6);
+      while (i <= 6);
       if (!this.myCheckBoxBLEEncryptionKey.Checked)
       {
         this.myTextBoxBLEEncryptionKey.Text = "000000";
@@ -229,12 +226,12 @@ namespace IxreRix
       if (this.tableLayoutPanelConfig.Contains(this.myTextBoxMACAddress))
       {
         byte[] mac = new byte[6];
-        BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes;
+        BLUEBOX_ErrorCodes errorCode;
         fixed (byte* p = mac)
         {
-          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadBluetoothMACAddress(Privotec.Handle, p);
+          errorCode = Module1.BLUEBOX_ReadBluetoothMACAddress(Privotec.Handle, p);
         }
-        Module1.SetTextBoxTextThreadSafe(this.myTextBoxMACAddress, bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK ? BitConverter.ToString(mac).Replace('-', ':') : "");
+        Module1.SetTextBoxTextThreadSafe(this.myTextBoxMACAddress, errorCode == BLUEBOX_ErrorCodes.BLUEBOX_OK ? BitConverter.ToString(mac).Replace('-', ':') : "");
       }
       base.ThreadRead();
     }
@@ -285,31 +282,27 @@ namespace IxreRix
 
     public BlueboxUHFRFRegionUserControl(string Command)
     {
-      bool flag = false;
+      bool constructed = false;
       try
       {
         InitializeComponent();
         this.myComboBoxRFRegion.ItemsCollection = new List<KeyValuePair<int, string>>();
         // Items are listed Europe before North America while their keys are 2 then 1; the key is
         // the value used for the device and the list order only affects display.
-        KeyValuePair<int, string> item = new KeyValuePair<int, string>(0, "Not defined");
-        this.myComboBoxRFRegion.ItemsCollection.Add(item);
-        KeyValuePair<int, string> item2 = new KeyValuePair<int, string>(2, "Europe (ETSI compliant region)");
-        this.myComboBoxRFRegion.ItemsCollection.Add(item2);
-        KeyValuePair<int, string> item3 = new KeyValuePair<int, string>(1, "North America (FCC compliant region)");
-        this.myComboBoxRFRegion.ItemsCollection.Add(item3);
-        KeyValuePair<int, string> item4 = new KeyValuePair<int, string>(3, "Brazil (FCC subset compliant region)");
-        this.myComboBoxRFRegion.ItemsCollection.Add(item4);
+        this.myComboBoxRFRegion.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Not defined"));
+        this.myComboBoxRFRegion.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Europe (ETSI compliant region)"));
+        this.myComboBoxRFRegion.ItemsCollection.Add(new KeyValuePair<int, string>(1, "North America (FCC compliant region)"));
+        this.myComboBoxRFRegion.ItemsCollection.Add(new KeyValuePair<int, string>(3, "Brazil (FCC subset compliant region)"));
         this.myComboBoxRFRegion.DataSource = new BindingSource(this.myComboBoxRFRegion.ItemsCollection, null);
         // Key must match the combo box Name, which InitializeComponent sets, so that call has to
         // come first.
         base.ValidProperties.Add(this.myComboBoxRFRegion.Name, value: true);
         this.myComboBoxRFRegion.ValidityChanged += OnValidityChanged;
-        flag = true;
+        constructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!constructed)
         {
           base.Dispose(disposing: true);
         }
@@ -506,12 +499,12 @@ namespace IxreRix
     private unsafe void ThreadDefault()
     {
       Exception caughtException = null;
-      BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes = BLUEBOX_ErrorCodes.BLUEBOX_OK;
+      BLUEBOX_ErrorCodes errorCode = BLUEBOX_ErrorCodes.BLUEBOX_OK;
       // Registered on this worker thread before any message box is shown from it.
       MessageBoxManager.Register();
       try
       {
-        bLUEBOX_ErrorCodes = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
+        errorCode = Module1.BLUEBOX_DefaultConfiguration(Privotec.Handle);
       }
       catch (Exception ex)
       {
@@ -526,7 +519,7 @@ namespace IxreRix
         EnableControls();
         // Here the error code is still BLUEBOX_OK if an exception was caught, because the call
         // never returned a code.
-        Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", bLUEBOX_ErrorCodes, this);
+        Privotec.ShowLibraryError("BLUEBOX_DefaultParameters", errorCode, this);
       }
     }
 
@@ -552,7 +545,7 @@ namespace IxreRix
     /// </summary>
     private unsafe void ThreadRFRegion(bool write)
     {
-      BLUEBOX_ErrorCodes bLUEBOX_ErrorCodes = BLUEBOX_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
+      BLUEBOX_ErrorCodes errorCode = BLUEBOX_ErrorCodes.PRIVOTEC_EC_UNKNOWN;
       string function = "BLUEBOX_ReadConfiguration";
       byte[] rfParameters = new byte[240];
       MessageBoxManager.Register();
@@ -560,15 +553,15 @@ namespace IxreRix
       {
         fixed (byte* p = rfParameters)
         {
-          bLUEBOX_ErrorCodes = Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, 2, p);
-          if (write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)
+          errorCode = Module1.BLUEBOX_ReadConfiguration(Privotec.Handle, 2, p);
+          if (write && errorCode == BLUEBOX_ErrorCodes.BLUEBOX_OK)
           {
             function = "BLUEBOX_WriteConfiguration";
             p[0] = _bRFRegionInPrivateParameters;
-            bLUEBOX_ErrorCodes = Module1.BLUEBOX_WriteConfiguration(Privotec.Handle, 2, p);
+            errorCode = Module1.BLUEBOX_WriteConfiguration(Privotec.Handle, 2, p);
           }
         }
-        if (!write && bLUEBOX_ErrorCodes == BLUEBOX_ErrorCodes.BLUEBOX_OK)
+        if (!write && errorCode == BLUEBOX_ErrorCodes.BLUEBOX_OK)
         {
           _bRFRegionInPrivateParameters = rfParameters[0];
           Invoke(new MethodInvoker(UpdateUserControl));
@@ -582,7 +575,7 @@ namespace IxreRix
       {
         OnAfterEnd();
         EnableControls();
-        Privotec.ShowLibraryError(function, bLUEBOX_ErrorCodes, this);
+        Privotec.ShowLibraryError(function, errorCode, this);
       }
     }
 

@@ -60,7 +60,7 @@ namespace IxreRix
 
 		public KlExtConfigurationUserControl(string Command)
 		{
-			int frame;
+			int flagIndex;
 
 			// If any step throws, the finally block disposes the half-built control before the
 			// exception leaves the constructor.
@@ -225,10 +225,10 @@ namespace IxreRix
 				// Only flag 0 is labelled and placed in the panel, but all 8 are created because
 				// UpdateUserControl sets each of them from a bit of byte 6.
 				myCheckBoxFlags = new MyCheckBox[8];
-				for (frame = 0; frame <= myCheckBoxFlags.Length - 1; frame++)
+				for (flagIndex = 0; flagIndex <= myCheckBoxFlags.Length - 1; flagIndex++)
 				{
-					myCheckBoxFlags[frame] = new MyCheckBox();
-					this.myCheckBoxFlags[frame].Name = "myCheckBoxFlags_" + frame;
+					myCheckBoxFlags[flagIndex] = new MyCheckBox();
+					this.myCheckBoxFlags[flagIndex].Name = "myCheckBoxFlags_" + flagIndex;
 				}
 				this.myCheckBoxFlags[0].Text = "Continuous mode";
 
@@ -972,9 +972,9 @@ namespace IxreRix
 		/// For a managed dispose the container's components are released first, and the base
 		/// dispose still runs if that step throws.
 		/// </summary>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				try
 				{

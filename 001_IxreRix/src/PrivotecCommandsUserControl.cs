@@ -866,8 +866,8 @@ namespace IxreRix
 
 		private void PrivotecCommandsUserControl_BeforeBegin(object sender, System.EventArgs e)
 		{
-		    // When a panel starts a command, the tree view is passed to Module1.bz with false. The
-		    // start notice is then forwarded to the host.
+		    // When a panel starts a command, the tree view is passed to Module1.SetControlEnabledThreadSafe
+		    // with false. The start notice is then forwarded to the host.
 		    Module1.SetControlEnabledThreadSafe(this.treeViewCommandList, false);
 			this.OnBeforeBegin();
 		}

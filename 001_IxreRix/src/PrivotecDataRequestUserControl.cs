@@ -435,13 +435,11 @@ namespace IxreRix
 				{
 					if (dataGridViewTagCode[columnFlag.Index, i].Value == "0")
 					{
-						Color col = Color.IndianRed;
-						dataGridViewTagCode.Rows[i].DefaultCellStyle.BackColor = col;
+						dataGridViewTagCode.Rows[i].DefaultCellStyle.BackColor = Color.IndianRed;
 					}
 					else
 					{
-						Color col = Color.LightGreen;
-						dataGridViewTagCode.Rows[i].DefaultCellStyle.BackColor = col;
+						dataGridViewTagCode.Rows[i].DefaultCellStyle.BackColor = Color.LightGreen;
 					}
 	
 					++i;
@@ -628,12 +626,12 @@ namespace IxreRix
 
 		private void saveFileDialogExport_FileOk(object sender, CancelEventArgs e)
 		{
-			StreamWriter sr = new StreamWriter(saveFileDialogExport.FileName);
+			StreamWriter writer = new StreamWriter(saveFileDialogExport.FileName);
 
 			try
 			{
 				// Fields are separated by semicolons, not commas.
-				sr.WriteLine("Tag ID;Tag Type;Antenna;Input;Read Count");
+				writer.WriteLine("Tag ID;Tag Type;Antenna;Input;Read Count");
 
 				int i = 0;
 				while (i < dataGridViewTagCode.Rows.Count)
@@ -645,7 +643,7 @@ namespace IxreRix
 					tagLine += ";" + dataGridViewTagCode[columnAntenna.Index, i].Value.ToString().Substring(0, 1);
 					tagLine += ";" + dataGridViewTagCode[columnInput.Index, i].Value.ToString().Substring(0, 1);
 					tagLine += ";" + dataGridViewTagCode[columnReadCount.Index, i].Value.ToString();
-					sr.WriteLine(tagLine);
+					writer.WriteLine(tagLine);
 
 					++i;
 				}
@@ -653,7 +651,7 @@ namespace IxreRix
 			finally
 			{				
 				// Runs even if a row throws, so the file is always closed.
-				sr.Close();
+				writer.Close();
 			}
 		}
 

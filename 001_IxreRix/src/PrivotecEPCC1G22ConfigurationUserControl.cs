@@ -277,32 +277,25 @@ namespace IxreRix
                         // and the ID preview. The last row takes the remaining space.
                         tableLayoutPanelConfig.RowStyles[0].Height = 40;
 
-                        int row = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 35));
 
-                        int row1 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row1 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 35));
 
-                        int row2 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row2 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 35));
 
-                        int row3 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row3 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 25));
 
-                        int row4 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row4 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 25));
 
-                        int row5 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row5 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Absolute, 35));
 
-                        int row6 = tableLayoutPanelConfig.RowCount;
-                        tableLayoutPanelConfig.RowCount = row6 + 1;
+                        tableLayoutPanelConfig.RowCount = tableLayoutPanelConfig.RowCount + 1;
                         tableLayoutPanelConfig.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
 
                     }

@@ -48,7 +48,7 @@ namespace IxreRix
             InitializeComponent();
             
             _szCommand = Command;            
-            int iindex;
+            int row;
             
             // Description label
             myLabelIntracharTimeout = new MyLabel();
@@ -88,12 +88,9 @@ namespace IxreRix
             myComboBoxEndOfMessage.ItemsCollection = new List<KeyValuePair<int, string>>();
               	// Keys are the character codes sent after a message: 0 is NUL, 9 is TAB and 13 is
               	// CR.
-              	KeyValuePair<int, string> entry151 = new KeyValuePair<int, string>(0, "NUL");
-		   			myComboBoxEndOfMessage.ItemsCollection.Add(entry151);
-		   		KeyValuePair<int, string> entry150 = new KeyValuePair<int, string>(9, "TAB");
-		   			myComboBoxEndOfMessage.ItemsCollection.Add(entry150);
-		   		KeyValuePair<int, string> entry149 = new KeyValuePair<int, string>(13, "CR");
-		   			myComboBoxEndOfMessage.ItemsCollection.Add(entry149);
+              	myComboBoxEndOfMessage.ItemsCollection.Add(new KeyValuePair<int, string>(0, "NUL"));
+		   		myComboBoxEndOfMessage.ItemsCollection.Add(new KeyValuePair<int, string>(9, "TAB"));
+		   		myComboBoxEndOfMessage.ItemsCollection.Add(new KeyValuePair<int, string>(13, "CR"));
             myComboBoxEndOfMessage.DataSource = new BindingSource(myComboBoxEndOfMessage.ItemsCollection, null);
             ValidProperties.Add(myComboBoxEndOfMessage.Name, true);
             myComboBoxEndOfMessage.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(OnValidityChanged);
@@ -152,8 +149,7 @@ namespace IxreRix
 		   			// "None" with key 0 is always offered first. Further formats are appended
 		   			// below, depending on the command string, and their keys are not in display
 		   			// order.
-		   			KeyValuePair<int, string> entry132 = new KeyValuePair<int, string>(0, "None");
-		   				myComboBoxCoding.ItemsCollection.Add(entry132);
+		   			myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(0, "None"));
 		   				   				
             // This binding shows only "None". Each model branch below appends entries and rebinds
             // the DataSource so that the appended formats appear.
@@ -200,8 +196,7 @@ namespace IxreRix
             myComboBoxMessageLength.ItemsCollection = new List<KeyValuePair<int, string>>();
 		   		// Key 0 means the whole code is sent. Keys 1 to 255 send that many characters, so
 		   		// key 8 shows "8 chars".
-		   		KeyValuePair<int, string> entry122 = new KeyValuePair<int, string>(0, "All chars");
-		   			myComboBoxMessageLength.ItemsCollection.Add(entry122);
+		   		myComboBoxMessageLength.ItemsCollection.Add(new KeyValuePair<int, string>(0, "All chars"));
 		   		int l=1;
 		   		do{
 		   			KeyValuePair<int, string> entry = new KeyValuePair<int, string>(l, string.Format("{0} chars",l));
@@ -248,9 +243,9 @@ namespace IxreRix
             AddControlToTableLayoutPanel(myLabelEndOfMessage,  0,2,3);
             AddControlToTableLayoutPanel(myComboBoxEndOfMessage, 4,2,3);
 
-            // Rows 0 to 2 hold the intrachar time, the warning and the end of message. iindex is
+            // Rows 0 to 2 hold the intrachar time, the warning and the end of message. row is
             // the next free row, and every branch below must advance it by one per row it fills.
-            iindex = 3;
+            row = 3;
             
             
             
@@ -264,14 +259,14 @@ namespace IxreRix
      				if (_szCommand.Contains("_with_stxetx"))
           			{
      					// These rows use fixed indices 3 and 4, which is correct only because
-     					// nothing has been placed after row 2 yet. iindex is then set to 5 to
+     					// nothing has been placed after row 2 yet. row is then set to 5 to
      					// follow them.
      					AddControlToTableLayoutPanel(myLabelStartOfText , 0,3,3);
      					AddControlToTableLayoutPanel(myTextBoxStartOfText,4,3,3);
      					AddControlToTableLayoutPanel(myLabelEndOfText , 0,4,3);
      					AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,4,3);
      					
-     					iindex = 5;
+     					row = 5;
      				}
      				// A "_custom_" command shows no coding or message index and length rows at
      				// all.
@@ -284,48 +279,39 @@ namespace IxreRix
          					// the key is what gets matched.
          					if (_szCommand.Contains(".d10"))
               				{
-              					KeyValuePair<int, string> entry67 = new KeyValuePair<int, string>(2, "Decimal D-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry67);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Decimal D-10"));
               				}
               				if (_szCommand.Contains(".k20"))
               				{
-              					KeyValuePair<int, string> entry66 = new KeyValuePair<int, string>(1, "Kronotech K-20");
-		   							myComboBoxCoding.ItemsCollection.Add(entry66);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Kronotech K-20"));
               				}
               				if (_szCommand.Contains(".k10"))
               				{
-              					KeyValuePair<int, string> entry65 = new KeyValuePair<int, string>(7, "Kronotech K-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry65);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(7, "Kronotech K-10"));
               				}
               				if (_szCommand.Contains(".z13"))
               				{
-              					KeyValuePair<int, string> entry64 = new KeyValuePair<int, string>(8, "Zucchetti Z-13");
-		   							myComboBoxCoding.ItemsCollection.Add(entry64);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(8, "Zucchetti Z-13"));
               				}
               				if (_szCommand.Contains(".t14"))
               				{
-              					KeyValuePair<int, string> entry63 = new KeyValuePair<int, string>(9, "TMC T-14");
-		   							myComboBoxCoding.ItemsCollection.Add(entry63);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(9, "TMC T-14"));
               				}
               				if (_szCommand.Contains(".ioh"))
               				{
-              					KeyValuePair<int, string> entry62 = new KeyValuePair<int, string>(10, "InOut I/O-H");
-		   							myComboBoxCoding.ItemsCollection.Add(entry62);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(10, "InOut I/O-H"));
               				}
               				if (_szCommand.Contains(".io13"))
               				{
-              					KeyValuePair<int, string> entry61 = new KeyValuePair<int, string>(11, "InOut I/O-13");
-		   							myComboBoxCoding.ItemsCollection.Add(entry61);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(11, "InOut I/O-13"));
               				}
               				if (_szCommand.Contains(".f14"))
               				{
-              					KeyValuePair<int, string> entry60 = new KeyValuePair<int, string>(12, "Faac F-14");
-		   							myComboBoxCoding.ItemsCollection.Add(entry60);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(12, "Faac F-14"));
               				}
               				if (_szCommand.Contains(".s10"))
               				{
-              					KeyValuePair<int, string> entry59 = new KeyValuePair<int, string>(13, "Solari S-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry59);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(13, "Solari S-10"));
               				}
               			}
      					
@@ -333,21 +319,21 @@ namespace IxreRix
      					// first binding.
      					myComboBoxCoding.DataSource = new BindingSource(myComboBoxCoding.ItemsCollection, null);
 
-             			AddControlToTableLayoutPanel(myLabelCoding , 0,iindex,3);
-             			AddControlToTableLayoutPanel(myComboBoxCoding,4,iindex,3);
-             			iindex++;
+             			AddControlToTableLayoutPanel(myLabelCoding , 0,row,3);
+             			AddControlToTableLayoutPanel(myComboBoxCoding,4,row,3);
+             			row++;
      				
              			// The start index and length rows appear only when the command also asks
              			// for "_with_manipulation".
              			if (_szCommand.Contains("_with_manipulation"))
           				{
-          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,row,3);
+     						row++;
 
-          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,row,3);
+     						row++;
      					}
      				}
      			}
@@ -355,12 +341,12 @@ namespace IxreRix
      			{
      				if (_szCommand.Contains("_with_stxetx"))
           			{
-     					AddControlToTableLayoutPanel(myLabelStartOfText , 0,iindex,3);
-     					AddControlToTableLayoutPanel(myTextBoxStartOfText,4,iindex,3);
-     					iindex++;
-     					AddControlToTableLayoutPanel(myLabelEndOfText , 0,iindex,3);
-     					AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,iindex,3);
-     					iindex++;
+     					AddControlToTableLayoutPanel(myLabelStartOfText , 0,row,3);
+     					AddControlToTableLayoutPanel(myTextBoxStartOfText,4,row,3);
+     					row++;
+     					AddControlToTableLayoutPanel(myLabelEndOfText , 0,row,3);
+     					AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,row,3);
+     					row++;
      				}
      				if(!_szCommand.Contains("_custom_"))
      				{
@@ -368,36 +354,33 @@ namespace IxreRix
          				{
          					if (_szCommand.Contains(".uid"))
               				{
-              					KeyValuePair<int, string> entry58 = new KeyValuePair<int, string>(3, "UID only mask");
-		   							myComboBoxCoding.ItemsCollection.Add(entry58);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(3, "UID only mask"));
               				}
               				if (_szCommand.Contains(".d10"))
               				{
-              					KeyValuePair<int, string> entry57 = new KeyValuePair<int, string>(2, "Decimal D-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry57);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Decimal D-10"));
               				}
               				if (_szCommand.Contains(".d18"))
               				{
-              					KeyValuePair<int, string> entry56 = new KeyValuePair<int, string>(4, "Decimal D-18");
-		   							myComboBoxCoding.ItemsCollection.Add(entry56);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(4, "Decimal D-18"));
               				}
          				}
      					
      					myComboBoxCoding.DataSource = new BindingSource(myComboBoxCoding.ItemsCollection, null);
 
-             			AddControlToTableLayoutPanel(myLabelCoding , 0,iindex,3);
-             			AddControlToTableLayoutPanel(myComboBoxCoding,4,iindex,3);
-             			iindex++;
+             			AddControlToTableLayoutPanel(myLabelCoding , 0,row,3);
+             			AddControlToTableLayoutPanel(myComboBoxCoding,4,row,3);
+             			row++;
      				
              			if (_szCommand.Contains("_with_manipulation"))
           				{
-          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,row,3);
+     						row++;
 
-          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,row,3);
+     						row++;
      					}
      				}
      			}
@@ -405,12 +388,12 @@ namespace IxreRix
      			{
      				if (_szCommand.Contains("_with_stxetx"))
           			{
-     					AddControlToTableLayoutPanel(myLabelStartOfText , 0,iindex,3);
-     					AddControlToTableLayoutPanel(myTextBoxStartOfText,4,iindex,3);
-     					iindex++;
-     					AddControlToTableLayoutPanel(myLabelEndOfText , 0,iindex,3);
-     					AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,iindex,3);
-     					iindex++;
+     					AddControlToTableLayoutPanel(myLabelStartOfText , 0,row,3);
+     					AddControlToTableLayoutPanel(myTextBoxStartOfText,4,row,3);
+     					row++;
+     					AddControlToTableLayoutPanel(myLabelEndOfText , 0,row,3);
+     					AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,row,3);
+     					row++;
      				}
      				if(!_szCommand.Contains("_custom_"))
      				{
@@ -418,31 +401,29 @@ namespace IxreRix
          				{
          					if (_szCommand.Contains(".asc"))
               				{
-              					KeyValuePair<int, string> entry55 = new KeyValuePair<int, string>(5, "ASCII string");
-		   							myComboBoxCoding.ItemsCollection.Add(entry55);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(5, "ASCII string"));
               				}
               				if (_szCommand.Contains(".nul"))
               				{
-              					KeyValuePair<int, string> entry54 = new KeyValuePair<int, string>(6, "NUL terminated ASCII string");
-		   							myComboBoxCoding.ItemsCollection.Add(entry54);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(6, "NUL terminated ASCII string"));
               				}
          				}
          				
          				myComboBoxCoding.DataSource = new BindingSource(myComboBoxCoding.ItemsCollection, null);
 
-             			AddControlToTableLayoutPanel(myLabelCoding , 0,iindex,3);
-             			AddControlToTableLayoutPanel(myComboBoxCoding,4,iindex,3);
-             			iindex++;
+             			AddControlToTableLayoutPanel(myLabelCoding , 0,row,3);
+             			AddControlToTableLayoutPanel(myComboBoxCoding,4,row,3);
+             			row++;
      				
              			if (_szCommand.Contains("_with_manipulation"))
           				{
-          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,row,3);
+     						row++;
 
-          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,iindex,3);
-     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,iindex,3);
-     						iindex++;
+          					AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,row,3);
+     						AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,row,3);
+     						row++;
      					}
      				}
      			}
@@ -453,60 +434,51 @@ namespace IxreRix
      			// "_with_stxetx" test.
      			if (_szCommand.Contains("_lf_"))
      			{
-     				AddControlToTableLayoutPanel(myLabelStartOfText , 0,iindex,3);
-     				AddControlToTableLayoutPanel(myTextBoxStartOfText,4,iindex,3);
-     				iindex++;
-     				AddControlToTableLayoutPanel(myLabelEndOfText , 0,iindex,3);
-     				AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,iindex,3);
-     				iindex++;
+     				AddControlToTableLayoutPanel(myLabelStartOfText , 0,row,3);
+     				AddControlToTableLayoutPanel(myTextBoxStartOfText,4,row,3);
+     				row++;
+     				AddControlToTableLayoutPanel(myLabelEndOfText , 0,row,3);
+     				AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,row,3);
+     				row++;
      				if(!_szCommand.Contains("_custom_"))
      				{
      					if (_szCommand.Contains("_with_enc"))
          				{
          					if (_szCommand.Contains(".d10"))
               				{
-              					KeyValuePair<int, string> entry53 = new KeyValuePair<int, string>(2, "Decimal D-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry53);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Decimal D-10"));
               				}
               				if (_szCommand.Contains(".k20"))
               				{
-              					KeyValuePair<int, string> entry52 = new KeyValuePair<int, string>(1, "Kronotech K-20");
-		   							myComboBoxCoding.ItemsCollection.Add(entry52);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Kronotech K-20"));
               				}
               				if (_szCommand.Contains(".k10"))
               				{
-              					KeyValuePair<int, string> entry51 = new KeyValuePair<int, string>(7, "Kronotech K-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry51);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(7, "Kronotech K-10"));
               				}
               				if (_szCommand.Contains(".z13"))
               				{
-              					KeyValuePair<int, string> entry50 = new KeyValuePair<int, string>(8, "Zucchetti Z-13");
-		   							myComboBoxCoding.ItemsCollection.Add(entry50);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(8, "Zucchetti Z-13"));
               				}
               				if (_szCommand.Contains(".t14"))
               				{
-              					KeyValuePair<int, string> entry49 = new KeyValuePair<int, string>(9, "TMC T-14");
-		   							myComboBoxCoding.ItemsCollection.Add(entry49);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(9, "TMC T-14"));
               				}
               				if (_szCommand.Contains(".ioh"))
               				{
-              					KeyValuePair<int, string> entry48 = new KeyValuePair<int, string>(10, "InOut I/O-H");
-		   							myComboBoxCoding.ItemsCollection.Add(entry48);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(10, "InOut I/O-H"));
               				}
               				if (_szCommand.Contains(".io13"))
               				{
-              					KeyValuePair<int, string> entry47 = new KeyValuePair<int, string>(11, "InOut I/O-13");
-		   							myComboBoxCoding.ItemsCollection.Add(entry47);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(11, "InOut I/O-13"));
               				}
               				if (_szCommand.Contains(".f14"))
               				{
-              					KeyValuePair<int, string> entry46 = new KeyValuePair<int, string>(12, "Faac F-14");
-		   							myComboBoxCoding.ItemsCollection.Add(entry46);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(12, "Faac F-14"));
               				}
               				if (_szCommand.Contains(".s10"))
               				{
-              					KeyValuePair<int, string> entry45 = new KeyValuePair<int, string>(13, "Solari S-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry45);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(13, "Solari S-10"));
               				}
               			}
      					
@@ -514,68 +486,65 @@ namespace IxreRix
      					
 									// Unlike the desktop branch, these models always show the
 									// start index and length rows whenever coding is shown.
-									AddControlToTableLayoutPanel(myLabelCoding , 0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxCoding,4,iindex,3);
-									iindex++;
-									AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,iindex,3);
-									iindex++;
-									AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,iindex,3);
-									iindex++;
+									AddControlToTableLayoutPanel(myLabelCoding , 0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxCoding,4,row,3);
+									row++;
+									AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,row,3);
+									row++;
+									AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,row,3);
+									row++;
 								}
      			}
      			if (_szCommand.Contains("_hf_"))
      			{
-     				AddControlToTableLayoutPanel(myLabelStartOfText , 0,iindex,3);
-     				AddControlToTableLayoutPanel(myTextBoxStartOfText,4,iindex,3);
-     				iindex++;
-     				AddControlToTableLayoutPanel(myLabelEndOfText , 0,iindex,3);
-     				AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,iindex,3);
-     				iindex++;
+     				AddControlToTableLayoutPanel(myLabelStartOfText , 0,row,3);
+     				AddControlToTableLayoutPanel(myTextBoxStartOfText,4,row,3);
+     				row++;
+     				AddControlToTableLayoutPanel(myLabelEndOfText , 0,row,3);
+     				AddControlToTableLayoutPanel(myTextBoxEndOfText, 4,row,3);
+     				row++;
      				if(!_szCommand.Contains("_custom_"))
      				{
      					if (_szCommand.Contains("_with_enc"))
          				{
          					if (_szCommand.Contains(".uid"))
               				{
-              					KeyValuePair<int, string> entry44 = new KeyValuePair<int, string>(3, "UID only mask");
-		   							myComboBoxCoding.ItemsCollection.Add(entry44);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(3, "UID only mask"));
               				}
               				if (_szCommand.Contains(".d10"))
               				{
-              					KeyValuePair<int, string> entry43 = new KeyValuePair<int, string>(2, "Decimal D-10");
-		   							myComboBoxCoding.ItemsCollection.Add(entry43);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Decimal D-10"));
               				}
               				if (_szCommand.Contains(".d18"))
               				{
-              					KeyValuePair<int, string> entry42 = new KeyValuePair<int, string>(4, "Decimal D-18");
-		   							myComboBoxCoding.ItemsCollection.Add(entry42);
+              					myComboBoxCoding.ItemsCollection.Add(new KeyValuePair<int, string>(4, "Decimal D-18"));
               				}
               			}
      					
      					myComboBoxCoding.DataSource = new BindingSource(myComboBoxCoding.ItemsCollection, null);
      					
-									AddControlToTableLayoutPanel(myLabelCoding , 0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxCoding,4,iindex,3);
-									iindex++;
-									AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,iindex,3);
-									iindex++;
-									AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,iindex,3);
-									AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,iindex,3);
-									iindex++;
+									AddControlToTableLayoutPanel(myLabelCoding , 0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxCoding,4,row,3);
+									row++;
+									AddControlToTableLayoutPanel(myLabelMessageIndex  ,  0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxMessageIndex, 4,row,3);
+									row++;
+									AddControlToTableLayoutPanel(myLabelMessageLength  ,  0,row,3);
+									AddControlToTableLayoutPanel(myComboBoxMessageLength, 4,row,3);
+									row++;
 								}
      			}
      		}
      		
             if(_szCommand.Contains("_ramrom"))
             {
-            	AddControlToTableLayoutPanel(myLabelRAMROMWarning, 0, iindex,7);
+            	AddControlToTableLayoutPanel(myLabelRAMROMWarning, 0, row,7);
             }
      		else
      		{
-     			AddControlToTableLayoutPanel(myLabelOnlyROMWarning, 0, iindex,7);
+     			AddControlToTableLayoutPanel(myLabelOnlyROMWarning, 0, row,7);
             }
         }
         
@@ -605,7 +574,7 @@ namespace IxreRix
         /// </summary>
         protected override void UpdateUserControl()
         {
-            ASCIIEncoding ae = new ASCIIEncoding();
+            ASCIIEncoding ascii = new ASCIIEncoding();
                      
             // Each block is skipped when its control was never laid out for this model, so bytes
             // for hidden options are not read into the page.
@@ -665,7 +634,7 @@ namespace IxreRix
             	if (Configuration[0][ 3] == 0)
                     myTextBoxStartOfText.Text = "";
                 else
-                	myTextBoxStartOfText.Text = ae.GetString(Configuration[0] , 3, 1);
+                	myTextBoxStartOfText.Text = ascii.GetString(Configuration[0] , 3, 1);
             }
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxEndOfText))
             {
@@ -674,7 +643,7 @@ namespace IxreRix
             	if (Configuration[0][ 4] == 0)
                     myTextBoxEndOfText.Text = "";
                 else
-                	myTextBoxEndOfText.Text = ae.GetString(Configuration[0] , 4, 1);
+                	myTextBoxEndOfText.Text = ascii.GetString(Configuration[0] , 4, 1);
             }
             if (tableLayoutPanelConfig.Controls.Contains(myComboBoxMessageIndex))
             {
@@ -712,7 +681,7 @@ namespace IxreRix
         /// </summary>
         protected override void GetDataFields()
         {
-            ASCIIEncoding ae = new ASCIIEncoding();
+            ASCIIEncoding ascii = new ASCIIEncoding();
 
             if (tableLayoutPanelConfig.Controls.Contains(myComboBoxIntracharTimeout))
                 Configuration[0][0] = Convert.ToByte(myComboBoxIntracharTimeout.SelectedValue);
@@ -723,12 +692,12 @@ namespace IxreRix
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxStartOfText))
             {
                 Configuration[0][3] = 0;
-                ae.GetBytes(myTextBoxStartOfText.Text, 0, myTextBoxStartOfText.Text.Length, Configuration[0], 3);
+                ascii.GetBytes(myTextBoxStartOfText.Text, 0, myTextBoxStartOfText.Text.Length, Configuration[0], 3);
             }
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxEndOfText))
             {
                 Configuration[0][4] = 0;
-                ae.GetBytes(myTextBoxEndOfText.Text, 0, myTextBoxEndOfText.Text.Length, Configuration[0], 4);
+                ascii.GetBytes(myTextBoxEndOfText.Text, 0, myTextBoxEndOfText.Text.Length, Configuration[0], 4);
             }
             if (tableLayoutPanelConfig.Controls.Contains(myComboBoxMessageIndex))
                 Configuration[0][5] = Convert.ToByte(myComboBoxMessageIndex.SelectedValue);

@@ -45,8 +45,7 @@ namespace IxreRix
 
             try
             {
-                Label unitLabel = new Label();
-                UnitLabel = unitLabel;
+                UnitLabel = new Label();
                 UnitLabel.AutoSize = true;
                 UnitLabel.Dock = DockStyle.Bottom;
                 UnitLabel.Margin = new Padding(3, 0, 3, 8);
@@ -54,8 +53,7 @@ namespace IxreRix
                 UnitLabel.TabIndex = 1;
                 UnitLabel.TextAlign = ContentAlignment.MiddleLeft;
 
-                Label uhfSensitivityLabel2 = new Label();
-                UhfSensitivityLabel = uhfSensitivityLabel2;
+                UhfSensitivityLabel = new Label();
                 UhfSensitivityLabel.AutoSize = true;
                 UhfSensitivityLabel.Dock = DockStyle.Bottom;
                 UhfSensitivityLabel.Margin = new Padding(3, 0, 3, 8);
@@ -286,15 +284,15 @@ namespace IxreRix
                 // After a model block that last row is the percent fill row. For example, 50 + 40
                 // gives 90. With no match the single 49 row is the last one, so it is skipped and
                 // the height stays at 50.
-                var num = 50f;
-                var num2 = 0;
-                while (num2 < tableLayoutPanelConfig.RowStyles.Count - 1)
+                var controlPanelHeight = 50f;
+                var rowIndex = 0;
+                while (rowIndex < tableLayoutPanelConfig.RowStyles.Count - 1)
                 {
-                    num += tableLayoutPanelConfig.RowStyles[num2].Height;
-                    num2++;
+                    controlPanelHeight += tableLayoutPanelConfig.RowStyles[rowIndex].Height;
+                    rowIndex++;
                 }
 
-                tableLayoutPanelMain.RowStyles[0].Height = num;
+                tableLayoutPanelMain.RowStyles[0].Height = controlPanelHeight;
             }
             catch (Exception ex)
             {
@@ -306,7 +304,7 @@ namespace IxreRix
         /// Frees the designer component container if one was created. Dispose(bool) calls it only
         /// on explicit disposal.
         /// </summary>
-        private void Dispose_()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -490,22 +488,22 @@ namespace IxreRix
         }
 
         /// <summary>
-        /// Restores factory defaults on a worker thread. num starts as GenericError so that a throw
-        /// still reports a failure code.
+        /// Restores factory defaults on a worker thread. errorCode starts as GenericError so that a
+        /// throw still reports a failure code.
         /// </summary>
         private unsafe void ThreadDefault()
         {
-            PRIVOTEC_ErrorCodes num;
+            PRIVOTEC_ErrorCodes errorCode;
             Exception ex = null;
 
             // Registers the message box customisation on this worker thread before any box is
             // shown.
             MessageBoxManager.Register();
-            num = PRIVOTEC_ErrorCodes.GenericError;
+            errorCode = PRIVOTEC_ErrorCodes.GenericError;
 
             try
             {
-                num = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
+                errorCode = Module1.BLUEBOX_DefaultParameters(Privotec.Handle);
             }
             catch (Exception ex2)
             {
@@ -523,7 +521,7 @@ namespace IxreRix
                 EnableControls();
                 // Shows the library result for the code. When an exception is caught this is still
                 // GenericError.
-                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", num, this);
+                Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }
         }
 
@@ -543,7 +541,7 @@ namespace IxreRix
         /// </summary>
         private unsafe void ThreadRf2Parameters(bool write)
         {
-            var num = PRIVOTEC_ErrorCodes.GenericError;
+            var errorCode = PRIVOTEC_ErrorCodes.GenericError;
 
             MessageBoxManager.Register();
 
@@ -551,10 +549,10 @@ namespace IxreRix
             {
                 fixed (byte* parameters = RfParameters)
                 {
-                    num = write ? Module1.BLUEBOX_WriteRf2Parameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadRf2Parameters(Privotec.Handle, parameters);
+                    errorCode = write ? Module1.BLUEBOX_WriteRf2Parameters(Privotec.Handle, parameters) : Module1.BLUEBOX_ReadRf2Parameters(Privotec.Handle, parameters);
                 }
 
-                if (!write && num == PRIVOTEC_ErrorCodes.Success)
+                if (!write && errorCode == PRIVOTEC_ErrorCodes.Success)
                 {
                     Invoke(new MethodInvoker(UpdateRfParameters));
                 }
@@ -567,7 +565,7 @@ namespace IxreRix
             {
                 OnAfterEnd();
                 EnableControls();
-                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRf2Parameters" : "PRIVOTEC_ReadRf2Parameters", num, this);
+                Privotec.ShowLibraryError(write ? "PRIVOTEC_WriteRf2Parameters" : "PRIVOTEC_ReadRf2Parameters", errorCode, this);
             }
         }
 
@@ -579,16 +577,16 @@ namespace IxreRix
         {
             if (tableLayoutPanelConfig.Controls.Contains(UhfSensitivityComboBox))
             {
-                var b = RfParameters[0];
+                var sensitivity = RfParameters[0];
                 // Finds the row whose positive magnitude equals the device byte. A value outside
                 // the model's range matches no row and throws, so the box is never set to an
                 // unrelated entry.
-                var array = UhfSensitivityTable.Select(string.Format("Sensitivity = '{0}'", b.ToString()));
-                if (array.Length == 1)
+                var rows = UhfSensitivityTable.Select(string.Format("Sensitivity = '{0}'", sensitivity.ToString()));
+                if (rows.Length == 1)
                 {
                     // Id is used directly as the list index. This holds because Ids were added
                     // from 0 in row order.
-                    UhfSensitivityComboBox.SelectedIndex = (int) array[0]["Id"];
+                    UhfSensitivityComboBox.SelectedIndex = (int) rows[0]["Id"];
                 }
                 else
                 {
@@ -626,10 +624,10 @@ namespace IxreRix
                 {
                     // Looks the selection up by its shown text, such as "-58", and stores the
                     // positive 58. The byte cast is fine because every range stays below 256.
-                    var array = UhfSensitivityTable.Select(string.Format("Value = '{0}'", UhfSensitivityComboBox.Text));
-                    if (array.Length == 1)
+                    var rows = UhfSensitivityTable.Select(string.Format("Value = '{0}'", UhfSensitivityComboBox.Text));
+                    if (rows.Length == 1)
                     {
-                        RfParameters[0] = (byte) (int) array[0]["Sensitivity"];
+                        RfParameters[0] = (byte) (int) rows[0]["Sensitivity"];
                     }
                     else
                     {
@@ -673,15 +671,15 @@ namespace IxreRix
 
         /// <summary>
         /// Standard dispose pattern. Managed components are freed only when disposing is true, and
-        /// the base dispose always runs, even if Dispose_ throws.
+        /// the base dispose always runs, even if DisposeComponents throws.
         /// </summary>
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {
-                    Dispose_();
+                    DisposeComponents();
                 }
                 finally
                 {

@@ -327,12 +327,12 @@ namespace IxreRix
             catch (NullReferenceException) { }
             // The password is limited to 4 bytes and defaults to four zero bytes.
             this.hexTextBoxPassword.MaxBytes = 4;
-            byte[] default0 = new byte[4];
-            default0[0] = 0x0;
-            default0[1] = 0x0;
-            default0[2] = 0x0;
-            default0[3] = 0x0;
-            this.hexTextBoxPassword.WriteBytes(default0);
+            byte[] defaultPassword = new byte[4];
+            defaultPassword[0] = 0x0;
+            defaultPassword[1] = 0x0;
+            defaultPassword[2] = 0x0;
+            defaultPassword[3] = 0x0;
+            this.hexTextBoxPassword.WriteBytes(defaultPassword);
 
             // The S2 and S3 variants get different sensor code ceilings, 31 and 511. Any other
             // MAGNUS command keeps the automatic maximum.
@@ -518,12 +518,12 @@ namespace IxreRix
 					this._CyclonAmbientTemperatureList.Clear();
 					this._CyclonContactTemperatureList.Clear();
 					this.Sample = 0;
-					this._CyclonAmbientTemperatureList.Add(0.0, (double)this._AmbientTemperature);
+					this._CyclonAmbientTemperatureList.Add(0.0, this._AmbientTemperature);
 					this._CyclonContactTemperatureList.Add(0.0, this._ContactTemperature);
 				}
 				else
 				{
-					this._CyclonAmbientTemperatureList.Add((double)this.Sample, (double)this._AmbientTemperature);
+					this._CyclonAmbientTemperatureList.Add((double)this.Sample, this._AmbientTemperature);
 					this._CyclonContactTemperatureList.Add((double)this.Sample, this._ContactTemperature);
 				}
 
@@ -537,10 +537,10 @@ namespace IxreRix
 				{
 					this._CyclonPressureList.Clear();
 					this.Sample = 0;
-					this._CyclonPressureList.Add(0.0, (double)this._Pressure);
+					this._CyclonPressureList.Add(0.0, this._Pressure);
 				}
 				else
-               this._CyclonPressureList.Add((double)this.Sample, (double)this._Pressure);
+               this._CyclonPressureList.Add((double)this.Sample, this._Pressure);
 
 				this.zedGraphControlCyclonPressure.AxisChange();
 				this.zedGraphControlCyclonPressure.Invalidate();
