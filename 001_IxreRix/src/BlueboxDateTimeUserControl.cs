@@ -206,7 +206,7 @@ namespace IxreRix
 
         private unsafe void ThreadSet()
         {
-            Exception exVar = null;
+            Exception caughtException = null;
             BLUEBOX_ErrorCodes ErrorCode = BLUEBOX_ErrorCodes.BLUEBOX_ERROR_Undef;
             MessageBoxManager.Register();
             try
@@ -226,8 +226,8 @@ namespace IxreRix
                 }
                 catch (Exception ex)
                 {
-                    exVar = ex;
-                    MessageBox.Show(exVar.Message + "\n\n" + exVar.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    caughtException = ex;
+                    MessageBox.Show(caughtException.Message + "\n\n" + caughtException.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             finally
@@ -258,7 +258,7 @@ namespace IxreRix
         /// </summary>
         private unsafe void ThreadGet()
         {
-            Exception exVar = null;
+            Exception caughtException = null;
             BLUEBOX_ErrorCodes ErrorCode;
             sbyte* ptrDateTime = stackalloc sbyte[32];
 
@@ -302,8 +302,8 @@ namespace IxreRix
             }
             catch (Exception ex)
             {
-                exVar = ex;
-                MessageBox.Show(exVar.Message + "\n\n" + exVar.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                caughtException = ex;
+                MessageBox.Show(caughtException.Message + "\n\n" + caughtException.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

@@ -237,7 +237,7 @@ namespace IxreRix
                     hexDataGridViewData.Rows.Add();
                     hexDataGridViewData.Rows[0].HeaderCell.Value = "Word nr. 0";
                 }
-                int h = 0;
+                int row = 0;
                 if (_szCommand.EndsWith("_d"))
                 {
                     myComboBoxAntenna.ItemsCollection.Add(new System.Collections.Generic.KeyValuePair<int, string>(2, "Antenna 2"));
@@ -250,35 +250,35 @@ namespace IxreRix
                 {
                     AddControlToTableLayoutPanel(myLabelAntenna, 0, 0, 3);
                     AddControlToTableLayoutPanel(myComboBoxAntenna, 4, 0, 3);
-                    h = 1;
+                    row = 1;
                 }
                 if (_szCommand.Contains("TITAN"))
                 {
-                    AddControlToTableLayoutPanel(myLabelPageNo, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageCount, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, h, 3); h++;
+                    AddControlToTableLayoutPanel(myLabelPageNo, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageCount, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, row, 3); row++;
                 }
                 if (_szCommand.Contains("ISO15693"))
                 {
-                    AddControlToTableLayoutPanel(myLabelID, 0, h, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageNo, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageSize, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageSize, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageCount, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, h, 3); h++;
+                    AddControlToTableLayoutPanel(myLabelID, 0, row, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageNo, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageSize, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageSize, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageCount, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, row, 3); row++;
                 }
                 if (_szCommand.Contains("ISO18K62"))
                 {
-                    AddControlToTableLayoutPanel(myLabelID, 0, h, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageNo, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageCount, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, h, 3); h++;
+                    AddControlToTableLayoutPanel(myLabelID, 0, row, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageNo, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageCount, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, row, 3); row++;
                 }
                 if (_szCommand.Contains("ISO18K63"))
                 {
-                    AddControlToTableLayoutPanel(myLabelID, 0, h, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPassword, 0, h, 3); AddControlToTableLayoutPanel(hexTextBoxPassword, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelMemoryBank, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxMemoryBank, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageNo, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, h, 3); h++;
-                    AddControlToTableLayoutPanel(myLabelPageCount, 0, h, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, h, 3); h++;
+                    AddControlToTableLayoutPanel(myLabelID, 0, row, 3); AddControlToTableLayoutPanel(ucIDSearch, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPassword, 0, row, 3); AddControlToTableLayoutPanel(hexTextBoxPassword, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelMemoryBank, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxMemoryBank, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageNo, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageNo, 4, row, 3); row++;
+                    AddControlToTableLayoutPanel(myLabelPageCount, 0, row, 3); AddControlToTableLayoutPanel(myComboBoxPageCount, 4, row, 3); row++;
                 }
-                AddControlToTableLayoutPanel(hexDataGridViewData, 0, h, 7);
+                AddControlToTableLayoutPanel(hexDataGridViewData, 0, row, 7);
                 initialized = true;
             }
             finally
@@ -296,18 +296,18 @@ namespace IxreRix
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
             try
             {
                 // Dispose of objects you've added to the component
-                if (b && components is not null)
+                if (disposing && components is not null)
                     components.Dispose();
             }
             finally
             {
                 // Invoke the base class dispose method
-                base.Dispose(b);
+                base.Dispose(disposing);
             }
         }
 

@@ -84,7 +84,7 @@ namespace IxreRix
         {
             // Here the flag means "construction succeeded", not "being disposed"; it only guards
             // the finally block below.
-            bool disposing = false;
+            bool constructed = false;
             try
             {
                 InitializeComponent();
@@ -477,14 +477,14 @@ namespace IxreRix
                 #endregion
 
 
-                disposing = true;
+                constructed = true;
             }
             finally
             {
-                // If any step above throws, disposing is still false, so the half-built control is
+                // If any step above throws, constructed is still false, so the half-built control is
                 // disposed before the exception leaves the constructor; setting it true at the end
                 // keeps a finished control alive.
-                if (!disposing) base.Dispose(true);
+                if (!constructed) base.Dispose(true);
             }
         }
 

@@ -49,81 +49,81 @@ namespace IxreRix {
                 // antenna
                 this._eAntenna = PRIVOTEC_Antenna.PRIVOTEC_1;
                 {
-                    var withBlock = new MyLabel();
-                    this.myLabelAntenna = withBlock;
-                    withBlock.Name = "myLabelAntenna";
-                    withBlock.Text = "RF antenna #:";
+                    var antennaLabel = new MyLabel();
+                    this.myLabelAntenna = antennaLabel;
+                    antennaLabel.Name = "myLabelAntenna";
+                    antennaLabel.Text = "RF antenna #:";
                 }
                 {
-                    var withBlock1 = new MyComboBox();
-                    this.myComboBoxAntenna = withBlock1;
-                    withBlock1.Name = "myComboBoxAntenna";
-                    withBlock1.ItemsCollection = new List<KeyValuePair<int, string>>();
-                    withBlock1.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Antenna 1"));
-                    withBlock1.DataSource = new BindingSource(withBlock1.ItemsCollection, null);
+                    var antennaComboBox = new MyComboBox();
+                    this.myComboBoxAntenna = antennaComboBox;
+                    antennaComboBox.Name = "myComboBoxAntenna";
+                    antennaComboBox.ItemsCollection = new List<KeyValuePair<int, string>>();
+                    antennaComboBox.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Antenna 1"));
+                    antennaComboBox.DataSource = new BindingSource(antennaComboBox.ItemsCollection, null);
                 }
 
                 // password
                 //  Controls
                 {
-                    var withBlock2 = new MyLabel();
-                    this.myLabelPassword = withBlock2;
-                    withBlock2.Name = "myLabelPassword";
-                    withBlock2.Text = "Password:";
+                    var passwordLabel = new MyLabel();
+                    this.myLabelPassword = passwordLabel;
+                    passwordLabel.Name = "myLabelPassword";
+                    passwordLabel.Text = "Password:";
                 }
                 {
-                    var withBlock3 = new HexTextBox();
-                    this.hexTextBoxPassword = withBlock3;
+                    var passwordBox = new HexTextBox();
+                    this.hexTextBoxPassword = passwordBox;
                     // HITAG 2 password is 4 bytes, prefilled with the ASCII bytes shown.
-                    withBlock3.MaxBytes = 4;
-                    withBlock3.Name = "hexTextBoxPassword";
-                    withBlock3.WriteBytes(new byte[] {
+                    passwordBox.MaxBytes = 4;
+                    passwordBox.Name = "hexTextBoxPassword";
+                    passwordBox.WriteBytes(new byte[] {
                         (byte)('M'),
                         (byte)('I'),
                         (byte)('K'),
                         (byte)('R')
                     });
-                    withBlock3.ErrorName = "Type a valid password";
-                    withBlock3.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
+                    passwordBox.ErrorName = "Type a valid password";
+                    passwordBox.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
                 }
 
                 //  key type
                 //     Controls
                 {
-                    var withBlock4 = new MyLabel();
-                    this.myLabelKeyType = withBlock4;
-                    withBlock4.Name = "myLabelKeyType";
-                    withBlock4.Text = "Key type:";
+                    var keyTypeLabel = new MyLabel();
+                    this.myLabelKeyType = keyTypeLabel;
+                    keyTypeLabel.Name = "myLabelKeyType";
+                    keyTypeLabel.Text = "Key type:";
                 }
                 {
-                    var withBlock5 = new MyComboBox();
-                    this.myComboBoxKeyType = withBlock5;
-                    withBlock5.Name = "myComboBoxKeyType";
-                    withBlock5.ItemsCollection = new List<KeyValuePair<int, string>>();
-                    withBlock5.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Key A"));
-                    withBlock5.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Key B"));
-                    withBlock5.DataSource = new BindingSource(withBlock5.ItemsCollection, null);
+                    var keyTypeComboBox = new MyComboBox();
+                    this.myComboBoxKeyType = keyTypeComboBox;
+                    keyTypeComboBox.Name = "myComboBoxKeyType";
+                    keyTypeComboBox.ItemsCollection = new List<KeyValuePair<int, string>>();
+                    keyTypeComboBox.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Key A"));
+                    keyTypeComboBox.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Key B"));
+                    keyTypeComboBox.DataSource = new BindingSource(keyTypeComboBox.ItemsCollection, null);
                     // The key type combo is registered as valid up front; its ValidityChanged
                     // handler only updates entries that the base class already tracks.
-                    base.ValidProperties.Add(withBlock5.Name, true);
-                    withBlock5.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
+                    base.ValidProperties.Add(keyTypeComboBox.Name, true);
+                    keyTypeComboBox.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
                 }
 
                 // key
                 //  Controls
                 {
-                    var withBlock6 = new MyLabel();
-                    this.myLabelKey = withBlock6;
-                    withBlock6.Name = "myLabelKey";
-                    withBlock6.Text = "Key value:";
+                    var keyLabel = new MyLabel();
+                    this.myLabelKey = keyLabel;
+                    keyLabel.Name = "myLabelKey";
+                    keyLabel.Text = "Key value:";
                 }
                 {
-                    var withBlock7 = new HexTextBox();
-                    this.hexTextBoxKey = withBlock7;
+                    var keyBox = new HexTextBox();
+                    this.hexTextBoxKey = keyBox;
                     // MIFARE key is 6 bytes, prefilled with all 0xFF.
-                    withBlock7.MaxBytes = 6;
-                    withBlock7.Name = "hexTextBoxKey";
-                    withBlock7.WriteBytes(new byte[] {
+                    keyBox.MaxBytes = 6;
+                    keyBox.Name = "hexTextBoxKey";
+                    keyBox.WriteBytes(new byte[] {
                         0xFF,
                         0xFF,
                         0xFF,
@@ -131,8 +131,8 @@ namespace IxreRix {
                         0xFF,
                         0xFF
                     });
-                    withBlock7.ErrorName = "Type a valid key";
-                    withBlock7.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
+                    keyBox.ErrorName = "Type a valid key";
+                    keyBox.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(this.OnValidityChanged);
                 }
 
                 // double antenna
@@ -141,8 +141,8 @@ namespace IxreRix {
                     myComboBoxAntenna.DataSource = new BindingSource(myComboBoxAntenna.ItemsCollection, null);
                 }
 
-                AddControlToTableLayoutPanel(this.myLabelAntenna, (int)(0), (int)(0), (int)(3));
-                AddControlToTableLayoutPanel(this.myComboBoxAntenna, (int)(4), (int)(0), (int)(3));
+                AddControlToTableLayoutPanel(this.myLabelAntenna, 0, 0, 3);
+                AddControlToTableLayoutPanel(this.myComboBoxAntenna, 4, 0, 3);
                 // Row 0 holds the antenna; optional password or key rows are stacked below it by
                 // incrementing row.
                 int row = 1;
@@ -159,8 +159,8 @@ namespace IxreRix {
                 // check above uses "_HITAG_", so both must match for a HITAG 2 command to get
                 // columns and a password.
                 if (_szCommand.Contains("HITAG_2")) {
-                    AddControlToTableLayoutPanel(this.myLabelPassword, (int)(0), row, (int)(3));
-                    AddControlToTableLayoutPanel(this.hexTextBoxPassword, (int)(4), row, (int)(3));
+                    AddControlToTableLayoutPanel(this.myLabelPassword, 0, row, 3);
+                    AddControlToTableLayoutPanel(this.hexTextBoxPassword, 4, row, 3);
                     row += 1;
                 }
                 if (_szCommand.Contains("TITAN")) {
@@ -180,11 +180,11 @@ namespace IxreRix {
                 // families that place key type and key on the form.
                 if (_szCommand.Contains("_MIFARE_1k") | _szCommand.Contains("_MIFARE_7BUID_1k") | _szCommand.Contains("_MIFARE_4k") | _szCommand.Contains("_MIFARE_7BUID_4k")) {
                     dataGridViewTagData.Columns.Add("0", "0");
-                    AddControlToTableLayoutPanel(this.myLabelKeyType, (int)(0), row, (int)(3));
-                    AddControlToTableLayoutPanel(this.myComboBoxKeyType, (int)(4), row, (int)(3));
+                    AddControlToTableLayoutPanel(this.myLabelKeyType, 0, row, 3);
+                    AddControlToTableLayoutPanel(this.myComboBoxKeyType, 4, row, 3);
                     row += 1;
-                    AddControlToTableLayoutPanel(this.myLabelKey, (int)(0), row, (int)(3));
-                    AddControlToTableLayoutPanel(this.hexTextBoxKey, (int)(4), row, (int)(3));
+                    AddControlToTableLayoutPanel(this.myLabelKey, 0, row, 3);
+                    AddControlToTableLayoutPanel(this.hexTextBoxKey, 4, row, 3);
                 }
                 if (_szCommand.Contains("_MIFARE_Ultralight")) {
                     dataGridViewTagData.Columns.Add("0", "0");
@@ -435,7 +435,7 @@ namespace IxreRix {
         /// </summary>
         private void SetDataGridViewColumns(object Columns) {
             this.dataGridViewTagData.Columns.Clear();
-            for (int i = 0, loopTo = (int)Columns; i < loopTo; i++)
+            for (int i = 0, columnCount = (int)Columns; i < columnCount; i++)
                 this.dataGridViewTagData.Columns.Add(i.ToString(), i.ToString());
         }
 
@@ -552,9 +552,9 @@ namespace IxreRix {
                 // Each grid row becomes one line with every cell followed by ';', so a 4-column
                 // row ends in a trailing separator. A cell with no value is written as an empty
                 // field.
-                for (int i = 0, loopTo = dataGridViewTagData.Rows.Count - 1; i <= loopTo; i++) {
+                for (int i = 0, lastRow = dataGridViewTagData.Rows.Count - 1; i <= lastRow; i++) {
                     string line = null;
-                    for (int j = 0, loopTo1 = dataGridViewTagData.Columns.Count - 1; j <= loopTo1; j++)
+                    for (int j = 0, lastColumn = dataGridViewTagData.Columns.Count - 1; j <= lastColumn; j++)
                         line += Convert.ToString(dataGridViewTagData[j, i].Value) + ";";
                     streamWriter.WriteLine(line);
                 }

@@ -52,7 +52,7 @@ namespace IxreRix
 myComboBoxInput1Mode = new MyComboBox();
                 myComboBoxInput1Mode.Name = "myComboBoxInput1Mode";
 myComboBoxInput1Mode.ItemsCollection = new List<KeyValuePair<int, string>>();
-myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Disabled"));
+myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Disabled"));
 myComboBoxInput1Mode.DataSource = new BindingSource(myComboBoxInput1Mode.ItemsCollection, null);
 // Each combo is registered as valid under its Name, so the Name must be set before this call. A
 // second control with the same Name would make the dictionary Add throw.
@@ -65,7 +65,7 @@ myComboBoxInput1Mode.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
 myComboBoxInput2Mode = new MyComboBox();
                 myComboBoxInput2Mode.Name = "myComboBoxInput2Mode";
 myComboBoxInput2Mode.ItemsCollection = new List<KeyValuePair<int, string>>();
-myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Disabled"));
+myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Disabled"));
 myComboBoxInput2Mode.DataSource = new BindingSource(myComboBoxInput2Mode.ItemsCollection, null);
 ValidProperties.Add(myComboBoxInput2Mode.Name, true);
 myComboBoxInput2Mode.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(OnValidityChanged);
@@ -76,17 +76,17 @@ myComboBoxInput2Mode.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
 myComboBoxExtendTime = new MyComboBox();
                 myComboBoxExtendTime.Name = "myComboBoxExtendTime";
 myComboBoxExtendTime.ItemsCollection = new List<KeyValuePair<int, string>>();
-myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Disabled"));
+myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Disabled"));
 
 				// Time keys use two ranges. 1..99 mean 1 to 99 seconds and 101..199 mean 1 to 99
 				// minutes. Key 100 is never produced, so the key 101 is shown as "1 minutes".
 				for (int i = 1; i <= 99; i++)
 				{
-				myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} seconds", i)));
+				myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} seconds", i)));
 				}
 				for (int i = 101; i <= 199; i++)
 				{
-				myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} minutes", i - 100)));
+				myComboBoxExtendTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} minutes", i - 100)));
 				}
 myComboBoxExtendTime.DataSource = new BindingSource(myComboBoxExtendTime.ItemsCollection, null);
 ValidProperties.Add(myComboBoxExtendTime.Name, true);
@@ -98,15 +98,15 @@ myComboBoxExtendTime.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
 myComboBoxGateTime = new MyComboBox();
                 myComboBoxGateTime.Name = "myComboBoxGateTime";
 myComboBoxGateTime.ItemsCollection = new List<KeyValuePair<int, string>>();
-myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Disabled"));
+myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Disabled"));
 
 				for (int i = 1; i <= 99; i++)
 				{
-				myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} seconds", i)));
+				myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} seconds", i)));
 				}
 				for (int i = 101; i <= 199; i++)
 				{
-				myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} minutes", i - 100)));
+				myComboBoxGateTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} minutes", i - 100)));
 				}
 myComboBoxGateTime.DataSource = new BindingSource(myComboBoxGateTime.ItemsCollection, null);
 ValidProperties.Add(myComboBoxGateTime.Name, true);
@@ -118,18 +118,18 @@ myComboBoxGateTime.ValidityChanged += new IxreRix.Events.ValidityChangedEventHan
 myComboBoxDebounceTime = new MyComboBox();
                 myComboBoxDebounceTime.Name = "myComboBoxDebounceTime";
 myComboBoxDebounceTime.ItemsCollection = new List<KeyValuePair<int, string>>();
-myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Default"));
+myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Default"));
 
 				// The debounce time has a finer scale. Keys 1..99 are hundredths of a second, so
 				// key 25 is shown as 0.25 seconds. Keys 101..199 are tenths, so key 115 is
 				// (115-100)/10 = 1.5 seconds. Key 0 is the device default, not zero.
 				for (int i = 1; i <= 99; i++)
 				{
-				myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} seconds", (float)((float)i / 100d))));
+				myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} seconds", (float)((float)i / 100d))));
 				}
 				for (int i = 101; i <= 199; i++)
 				{
-				myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} seconds", (float)((i-100) / 10f))));
+				myComboBoxDebounceTime.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} seconds", (float)((i-100) / 10f))));
 				}
 
 myComboBoxDebounceTime.DataSource = new BindingSource(myComboBoxDebounceTime.ItemsCollection, null);
@@ -143,15 +143,15 @@ myComboBoxRelay1Time = new MyComboBox();
                 myComboBoxRelay1Time.Name = "myComboBoxRelay1Time";
 myComboBoxRelay1Time.ItemsCollection = new List<KeyValuePair<int, string>>();
 // For this output, key 0 means held on continuously rather than disabled.
-myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Continuous"));
+myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Continuous"));
 
 				for (int i = 1; i <= 99; i++)
 				{
-				myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} seconds", i)));
+				myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} seconds", i)));
 				}
 				for (int i = 101; i <= 199; i++)
 				{
-				myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} minutes", i - 100)));
+				myComboBoxRelay1Time.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} minutes", i - 100)));
 				}
 myComboBoxRelay1Time.DataSource = new BindingSource(myComboBoxRelay1Time.ItemsCollection, null);
 ValidProperties.Add(myComboBoxRelay1Time.Name, true);
@@ -162,39 +162,39 @@ myComboBoxRelay1Time.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
                 // other and the keys repeat.
                 if (_szCommand.Contains("_single_"))
                 {
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
                     myComboBoxInput1Mode.DataSource = new BindingSource(myComboBoxInput1Mode.ItemsCollection, null);
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
                     myComboBoxInput2Mode.DataSource = new BindingSource(myComboBoxInput2Mode.ItemsCollection, null);
 
                 }
                 if (_szCommand.Contains("_dual_"))
                 {
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 & 2 - OFF -> Deactivate antenna 1 & 2"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 & 2 - ON -> Deactivate antenna 1 & 2"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)3, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)4, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)5, "ON -> Activate antenna 2 - OFF -> Deactivate antenna 2"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)6, "OFF -> Activate antenna 2 - ON -> Deactivate antenna 2"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 & 2 - OFF -> Deactivate antenna 1 & 2"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 & 2 - ON -> Deactivate antenna 1 & 2"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(3, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(4, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(5, "ON -> Activate antenna 2 - OFF -> Deactivate antenna 2"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(6, "OFF -> Activate antenna 2 - ON -> Deactivate antenna 2"));
                     myComboBoxInput1Mode.DataSource = new BindingSource(myComboBoxInput1Mode.ItemsCollection, null);
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 & 2 - OFF -> Deactivate antenna 1 & 2"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 & 2 - ON -> Deactivate antenna 1 & 2"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)3, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)4, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)5, "ON -> Activate antenna 2 - OFF -> Deactivate antenna 2"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)6, "OFF -> Activate antenna 2 - ON -> Deactivate antenna 2"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 & 2 - OFF -> Deactivate antenna 1 & 2"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 & 2 - ON -> Deactivate antenna 1 & 2"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(3, "ON -> Activate antenna 1 - OFF -> Deactivate antenna 1"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(4, "OFF -> Activate antenna 1 - ON -> Deactivate antenna 1"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(5, "ON -> Activate antenna 2 - OFF -> Deactivate antenna 2"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(6, "OFF -> Activate antenna 2 - ON -> Deactivate antenna 2"));
                     myComboBoxInput2Mode.DataSource = new BindingSource(myComboBoxInput2Mode.ItemsCollection, null);
 
                 }
                 if (_szCommand.Contains("_quad_"))
                 {
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 - 4 - OFF -> Deactivate antenna 1 - 4"));
-                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 - 4 - ON -> Deactivate antenna 1 - 4"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 - 4 - OFF -> Deactivate antenna 1 - 4"));
+                    myComboBoxInput1Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 - 4 - ON -> Deactivate antenna 1 - 4"));
                     myComboBoxInput1Mode.DataSource = new BindingSource(myComboBoxInput1Mode.ItemsCollection, null);
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "ON -> Activate antenna 1 - 4 - OFF -> Deactivate antenna 1 - 4"));
-                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "OFF -> Activate antenna 1 - 4 - ON -> Deactivate antenna 1 - 4"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "ON -> Activate antenna 1 - 4 - OFF -> Deactivate antenna 1 - 4"));
+                    myComboBoxInput2Mode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "OFF -> Activate antenna 1 - 4 - ON -> Deactivate antenna 1 - 4"));
                     myComboBoxInput2Mode.DataSource = new BindingSource(myComboBoxInput2Mode.ItemsCollection, null);
                 }
                 // The RAM/ROM selector stays hidden unless the command carries this tag. The same
@@ -260,7 +260,7 @@ myComboBoxRelay1Time.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
         }
 
         /// Dispose the resources on demand
-        private void Dispose()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -373,7 +373,7 @@ myComboBoxRelay1Time.ValidityChanged += new IxreRix.Events.ValidityChangedEventH
             {
                 try
                 {
-                    Dispose();
+                    DisposeComponents();
                 }
                 finally
                 {

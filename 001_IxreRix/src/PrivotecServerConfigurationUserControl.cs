@@ -265,7 +265,7 @@ namespace IxreRix
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        private void ___Dispose()
+        private void DisposeComponents()
         {
             if(components != null)
             {
@@ -307,10 +307,10 @@ namespace IxreRix
                 Configuration[0][5].ToString("D"));
 
             // TCP Port
-            int int16 = Configuration[0][0] << 8;
+            int portHigh = Configuration[0][0] << 8;
             // Big-endian port, for example bytes 0x1F and 0x90 give 8080.
-            int int16_1 = (Configuration[0][1] | int16);
-            myTextBoxTCPPort.Text = int16_1.ToString("D");
+            int port = (Configuration[0][1] | portHigh);
+            myTextBoxTCPPort.Text = port.ToString("D");
 
             // Connection Timeout
             try
@@ -352,9 +352,9 @@ namespace IxreRix
             // TCP Port
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxAutoConnTCPPort))
             {
-                int int16_2 = Configuration[0][7] << 8;
-                int int16_3 = (Configuration[0][8] | int16_2);
-                myTextBoxAutoConnTCPPort.Text = int16_3.ToString("D");
+                int autoConnPortHigh = Configuration[0][7] << 8;
+                int autoConnPort = (Configuration[0][8] | autoConnPortHigh);
+                myTextBoxAutoConnTCPPort.Text = autoConnPort.ToString("D");
             }
 
             // Connection Timeout
@@ -433,7 +433,7 @@ namespace IxreRix
             {
                 try
                 {
-                    ___Dispose();
+                    DisposeComponents();
                 }
                 finally
                 {

@@ -358,7 +358,7 @@ namespace IxreRix
         protected override void UpdateUserControl()
         {
             int i;
-            Byte consoleData;
+            Byte checkedValue;
             if (tableLayoutPanelConfig.Contains(myComboBoxSptMode))
             {
                 // spt mode
@@ -382,8 +382,8 @@ namespace IxreRix
                 // enabled. For example, 0xFE checks only the serial interface (bit 0).
                 if (tableLayoutPanelConfig.Controls.Contains(myCheckBoxInterfaces[i]))
                 {
-                    consoleData = (Configuration[0][1] & (1 << i)) == 0 ? (Byte)1 : (Byte)0;
-                    myCheckBoxInterfaces[i].Checked = (consoleData != 0);
+                    checkedValue = (Configuration[0][1] & (1 << i)) == 0 ? (Byte)1 : (Byte)0;
+                    myCheckBoxInterfaces[i].Checked = (checkedValue != 0);
                 }
             }
 
@@ -427,8 +427,8 @@ namespace IxreRix
                     // Manipulation bits are active-high, the opposite of the interface mask. For
                     // example, 0x05 checks "UID only mask" (bit 0) and "Nibble bit reverse" (bit
                     // 2).
-                    consoleData = (Configuration[0][4] & (1 << i)) == 0 ? (Byte)0 : (Byte)1;
-                    myCheckBoxManipulation[i].Checked = (consoleData != 0);
+                    checkedValue = (Configuration[0][4] & (1 << i)) == 0 ? (Byte)0 : (Byte)1;
+                    myCheckBoxManipulation[i].Checked = (checkedValue != 0);
                 }
             }
         }

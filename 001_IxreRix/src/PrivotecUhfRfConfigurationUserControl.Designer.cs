@@ -311,7 +311,7 @@ namespace IxreRix
 
         unsafe void ThreadDefault()
         {
-            Exception _NetFwException = null;
+            Exception caughtException = null;
             PRIVOTEC_ErrorCodes err = PRIVOTEC_ErrorCodes.COMMAND_RESPONSE_ERROR;
             MessageBoxManager.Register();
             try
@@ -320,8 +320,8 @@ namespace IxreRix
             }
             catch (Exception exc)
             {
-                _NetFwException = exc;
-                MessageBox.Show(_NetFwException.Message + "\n\n" + _NetFwException.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                caughtException = exc;
+                MessageBox.Show(caughtException.Message + "\n\n" + caughtException.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

@@ -155,7 +155,7 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
     /// Disposes the designer container only if one exists. Nothing here assigns components, so the
     /// null check is what keeps this from throwing.
     /// </summary>
-    private void hd()
+    private void DisposeComponents()
     {
         System.ComponentModel.Container container = components;
         if (container != null)
@@ -173,7 +173,7 @@ public partial class PrivotecUhfTuningInfoUserControl : MyBaseUserControl
         {
             try
             {
-                hd();
+                DisposeComponents();
             }
             finally
             {

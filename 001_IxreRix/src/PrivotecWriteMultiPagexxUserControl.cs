@@ -346,7 +346,7 @@ namespace IxreRix
 		/// <summary>
 		/// Releases the designer container; Dispose calls it before disposing the base.
 		/// </summary>
-		void hw()
+		void DisposeComponents()
 		{
 			if (components != null)
 				components.Dispose();
@@ -430,14 +430,14 @@ namespace IxreRix
 		}
 		#endregion ... Form events invokers
 		
-		protected override void Dispose(bool b)
+		protected override void Dispose(bool disposing)
 		{
 			// Managed resources are released only on an explicit Dispose call; base.Dispose(true)
 			// still runs even if releasing the container throws.
-			if (b)
+			if (disposing)
 				try
 				{
-					hw();
+					DisposeComponents();
 				}
 				finally
 				{

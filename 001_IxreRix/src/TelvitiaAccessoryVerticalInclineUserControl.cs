@@ -31,19 +31,19 @@ namespace IxreRix
 
 		public TelvitiaAccessoryVerticalInclineUserControl(string Command)
 		{
-			bool fDisposeOnFailure = false;
+			bool fConstructed = false;
 			try
 			{
 				InitializeComponent();
 				_fPassThrough = Command.Contains("_pass_through_");
-				fDisposeOnFailure = true;
+				fConstructed = true;
 			}
 			finally
 			{
 				// Command must not be null. The flag turns true only after InitializeComponent and
 				// the Command check both succeed, so if either throws, the base control is
 				// disposed before the exception leaves the constructor.
-				if (fDisposeOnFailure == false)
+				if (fConstructed == false)
 				{
 					base.Dispose(true);
 				}
