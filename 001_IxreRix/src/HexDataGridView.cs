@@ -223,8 +223,7 @@ namespace IxreRix
                 RowData = ReadBytes(Column, x);
                 Array.Resize(ref Data, RowData.Length + Data.Length);
                 Int32 RowDataLen = RowData.Length;
-                Byte[] tmp = RowData;
-                Array.Copy(tmp, 0x00, Data, Data.Length -RowDataLen, RowDataLen);
+                Array.Copy(RowData, 0x00, Data, Data.Length -RowDataLen, RowDataLen);
                 
 
             }

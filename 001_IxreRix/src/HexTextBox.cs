@@ -136,23 +136,23 @@ namespace IxreRix
         public byte[] ReadBytes()
         {
             int i;
-            byte[] InitRet;
-            string StrCtrl;
+            byte[] bytes;
+            string digits;
 
-            InitRet = new byte[0x0];
-            StrCtrl = Text.Replace(" ", "");
-            if ((StrCtrl.Length % 2) != 0)
+            bytes = new byte[0x0];
+            digits = Text.Replace(" ", "");
+            if ((digits.Length % 2) != 0)
             {
                 throw new Exception("Not valid hex values!");
             }
 
-            for (i = 0x0; i < (StrCtrl.Length / 0x2); i++)
+            for (i = 0x0; i < (digits.Length / 0x2); i++)
             {
-                Array.Resize<byte>(ref InitRet, InitRet.Length + 0x1);
+                Array.Resize<byte>(ref bytes, bytes.Length + 0x1);
                 // Pair i starts at character i * 2 and is parsed base 16.
-                InitRet[i] = Convert.ToByte(StrCtrl.Substring(i << 0x1, 0x2), 0x10);
+                bytes[i] = Convert.ToByte(digits.Substring(i << 0x1, 0x2), 0x10);
             }
-            return InitRet;
+            return bytes;
         }
 
         /// <summary>

@@ -21,14 +21,14 @@ namespace IxreRix
             this.InitializeComponent();
             this._szCommand = Command;
 
-            ((Label)this.myLabelStatus[0]).Text = "EEPROM params";
-            ((Label)this.myLabelStatus[1]).Text = "Reserved";
-            ((Label)this.myLabelStatus[2]).Text = "RF";
-            ((Label)this.myLabelStatus[3]).Text = "Continuous mode";
-            ((Label)this.myLabelStatus[4]).Text = "Solder jumper 4"; 
-            ((Label)this.myLabelStatus[5]).Text = "Solder jumper 3"; 
-            ((Label)this.myLabelStatus[6]).Text = "Solder jumper 2"; 
-            ((Label)this.myLabelStatus[7]).Text = "Solder jumper 1";
+            this.myLabelStatus[0].Text = "EEPROM params";
+            this.myLabelStatus[1].Text = "Reserved";
+            this.myLabelStatus[2].Text = "RF";
+            this.myLabelStatus[3].Text = "Continuous mode";
+            this.myLabelStatus[4].Text = "Solder jumper 4"; 
+            this.myLabelStatus[5].Text = "Solder jumper 3"; 
+            this.myLabelStatus[6].Text = "Solder jumper 2"; 
+            this.myLabelStatus[7].Text = "Solder jumper 1";
         }
         private void InitializeComponent()
         {
@@ -68,7 +68,7 @@ namespace IxreRix
                 // Enabled is only ever set true here, so the "Reserved" indicator keeps whatever
                 // state the base class gave it. Renaming a label to or from "Reserved" changes
                 // which indicator is enabled.
-                if (String.Compare(((Label)this.myLabelStatus[Index]).Text, "Reserved") != 0)
+                if (String.Compare(this.myLabelStatus[Index].Text, "Reserved") != 0)
                 {
                     this.ledStatus[Index].Enabled = true;
                 }

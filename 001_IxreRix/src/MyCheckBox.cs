@@ -27,8 +27,7 @@ namespace IxreRix
             InitializeComponent();
             this.AutoSize = true;
             this.Dock = DockStyle.Top;
-            Padding padding = new Padding(0, 5, 0, 0);
-            this.Padding = padding;
+            this.Padding = new Padding(0, 5, 0, 0);
             this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         }
         public MyCheckBox()
@@ -36,8 +35,7 @@ namespace IxreRix
            InitializeComponent();
             this.AutoSize = true;
             this.Dock = DockStyle.Top;
-            Padding padding = new Padding(0, 5, 0, 0);
-            this.Padding = padding;
+            this.Padding = new Padding(0, 5, 0, 0);
             this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         }
 

@@ -27,16 +27,14 @@ namespace IxreRix
             InitializeComponent();
             this.AutoSize = true;
             this.Dock = DockStyle.Top;
-            Padding padding = new Padding(0, 5, 0, 0);
-            this.Padding = padding;
+            this.Padding = new Padding(0, 5, 0, 0);
         }
         public MyRadioButton()
         {
             InitializeComponent();
             this.AutoSize = true;
             this.Dock = DockStyle.Top;
-            Padding padding = new Padding(0, 5, 0, 0);
-            this.Padding = padding;
+            this.Padding = new Padding(0, 5, 0, 0);
         }
 
         // Destructor

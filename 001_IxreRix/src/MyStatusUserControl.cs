@@ -266,8 +266,6 @@ namespace IxreRix
 
         protected virtual void ThreadRead()
         {
-            Exception exp = null;
-
             try
             {
                 // A NotSupportedException here is ignored so polling still starts.
@@ -323,8 +321,7 @@ namespace IxreRix
             }
             catch (Exception e)
             {
-                exp = e;
-                MessageBox.Show(exp.Message + "\n\n" + exp.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(e.Message + "\n\n" + e.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

@@ -192,8 +192,7 @@ namespace IxreRix
 
         static PrivotecCanBusConfigurationUserControl()
         {
-            int[] tmpArrPageNo = { 131 };
-            _arrPageNo = tmpArrPageNo;
+            _arrPageNo = new int[] { 131 };
             _strPageName = "CAN Bus Configuration";
         }
 
@@ -261,15 +260,15 @@ namespace IxreRix
 
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxInhibitTimeEMCY))
             {
-                int b = Configuration[0][2] << 8;
-                int c = Configuration[0][3] | b;
-                myTextBoxInhibitTimeEMCY.Text = c.ToString("D");
+                int high = Configuration[0][2] << 8;
+                int inhibitTime = Configuration[0][3] | high;
+                myTextBoxInhibitTimeEMCY.Text = inhibitTime.ToString("D");
             }
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxProducerHeartbeat))
             {
-                int b = Configuration[0][4] << 8;
-                int d = Configuration[0][5] | b;
-                myTextBoxProducerHeartbeat.Text = d.ToString("D");
+                int high = Configuration[0][4] << 8;
+                int heartbeat = Configuration[0][5] | high;
+                myTextBoxProducerHeartbeat.Text = heartbeat.ToString("D");
             }
         }
 
@@ -284,15 +283,15 @@ namespace IxreRix
 
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxInhibitTimeEMCY))
             {
-                UInt16 a = Convert.ToUInt16(myTextBoxInhibitTimeEMCY.Text);
-                Configuration[0][2] = (byte)(a >> 8);
-                Configuration[0][3] = (byte)a;
+                UInt16 inhibitTime = Convert.ToUInt16(myTextBoxInhibitTimeEMCY.Text);
+                Configuration[0][2] = (byte)(inhibitTime >> 8);
+                Configuration[0][3] = (byte)inhibitTime;
             }
             if (tableLayoutPanelConfig.Controls.Contains(myTextBoxProducerHeartbeat))
             {
-                UInt16 a = Convert.ToUInt16(myTextBoxProducerHeartbeat.Text);
-                Configuration[0][4] = (byte)(a >> 8);
-                Configuration[0][5] = (byte)a;
+                UInt16 heartbeat = Convert.ToUInt16(myTextBoxProducerHeartbeat.Text);
+                Configuration[0][4] = (byte)(heartbeat >> 8);
+                Configuration[0][5] = (byte)heartbeat;
             }
         }
     }

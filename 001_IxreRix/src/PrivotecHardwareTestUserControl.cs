@@ -23,7 +23,7 @@ namespace IxreRix
 
 		//Members
 		private string _szCommand;
-		private int _iTinerCin;
+		private int _iTunerCin;
 		private int _iTunerCser;
 		private int _iTunerCout;
 
@@ -38,7 +38,7 @@ namespace IxreRix
 				InitializeComponent();
 
 				//Variable Initialization
-				_szCommand = (string)Node.Name;	//Save the command
+				_szCommand = Node.Name;	//Save the command
 
 				//myCheckBoxTunerCin
 				myCheckBoxTunerCin					= new MyCheckBox();
@@ -184,7 +184,7 @@ namespace IxreRix
 			//trackBarTunerCin
 			if (tableLayoutPanelGeneric1.Contains(trackBarTunerCin))
 			{
-				_iTinerCin = trackBarTunerCin.Value;
+				_iTunerCin = trackBarTunerCin.Value;
 			}
 
 			//trackBarTunerCser
@@ -206,18 +206,18 @@ namespace IxreRix
 		protected override unsafe void CallFunction1()
 		{
 			MethodName = "HardwareTest";
-			ErrorCode = Module1.BLUEBOX_HardwareTest(Privotec.Handle, (byte)_iTinerCin, (byte)_iTunerCser, (byte)_iTunerCout);
+			ErrorCode = Module1.BLUEBOX_HardwareTest(Privotec.Handle, (byte)_iTunerCin, (byte)_iTunerCser, (byte)_iTunerCout);
 		}
 
 		#region Change the label strings showing the trackbar value
 		private void trackBar_Scroll(object sender, EventArgs e)
 		{
 			TrackBar tb = (TrackBar)sender;
-			MyCheckBox l = (MyCheckBox)tb.Tag;
+			MyCheckBox cb = (MyCheckBox)tb.Tag;
 
 			// Keep this format in step with the one used in the constructor, or the label text
 			// changes after the first scroll.
-			l.Text = tb.Text + String.Format(" (={0}):", tb.Value);
+			cb.Text = tb.Text + String.Format(" (={0}):", tb.Value);
 		}
 		#endregion
 

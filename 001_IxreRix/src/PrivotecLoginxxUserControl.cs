@@ -159,7 +159,7 @@ namespace IxreRix
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
-		private void disposeOnce()
+		private void DisposeComponents()
 		{
 			if (components != null) 
 			{
@@ -239,7 +239,7 @@ namespace IxreRix
 			{
 				try
 				{
-					disposeOnce();
+					DisposeComponents();
 					return;
 				}
 				finally

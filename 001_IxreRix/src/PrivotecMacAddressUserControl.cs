@@ -59,7 +59,7 @@ namespace IxreRix
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        private void ___Dispose()
+        private void DisposeComponents()
         {
             if(components != null)
             {
@@ -125,7 +125,7 @@ namespace IxreRix
             {
                 try
                 {
-                    ___Dispose();
+                    DisposeComponents();
                 }
                 finally
                 {

@@ -40,9 +40,9 @@ namespace IxreRix
 myComboBoxMode = new MyComboBox();
                 myComboBoxMode.Name = "myComboBoxMode";
 myComboBoxMode.ItemsCollection = new List<KeyValuePair<int, string>>();
-				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>((int)0, "Off"));
-				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>((int)1, "Up"));
-				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>((int)2, "Up/down"));
+				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>(0, "Off"));
+				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>(1, "Up"));
+				myComboBoxMode.ItemsCollection.Add(new KeyValuePair<int, string>(2, "Up/down"));
 				myComboBoxMode.DataSource = new BindingSource(myComboBoxMode.ItemsCollection, null);
 ValidProperties.Add(myComboBoxMode.Name, true);
 myComboBoxMode.ValidityChanged += new IxreRix.Events.ValidityChangedEventHandler(OnValidityChanged);
@@ -59,11 +59,11 @@ myComboBoxPowerStep.ItemsCollection = new List<KeyValuePair<int, string>>();
 				// are never offered.
 				for (int i = 1; i <= 5; i++)
 				{
-				myComboBoxPowerStep.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} dB", i)));
+				myComboBoxPowerStep.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} dB", i)));
 				}
 				for (int i = 129, j = 10; j <= 500; i++, j += 10)
 				{
-				myComboBoxPowerStep.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, string.Format("{0} mW", j)));
+				myComboBoxPowerStep.ItemsCollection.Add(new KeyValuePair<int, string>(i, string.Format("{0} mW", j)));
 				}
 myComboBoxPowerStep.DataSource = new BindingSource(myComboBoxPowerStep.ItemsCollection, null);
 ValidProperties.Add(myComboBoxPowerStep.Name, true);
@@ -81,7 +81,7 @@ myComboBoxTimeStep.ItemsCollection = new List<KeyValuePair<int, string>>();
 				// Key i stands for i × 100 ms. For example, key 1 is 100 ms and key 99 is 9900 ms.
 				for (int i = 1, j = 100; j <= 9900; i++, j += 100)
 				{
-				myComboBoxTimeStep.ItemsCollection.Add(new KeyValuePair<int, string>((int)i, j.ToString() + " ms"));
+				myComboBoxTimeStep.ItemsCollection.Add(new KeyValuePair<int, string>(i, j.ToString() + " ms"));
 				}
 myComboBoxTimeStep.DataSource = new BindingSource(myComboBoxTimeStep.ItemsCollection, null);
 ValidProperties.Add(myComboBoxTimeStep.Name, true);
@@ -115,7 +115,7 @@ myComboBoxTimeStep.ValidityChanged += new IxreRix.Events.ValidityChangedEventHan
         }
 
         /// Dispose the resources on demand
-        private void Dispose()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -183,7 +183,7 @@ myComboBoxTimeStep.ValidityChanged += new IxreRix.Events.ValidityChangedEventHan
             {
                 try
                 {
-                    Dispose();
+                    DisposeComponents();
                 }
                 finally
                 {

@@ -315,17 +315,17 @@ namespace IxreRix
 
         private void buttonExport_Click(object sender, global::System.EventArgs e)
         {
-            int year = DateTime.Now.Year;
-            object[] array = new object[5] { year.ToString(), null, null, null, null };
-            year = DateTime.Now.Month;
-            array[1] = year.ToString();
-            year = DateTime.Now.Day;
-            array[2] = year.ToString();
-            year = DateTime.Now.Hour;
-            array[3] = year.ToString();
-            year = DateTime.Now.Minute;
-            array[4] = year.ToString();
-            saveFileDialogExport.FileName = string.Format("RecordsList_{0}_{1}_{2}_{3}_{4}.csv", array);
+            int datePart = DateTime.Now.Year;
+            object[] dateParts = new object[5] { datePart.ToString(), null, null, null, null };
+            datePart = DateTime.Now.Month;
+            dateParts[1] = datePart.ToString();
+            datePart = DateTime.Now.Day;
+            dateParts[2] = datePart.ToString();
+            datePart = DateTime.Now.Hour;
+            dateParts[3] = datePart.ToString();
+            datePart = DateTime.Now.Minute;
+            dateParts[4] = datePart.ToString();
+            saveFileDialogExport.FileName = string.Format("RecordsList_{0}_{1}_{2}_{3}_{4}.csv", dateParts);
             saveFileDialogExport.ShowDialog();
         }
 

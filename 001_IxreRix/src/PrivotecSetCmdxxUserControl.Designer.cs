@@ -128,9 +128,7 @@ namespace IxreRix
                 this.myComboBoxPeriod.ItemsCollection.Add(new KeyValuePair<int, string>(129, "On"));
                 for (int i = 1; i < 100; i++)
                 {
-                    int ii = i;
-                    
-                    this.myComboBoxPeriod.ItemsCollection.Add(new KeyValuePair<int, string>(i, "" + ii.ToString() + " sec")); 
+                    this.myComboBoxPeriod.ItemsCollection.Add(new KeyValuePair<int, string>(i, "" + i.ToString() + " sec")); 
                 }
                 this.myComboBoxPeriod.DataSource = new BindingSource(this.myComboBoxPeriod.ItemsCollection, null);
 

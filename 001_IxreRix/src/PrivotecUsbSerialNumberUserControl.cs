@@ -66,7 +66,7 @@ namespace IxreRix
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        private void ___Dispose()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -94,19 +94,19 @@ namespace IxreRix
         #endregion
 
         /// <summary>
-        /// Each of bytes 0-13 becomes one character, so byte 0x31 shows as "1". cur_us starts as
+        /// Each of bytes 0-13 becomes one character, so byte 0x31 shows as "1". serialNumber starts as
         /// null, and concatenating onto null yields just the appended text.
         /// </summary>
         protected override void UpdateUserControl()
         {
             #region Group: USB Serial Number
             // USB Serial Number
-            string cur_us = null;
+            string serialNumber = null;
             for (int i = 0; i < 14; i++)
             {
-                cur_us += System.Char.ToString((char)Configuration[0][i]);
+                serialNumber += System.Char.ToString((char)Configuration[0][i]);
             }
-            myTextBoxSerialNumber.Text = cur_us;
+            myTextBoxSerialNumber.Text = serialNumber;
             #endregion
         }
 
@@ -130,7 +130,7 @@ namespace IxreRix
             {
                 try
                 {
-                    ___Dispose();
+                    DisposeComponents();
                 }
                 finally
                 {

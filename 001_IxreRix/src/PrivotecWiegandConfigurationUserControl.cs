@@ -237,8 +237,8 @@ namespace IxreRix
             // start address
             try
             {
-                KeyValuePair<Int32, String> startBitNumberItem = myComboBoxStartAddress.Match((Int32)Configuration[0][2]);
-                myComboBoxStartAddress.SelectedItem = startBitNumberItem;
+                KeyValuePair<Int32, String> startAddressItem = myComboBoxStartAddress.Match((Int32)Configuration[0][2]);
+                myComboBoxStartAddress.SelectedItem = startAddressItem;
             }
             catch (MyComboBoxKeyNotFoundException)
             {

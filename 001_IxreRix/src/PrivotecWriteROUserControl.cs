@@ -189,7 +189,7 @@ namespace IxreRix
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
-		private void disposeOnce()
+		private void DisposeComponents()
 		{
 			if (components != null) 
 			{
@@ -228,7 +228,7 @@ namespace IxreRix
 			{
 				try
 				{
-					disposeOnce();
+					DisposeComponents();
 					return;
 				}
 				finally

@@ -131,7 +131,7 @@ namespace IxreRix
 					Container components = this.components;
 					if (components != null)
 					{
-						((IDisposable)components).Dispose();
+						components.Dispose();
 					}
 				}
 				finally
