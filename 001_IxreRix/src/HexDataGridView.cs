@@ -48,9 +48,9 @@ namespace IxreRix
         }
 
         // Destructor
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

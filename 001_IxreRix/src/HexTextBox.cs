@@ -330,9 +330,9 @@ namespace IxreRix
         /// Standard dispose pattern: with true, components are disposed before base cleanup, and
         /// base.Dispose still runs if that throws.
         /// </summary>
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

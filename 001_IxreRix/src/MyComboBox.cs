@@ -52,9 +52,9 @@ namespace IxreRix
             this.SelectedValueChanged += new System.EventHandler(this.MyComboBox_SelectedValueChanged);
         }
         // Destructor
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

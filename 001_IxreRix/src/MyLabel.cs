@@ -65,9 +65,9 @@ namespace IxreRix
         /// Components are disposed first; the finally block still calls base cleanup if that
         /// throws.
         /// </summary>
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

@@ -268,7 +268,6 @@ namespace IxreRix
 
         private void ThreadRead()
         {
-            Exception exp = null;
 
             // Starts as an error so the update below runs only once CallFunction reports Success.
             _ErrorCode = PRIVOTEC_ErrorCodes.UndefinedError;
@@ -301,8 +300,7 @@ namespace IxreRix
             }
             catch (Exception e)
             {
-                exp = e;
-                MessageBox.Show(exp.Message + "\n\n" + exp.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(e.Message + "\n\n" + e.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

@@ -35,9 +35,9 @@ namespace IxreRix
             this.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
         }
 
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 try
                 {

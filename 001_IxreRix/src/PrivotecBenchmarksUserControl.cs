@@ -287,9 +287,9 @@ namespace IxreRix
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        protected override void Dispose(bool b)
+        protected override void Dispose(bool disposing)
         {
-            if(b)
+            if(disposing)
             {
                 try
                 {

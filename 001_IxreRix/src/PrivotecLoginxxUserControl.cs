@@ -230,12 +230,12 @@ namespace IxreRix
 		}
 
 		/// <summary>
-		/// With b set, components are released first. The return inside try still runs the finally
+		/// With disposing set, components are released first. The return inside try still runs the finally
 		/// block, so the base class is disposed exactly once.
 		/// </summary>
-		protected override void Dispose(bool b)
+		protected override void Dispose(bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				try
 				{

@@ -219,12 +219,12 @@ namespace IxreRix
 		#endregion
 
 		/// <summary>
-		/// With b set, components are released first. The return inside try still runs the finally
+		/// With disposing set, components are released first. The return inside try still runs the finally
 		/// block, so the base class is disposed exactly once on either path.
 		/// </summary>
-		protected override void Dispose(bool b)
+		protected override void Dispose(bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				try
 				{

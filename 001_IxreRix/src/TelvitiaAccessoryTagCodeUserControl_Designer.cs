@@ -54,9 +54,9 @@ namespace IxreRix
 		}
 		
 		//UserControl overrides dispose to clean up the component list.
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool b)
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				// The finally still disposes the base control if disposing the component container
 				// throws.
