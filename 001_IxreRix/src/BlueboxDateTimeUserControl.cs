@@ -316,6 +316,8 @@ namespace IxreRix
             Thread thr;
             DateTime dt;
 
+            // Controls are disabled before the poller is paused, so Set cannot run again while it
+            // waits, and stay disabled until ThreadSet finishes.
             DisableControls();
             if ((Privotec.CmdThread != null) && (Privotec.CmdThread.IsAlive == true))
             {
@@ -351,10 +353,6 @@ namespace IxreRix
                 dt = dateTimePicker.Value;
                 _szDatetime = dt.ToString("yyyyMMddHHmmss");
             }                        
-
-            // Controls are disabled before the poller is paused, so Set cannot run again while it
-            // waits, and stay disabled until ThreadSet finishes.
-            DisableControls();
 
             OnBeforeBegin();            
 

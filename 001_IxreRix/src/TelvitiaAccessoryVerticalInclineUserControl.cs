@@ -342,6 +342,8 @@ namespace IxreRix
 
 		private void buttonCalibrateAccessoryVerticalInclineOffset_Click(object sender, EventArgs e)
 		{
+			// Controls are disabled before the wait below, so no click starts a second job while
+			// this one waits or runs.
 			DisableControls();
 			if (Privotec.CmdThread != null && Privotec.CmdThread.IsAlive)
 			{
@@ -361,9 +363,6 @@ namespace IxreRix
 					}
 				}
 			}
-			// Controls are disabled before the job starts, so a second job cannot be launched
-			// while this one runs.
-			DisableControls();
 			OnBeforeBegin();
 			Thread thdCalibrate = new Thread(ThreadCalibrate);
 			thdCalibrate.CurrentCulture   = new CultureInfo("en-GB");
@@ -388,7 +387,6 @@ namespace IxreRix
 					}
 				}
 			}
-			DisableControls();
 			OnBeforeBegin();
 			Thread thdReset = new Thread(ThreadReset);
 			thdReset.CurrentCulture   = new CultureInfo("en-GB");
@@ -413,7 +411,6 @@ namespace IxreRix
 					}
 				}
 			}
-			DisableControls();
 			OnBeforeBegin();
 			Thread thdTest = new Thread(ThreadTest);
 			thdTest.CurrentCulture   = new CultureInfo("en-GB");
