@@ -477,7 +477,6 @@ namespace IxreRix
 				if (resetSamples)
 				{
 					this._MagnusSxSensorCodeList.Clear();
-					this.Sample = 0;
                // The reading that triggered the reset is kept as the first point of the new pass,
                // so no sample is lost.
                this._MagnusSxSensorCodeList.Add(0.0, (double)this._SensorCode);
@@ -495,7 +494,6 @@ namespace IxreRix
 				{
                this._MagnusSxTemperatureCodeList.Clear();
                this._MagnusSxTemperatureList.Clear();
-               this.Sample = 0;
                // Both temperature lists are cleared and restarted together, so their points stay
                // at the same X values.
                this._MagnusSxTemperatureCodeList.Add(0.0, (double)this._TemperatureCode);
@@ -517,7 +515,6 @@ namespace IxreRix
 				{
 					this._CyclonAmbientTemperatureList.Clear();
 					this._CyclonContactTemperatureList.Clear();
-					this.Sample = 0;
 					this._CyclonAmbientTemperatureList.Add(0.0, this._AmbientTemperature);
 					this._CyclonContactTemperatureList.Add(0.0, this._ContactTemperature);
 				}
@@ -536,7 +533,6 @@ namespace IxreRix
 				if (resetSamples)
 				{
 					this._CyclonPressureList.Clear();
-					this.Sample = 0;
 					this._CyclonPressureList.Add(0.0, this._Pressure);
 				}
 				else
