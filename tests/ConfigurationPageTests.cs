@@ -259,6 +259,9 @@ namespace BLUEBOX.Tests
             Run(panel, "buttonWrite");
             Assert.Equal(new[] { "Communication timeout error!" }, Ui.TakeMessages());
 
+            // A failed Default does not tell its defaults as the reader's link.
+            AfterCfgEventArgs cfg = null;
+            panel.AfterCfg += (s, e) => cfg = e;
             Module1.BLUEBOX_Close(Privotec.Handle);
             foreach (string button in new[] { "buttonRead", "buttonDefault" })
             {
@@ -266,6 +269,7 @@ namespace BLUEBOX.Tests
                 Assert.Equal(new[] { "Connection error!" }, Ui.TakeMessages());
                 Assert.True(new[] { "buttonWrite", "buttonDefault", "myComboBoxMaxTuneSteps" }.All(c => Find(panel, c).Enabled));
             }
+            Assert.Null(cfg);
         }
     }
 }

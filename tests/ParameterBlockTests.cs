@@ -72,13 +72,18 @@ namespace BLUEBOX.Tests
         T Open<T>(string command, string busy = "groupBoxConfig") where T : Control
         {
             T panel = (T)Activator.CreateInstance(typeof(T), command);
-            panel.GetType().GetEvent("AfterEnd").AddEventHandler(panel, new AfterEndEventHandler((s, e) => _ends++));
-            panel.GetType().GetEvent("AfterCfg").AddEventHandler(panel, new AfterCfgEventHandler((s, e) => { _cfg = e; _ends++; }));
+            Listen(panel);
             panel.Dock = DockStyle.Fill;
             _form.Controls.Add(panel);
             _form.Show();
             Done(panel, busy, 0);
             return panel;
+        }
+
+        void Listen(Control panel)
+        {
+            panel.GetType().GetEvent("AfterEnd").AddEventHandler(panel, new AfterEndEventHandler((s, e) => _ends++));
+            panel.GetType().GetEvent("AfterCfg").AddEventHandler(panel, new AfterCfgEventHandler((s, e) => { _cfg = e; _ends++; }));
         }
 
         void Done(Control panel, string busy, int ends)
@@ -302,6 +307,14 @@ namespace BLUEBOX.Tests
             }
             Assert.Equal(new[] { "Connection error!" }, Boxes());
             Assert.True(Get<Control>(panel, busy).Enabled);
+            if (type != typeof(BlueboxDateTimeUserControl))
+            {
+                // A failed Default ends without telling its defaults as the reader's link.
+                Listen(panel);
+                Click(panel, "buttonDefault", busy);
+                Assert.Null(_cfg);
+                Assert.Equal(new[] { "Connection error!" }, Boxes());
+            }
             Assert.Equal(BLUEBOX_ErrorCodes.BLUEBOX_ERROR_NONE, Module1.BLUEBOX_Open(Privotec.Handle));
         }
     }

@@ -266,6 +266,10 @@ namespace BLUEBOX.Tests
                     Assert.True(Ui.WaitFor(() => { p.Messages.AddRange(Ui.TakeMessages()); return p.Messages.Count > 0; }));
                     Assert.Equal(new[] { "Communication timeout error!" }, p.Messages);
                     Assert.True(p.Get<GroupBox>("groupBoxConfig").Enabled && p.Get<TableLayoutPanel>("tableLayoutPanelConfig").Controls.Cast<Control>().First().Enabled);
+                    // A failed Default does not tell its defaults as the reader's link.
+                    p.Click("buttonDefault");
+                    Assert.Null(p.Cfg);
+                    Assert.Equal(new[] { "Communication timeout error!", "Communication timeout error!" }, p.Messages);
                     p.Close();
                 }
             }, 7);

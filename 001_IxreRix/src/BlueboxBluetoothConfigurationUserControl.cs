@@ -514,8 +514,15 @@ namespace IxreRix
       finally
       {
         // Runs on both success and failure, so the controls are always enabled again and the
-        // library result is always reported.
-        OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+        // library result is always reported; the defaults are told only after a reset.
+        if (caughtException == null && errorCode == BLUEBOX_ErrorCodes.BLUEBOX_OK)
+        {
+          OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+        }
+        else
+        {
+          OnAfterEnd();
+        }
         EnableControls();
         // Here the error code is still BLUEBOX_OK if an exception was caught, because the call
         // never returned a code.

@@ -861,10 +861,17 @@ namespace IxreRix
 			}
 			finally
 			{
-				// This runs even if the library call threw, so the caller is always told the fixed
-				// default serial and network values. It is also the only place that re-enables the
-				// buttons after a default request.
-				this.OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+				// This runs even if the library call threw; the caller is told the fixed default
+				// serial and network values only when the reset succeeded. It is also the only
+				// place that re-enables the buttons after a default request.
+				if (rc == PRIVOTEC_ErrorCodes.Success)
+				{
+					this.OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+				}
+				else
+				{
+					this.OnAfterEnd();
+				}
 				this.EnableControls();
 				// The library error is reported after the controls are re-enabled. It also runs
 				// when an exception left rc at its initial not-defined value.

@@ -394,10 +394,17 @@ namespace IxreRix
             }
             finally
             {
-                // This runs in finally, so OnAfterCfg gets these fixed values and the controls
-                // come back on success and on failure alike.
-                OnAfterCfg("255", "19200", "8", "1", "None",
-                    "192.168.4.200", "3000");
+                // This runs in finally, so the controls come back on success and on failure
+                // alike; OnAfterCfg gets these fixed values only on success.
+                if (_eErrorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None",
+                        "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
                 EnableControls();
 
                 // This also runs when the call threw, with the code still set to unknown.

@@ -534,9 +534,16 @@ namespace IxreRix
             }
             finally
             {
-                // Runs even when the call throws. AfterCfg is always raised with these fixed
-                // values and the controls are always re-enabled, so the panel never stays locked.
-                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                // Runs even when the call throws. AfterCfg tells the defaults only when the reset
+                // succeeded, else AfterEnd; the controls are always re-enabled.
+                if (errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
                 EnableControls();
                 Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }

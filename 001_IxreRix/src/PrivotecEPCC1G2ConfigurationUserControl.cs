@@ -242,9 +242,16 @@ namespace IxreRix
 			}
 			finally
 			{
-				// This runs even when the default call fails or throws, so listeners always
-				// receive these fixed connection values and the buttons are re-enabled.
-				this.OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+				// This runs even when the default call fails or throws: listeners receive these
+				// fixed connection values only when it succeeded, and the buttons are re-enabled.
+				if (lastError == PRIVOTEC_ErrorCodes.Success)
+				{
+					this.OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+				}
+				else
+				{
+					this.OnAfterEnd();
+				}
 				this.EnableControls();
 				// lastError starts as a general error, so if the library call throws, the error is
 				// still reported here.

@@ -509,15 +509,22 @@ namespace IxreRix
             {
                 ex = ex2;
                 MessageBox.Show(ex.Message + "\n\n" + ex, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                // The finally block still runs after this return. So the host gets the defaults
-                // and the controls come back even when the call threw.
+                // The finally block still runs after this return. So the host is told the call
+                // ended and the controls come back even when the call threw.
                 return;
             }
             finally
             {
-                // Reports the fixed default connection values to the host on every path, whether
-                // or not the reset succeeded.
-                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                // Reports the fixed default connection values to the host when the reset
+                // succeeded, else that the call ended.
+                if (errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
                 EnableControls();
                 // Shows the library result for the code. When an exception is caught this is still
                 // GenericError.

@@ -504,7 +504,14 @@ namespace IxreRix
 
             finally
             {
-                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                if (Error == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
 
                 // Runs in finally so the panel is usable again whether or not the reset succeeded.
                 EnableControls();

@@ -321,7 +321,14 @@ namespace IxreRix
             }
             finally
             {
-                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                if (errorCode == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
                 Invoke(new MethodInvoker(EnableControls));
                 Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", errorCode, this);
             }

@@ -325,7 +325,14 @@ namespace IxreRix
             }
             finally
             {
-                OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                if (err == PRIVOTEC_ErrorCodes.Success)
+                {
+                    OnAfterCfg("255", "19200", "8", "1", "None", "192.168.4.200", "3000");
+                }
+                else
+                {
+                    OnAfterEnd();
+                }
                 EnableControls();
                 Privotec.ShowLibraryError("PRIVOTEC_DefaultParameters", err, this);
             }
